@@ -1,0 +1,24 @@
+namespace MELDADEX.POP.DB;
+
+internal static class Helper
+{
+    /// <summary>
+    /// FNV-1a over UTF-16 code units; null returns 0.
+    /// </summary>
+    internal static uint GetHash(string obj)
+    {
+        uint hash = 0;
+
+        if (obj != null)
+        {
+            hash = 2166136261;
+
+            for (int i = 0; i < obj.Length; ++i)
+            {
+                hash = (obj[i] ^ hash) * 16777619;
+            }
+        }
+
+        return hash;
+    }
+}

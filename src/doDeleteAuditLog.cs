@@ -1,0 +1,99 @@
+using System;
+using System.ComponentModel;
+using System.Data;
+using System.Data.SqlClient;
+
+namespace MELDADEX.POP.DB
+{
+    public class doDeleteAuditLog : Component
+    {
+        private SqlConnection connection1;
+        private SqlCommand sqlUiCmdCharge;
+        private SqlCommand cmdDeleteTransactions;
+
+        public doDeleteAuditLog()
+        {
+            InitializeComponent();
+        }
+
+        private System.ComponentModel.IContainer components = null;
+
+        public doDeleteAuditLog(System.ComponentModel.IContainer container)
+        {
+            ///
+            /// Required for Windows.Forms Class Composition Designer support
+            ///
+
+            container.Add(this);
+            InitializeComponent();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && components != null)
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Component Designer generated code
+        /// <summary> 
+        /// Required method for Designer support - do not modify 
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.connection1 = new System.Data.SqlClient.SqlConnection();
+            this.sqlUiCmdCharge = new System.Data.SqlClient.SqlCommand();
+            this.cmdDeleteTransactions = new System.Data.SqlClient.SqlCommand();
+            // 
+            // connection1
+            // 
+            this.connection1.ConnectionString = "Data Source=sqlhost1.example\\SQLINSTANCE;Initial Catalog=SOSample;User ID=sa;Password=<pass" +
+    "word>";
+            this.connection1.FireInfoMessageEventOnUserErrors = false;
+            // 
+            // sqlUiCmdCharge
+            // 
+            this.sqlUiCmdCharge.CommandText = "DELETE FROM AuditLog\r\nWHERE        (DBDateTime < @Date)";
+            this.sqlUiCmdCharge.Connection = this.connection1;
+            this.sqlUiCmdCharge.Parameters.AddRange(new System.Data.SqlClient.SqlParameter[] {
+            new System.Data.SqlClient.SqlParameter("@Date", System.Data.SqlDbType.DateTime, 8, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "DBDateTime", System.Data.DataRowVersion.Original, null)});
+            // 
+            // cmdDeleteTransactions
+            // 
+            this.cmdDeleteTransactions.CommandText = "DELETE FROM TimeCard\r\nWHERE        (TimeOut >= TimeIn) AND (TimeOut < @Date" +
+    ") AND (CashierProfile <> \'Cashier\')";
+            this.cmdDeleteTransactions.Connection = this.connection1;
+            this.cmdDeleteTransactions.Parameters.AddRange(new System.Data.SqlClient.SqlParameter[] {
+            new System.Data.SqlClient.SqlParameter("@Date", System.Data.SqlDbType.DateTime, 8, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "TimeOut", System.Data.DataRowVersion.Original, null)});
+
+        }
+        #endregion
+
+        // The following method is used to Delete the Audit log. The records are deleted before the
+        // date placed as a parameter are only deleted.
+        public void DeleteAuditLog(SqlConnection connection, DateTime date)
+        {
+            // Runs outside any transaction on the caller's connection, which must already be open.
+            // Entries stamped exactly at the given date are kept, because the test is strictly
+            // earlier.
+            sqlUiCmdCharge.Connection = connection;
+            sqlUiCmdCharge.Parameters["@Date"].Value = date;
+            sqlUiCmdCharge.ExecuteNonQuery();
+        }
+        /// <summary>
+        /// Deletes only finished time cards (TimeOut not before TimeIn) that ended before the date,
+        /// and never those whose profile is 'Cashier'. A NULL TimeOut fails the comparison, so open
+        /// cards are kept.
+        /// </summary>
+        public void DeleteTimeCard(SqlConnection connection, DateTime date)
+        {
+            cmdDeleteTransactions.Connection = connection;
+            cmdDeleteTransactions.Parameters["@Date"].Value = date;
+            cmdDeleteTransactions.ExecuteNonQuery();
+        }
+    }
+
+}
