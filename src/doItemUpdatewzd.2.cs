@@ -202,23 +202,23 @@ namespace MELDADEX.POP.DB
                         // on every row. Its insert then commits or rolls back together with the
                         // quantity update just run, and SqlClient would refuse to run it on this
                         // connection without the transaction.
-                        _doItemAudit.Connection = cn;
-                        _doItemAudit.Transaction = tr;
-                        _doItemAudit.Parameters["@ItemID"].Value = r["ID"];
-                        _doItemAudit.Parameters["@DetailID"].Value = 0;
+                        sqlcmdInsertInventoryTransferLog.Connection = cn;
+                        sqlcmdInsertInventoryTransferLog.Transaction = tr;
+                        sqlcmdInsertInventoryTransferLog.Parameters["@ItemID"].Value = r["ID"];
+                        sqlcmdInsertInventoryTransferLog.Parameters["@DetailID"].Value = 0;
                         // Records the change rather than the new level: a new Quantity of 12 over
                         // an OldQuantity of 15 logs -3, while @ComputedQuantity below carries the
                         // absolute 12.
-                        _doItemAudit.Parameters["@Quantity"].Value = Convert.ToDouble(r["Quantity"]) - Convert.ToDouble(r["OldQuantity"]);
+                        sqlcmdInsertInventoryTransferLog.Parameters["@Quantity"].Value = Convert.ToDouble(r["Quantity"]) - Convert.ToDouble(r["OldQuantity"]);
                         // The store comes from the running session rather than from the row, so
                         // every audit entry is tagged with the store doing the update.
-                        _doItemAudit.Parameters["@StoreID"].Value = ApplicationSession.Configuration.StoreID;
-                        _doItemAudit.Parameters["@ReasonCodeID"].Value = r["ReasonCodeID"];
-                        _doItemAudit.Parameters["@CashierID"].Value = r["CashierID"];
-                        _doItemAudit.Parameters["@Type"].Value = 5;
-                        _doItemAudit.Parameters["@Cost"].Value = 0;
-                        _doItemAudit.Parameters["@ComputedQuantity"].Value = r["Quantity"];		
-					    _doItemAudit.ExecuteNonQuery();
+                        sqlcmdInsertInventoryTransferLog.Parameters["@StoreID"].Value = ApplicationSession.Configuration.StoreID;
+                        sqlcmdInsertInventoryTransferLog.Parameters["@ReasonCodeID"].Value = r["ReasonCodeID"];
+                        sqlcmdInsertInventoryTransferLog.Parameters["@CashierID"].Value = r["CashierID"];
+                        sqlcmdInsertInventoryTransferLog.Parameters["@Type"].Value = 5;
+                        sqlcmdInsertInventoryTransferLog.Parameters["@Cost"].Value = 0;
+                        sqlcmdInsertInventoryTransferLog.Parameters["@ComputedQuantity"].Value = r["Quantity"];		
+					    sqlcmdInsertInventoryTransferLog.ExecuteNonQuery();
                     }
                 }
             }

@@ -6,6 +6,25 @@ using System.Runtime.Remoting;
 
 namespace MELDADEX.POP.DB { 
 	public partial class doItemUpdatewzd : System.ComponentModel.Component {
+		#region SQL of the update tasks
+		private const string _sqlUpdatePriceMustBeEntered = "UPDATE Item SET PriceMustBeEntered = @NewPriceMustBeEnteredAtPOS, LastUpdated = GETDATE() WHERE ID = @ID";
+		private const string _sqlUpdateTaxableCheck = "UPDATE Item SET Taxable = @NewItemIsTaxable, LastUpdated = GETDATE() WHERE ID = @ID";
+		private const string _sqlUpdateWebItemCheck = "UPDATE Item SET WebItem = @NewItemIsAvailableOnWebsite, LastUpdated = GETDATE() WHERE ID = @ID";
+		private const string _sqlUpdateDepartmentCategory = "UPDATE Item SET DepartmentID = @NewDepartmentID, CategoryID = @NewCategoryID, LastUpdated = GETDATE() WHERE ID = @ID";
+		private const string _sqlUpdateBinLocation = "UPDATE Item SET BinLocation = @NewBinLocation, LastUpdated = GETDATE() WHERE ID = @ID";
+		private const string _sqlUpdateBuydown = "UPDATE Item SET BuydownPrice = @NewBuydownPrice, BuydownQuantity = @NewBuydownQuantity, LastUpdated = GETDATE() WHERE ID = @ID";
+		private const string _sqlUpdateDescription = "UPDATE Item SET Description = @NewDescription, LastUpdated = GETDATE() WHERE ID = @ID";
+		private const string _sqlUpdateItemMessage = "UPDATE Item SET MessageID = @NewItemMessageID, LastUpdated = GETDATE() WHERE ID = @ID";
+		private const string _sqlUpdateSubDescription = "UPDATE Item SET SubDescription1 = @NewSubDescription1, SubDescription2 = @NewSubDescription2, SubDescription3 = @NewSubDescription3, LastUpdated = GETDATE() WHERE ID = @ID";
+		private const string _sqlUpdateUnitOfMeasure = "UPDATE Item SET UnitOfMeasure = @NewUnitOfMeasure, LastUpdated = GETDATE() WHERE ID = @ID";
+		private const string _sqlUpdateExtendedDescription = "UPDATE Item SET ExtendedDescription = @NewExtendedDescription, LastUpdated = GETDATE() WHERE ID = @ID";
+		// Makes the new supplier the item's primary supplier when the row asks for it.
+		private const string _sqlUpdatePrimarySupplier = "IF @NewIsSupplierPrimary = 1 UPDATE Item SET SupplierID = @NewSupplierID, LastUpdated = GETDATE() WHERE ID = @ID";
+		private const string _sqlUpdateQuantityDiscountID = "UPDATE Item SET QuantityDiscountID = @NewQuantityDiscountID, LastUpdated = GETDATE() WHERE ID = @ID";
+		private const string _sqlUpdateCommission = "UPDATE Item SET CommissionMode = @NewCommissionMode, CommissionAmount = @NewCommissionAmount, CommissionPercentSale = @NewCommissionPercentSale, CommissionPercentProfit = @NewCommissionPercentProfit, CommissionMaximum = @NewCommissionMaximum, LastUpdated = GETDATE() WHERE ID = @ID";
+		private const string _sqlUpdateBlockSales = "UPDATE Item SET BlockSalesType = @NewBlockSalesType, BlockSalesReason = @NewBlockSalesReason, BlockSalesScheduleID = @NewBlockSalesScheduleID, BlockSalesBeforeDate = @NewBlockSalesBeforeDate, BlockSalesAfterDate = @NewBlockSalesAfterDate, LastUpdated = GETDATE() WHERE ID = @ID";
+		#endregion
+
 
 		/// <summary>
 		/// Every update method here writes each row of the second table in the set, whatever its

@@ -9,6 +9,16 @@ namespace MELDADEX.POP.DB
 {
     public partial class doItemUpdatewzd : Component
     {
+        #region SQL of the update tasks
+        // A lookup code that names no item sets the link to 0.
+        private const string tagAlongItemCommandText = "UPDATE Item SET TagAlongItem = ISNULL((SELECT TOP 1 T.ID FROM Item T WHERE T.ItemLookupCode = @NewTagAlongItemILC), 0), TagAlongQuantity = @NewTagAlongQuantity, LastUpdated = GETDATE() WHERE ID = @ID";
+        private const string tagAlongParentCommandText = "UPDATE Item SET ParentItem = ISNULL((SELECT TOP 1 P.ID FROM Item P WHERE P.ItemLookupCode = @NewParentItemILC), 0), ParentQuantity = @NewParentQuantity, LastUpdated = GETDATE() WHERE ID = @ID";
+        private const string itemPricingUpdateCommandText = "UPDATE Item SET Cost = @NewCost, Price = @NewPrice, PriceA = @NewPriceA, PriceB = @NewPriceB, PriceC = @NewPriceC, MSRP = @NewMSRP, PriceLowerBound = @NewPriceLowerBound, PriceUpperBound = @NewPriceUpperBound, LastUpdated = GETDATE() WHERE ID = @ID";
+        private const string supplierListUpdateCommandText = "UPDATE SupplierList SET Cost = @NewSupplierCost WHERE ItemID = @ItemID AND SupplierID = @SupplierID";
+        #endregion
+
+        private SqlDataAdapter loadFilterAdapter;
+
         /// <summary>
         /// Runs inside the caller's transaction and never commits. An exception stops the loop, and
         /// the rows already written are left to the caller's commit or rollback. An empty Tables[1]
@@ -337,17 +347,17 @@ namespace MELDADEX.POP.DB
             // Open throws if the connection is already open, so callers pass a closed one. It is
             // left open on return, and closing it is the caller's job.
             cn.Open();
-            saveFilterCommand.Connection = cn;
+            sqlcmdInsertFilter.Connection = cn;
             
-            saveFilterCommand.Parameters["@FilterType"].Value = FilterType;
-            saveFilterCommand.Parameters["@SelectedFilter"].Value = SelectedFilter;
-            saveFilterCommand.Parameters["@FilterName"].Value = FilterName;
+            sqlcmdInsertFilter.Parameters["@FilterType"].Value = FilterType;
+            sqlcmdInsertFilter.Parameters["@SelectedFilter"].Value = SelectedFilter;
+            sqlcmdInsertFilter.Parameters["@FilterName"].Value = FilterName;
             // Simple and advanced filters share one insert command. Each kind leaves the other
             // filter column as an empty string.
-            saveFilterCommand.Parameters["@SelectedAdvFilter"].Value ="";
+            sqlcmdInsertFilter.Parameters["@SelectedAdvFilter"].Value ="";
 
             // Returns the number of rows affected, not an ID for the new filter.
-            switchFilter = saveFilterCommand.ExecuteNonQuery();
+            switchFilter = sqlcmdInsertFilter.ExecuteNonQuery();
 
             aboveStatement = switchFilter;
             return aboveStatement;
@@ -362,13 +372,13 @@ namespace MELDADEX.POP.DB
             cn.Open();
             foreach (DataRow dr in dt.Rows)
             {
-                saveFilterCommand.Connection = cn;
-                saveFilterCommand.Parameters["@FilterType"].Value = dr["FilterType"];
-                saveFilterCommand.Parameters["@SelectedFilter"].Value = "";
-                saveFilterCommand.Parameters["@FilterName"].Value = dr["FilterName"];
-                saveFilterCommand.Parameters["@SelectedAdvFilter"].Value = dr["selectedFilter"];
+                sqlcmdInsertFilter.Connection = cn;
+                sqlcmdInsertFilter.Parameters["@FilterType"].Value = dr["FilterType"];
+                sqlcmdInsertFilter.Parameters["@SelectedFilter"].Value = "";
+                sqlcmdInsertFilter.Parameters["@FilterName"].Value = dr["FilterName"];
+                sqlcmdInsertFilter.Parameters["@SelectedAdvFilter"].Value = dr["selectedFilter"];
                 // The result is the total rows affected across all input rows.
-                switchFilter += saveFilterCommand.ExecuteNonQuery();
+                switchFilter += sqlcmdInsertFilter.ExecuteNonQuery();
             }
             count = switchFilter;
             return count;
@@ -379,10 +389,10 @@ namespace MELDADEX.POP.DB
             DataSet ds ;
             DataSet switchFilter;
             cn.Open();
-            selectFilterCommand.Connection = cn;
-            selectFilterCommand.Parameters["@ID"].Value = FilterID;
+            sqlcmdFilterSelByID.Connection = cn;
+            sqlcmdFilterSelByID.Parameters["@ID"].Value = FilterID;
             ds = new DataSet();
-            using (SqlDataAdapter sda = new SqlDataAdapter(selectFilterCommand))
+            using (SqlDataAdapter sda = new SqlDataAdapter(sqlcmdFilterSelByID))
             {
                 // Fill leaves an already open connection open.
                 sda.Fill(ds);
@@ -396,10 +406,10 @@ namespace MELDADEX.POP.DB
             DataSet ds;
             DataSet switchFilter;
             cn.Open();
-            loadFilterCommand.Connection = cn;
+            sqlcmdSelAllFilter.Connection = cn;
             ds = new DataSet();
             // The adapter is kept in a field and replaced on each call.
-            loadFilterAdapter = new SqlDataAdapter(loadFilterCommand);
+            loadFilterAdapter = new SqlDataAdapter(sqlcmdSelAllFilter);
             loadFilterAdapter.Fill(ds);
             switchFilter = ds;
             return switchFilter;
@@ -412,9 +422,9 @@ namespace MELDADEX.POP.DB
         public bool DeleteFilter(int FilterID, SqlConnection cn)
         {
             bool switchFilter;
-            deleteFilterCommand.Connection = cn;
-            deleteFilterCommand.Parameters["@ID"].Value = FilterID;
-            var aboveStatement = deleteFilterCommand.ExecuteNonQuery();
+            sqlcmdDelFilterByID.Connection = cn;
+            sqlcmdDelFilterByID.Parameters["@ID"].Value = FilterID;
+            var aboveStatement = sqlcmdDelFilterByID.ExecuteNonQuery();
             // True whenever the delete does not throw, even if no row had that ID.
             switchFilter = true;
             return switchFilter;

@@ -5,13 +5,23 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Text;
 using MELDADEX.POP.Common;
-using MELDADEX.POP.DB.POPDataSetTableAdapters;
 using MELDADEX.RMSPOP.Common;
 
 namespace MELDADEX.POP.DB
 {
 	public partial class doItemUpdatewzd : Component
 	{
+		#region Queries
+		private const string itemIDByLookupCodeQuery = "SELECT ID FROM Item WHERE ItemLookupCode = @ILC";
+		private const string itemSupplierListQuery = "SELECT SupplierID FROM SupplierList WHERE ItemID = @ID";
+		private const string supplierIDByCodeQuery = "SELECT ID FROM Supplier WHERE Code = @SupplierCode";
+		private const string supplierByNameQuery = "SELECT ID, Code, SupplierName FROM Supplier WHERE SupplierName = @SupplierName";
+		// Adds the supplier to the item's supplier list when it is new to the item, and makes it
+		// the primary supplier when the row asks for it.
+		private const string updateItemSupplierQuery = "IF @IsNewSupplier = 1 AND NOT EXISTS (SELECT * FROM SupplierList WHERE ItemID = @ID AND SupplierID = @NewSupplierID) INSERT INTO SupplierList (ItemID, SupplierID) VALUES (@ID, @NewSupplierID); IF @NewIsSupplierPrimary = 1 UPDATE Item SET SupplierID = @NewSupplierID, LastUpdated = GETDATE() WHERE ID = @ID";
+		private const string updateBarcodeFormatQuery = "UPDATE Item SET BarcodeFormat = @NewBarcodeFormat, LastUpdated = GETDATE() WHERE ID = @ID";
+		#endregion
+
 		#region "Member Functions"
 
 		/// <summary>
@@ -80,7 +90,7 @@ namespace MELDADEX.POP.DB
 			DataSet objPOPDataSet;
 			try
 			{
-				CreateTempTable(connection);
+				CreateTempImportedItemTable(connection);
 				//Create Tempory Table to hold all the itemLookupCodes
 				CreateTemp_ItemLookupCode(connection, itemLookupCodes);
 				// The command is rebound to the caller's connection because the temp table is
@@ -322,9 +332,9 @@ namespace MELDADEX.POP.DB
 		/// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
 		protected override void Dispose(bool disposing)
 		{
-			if (disposing && (components != null))
+			if (disposing && (di != null))
 			{
-				components.Dispose();
+				di.Dispose();
 			}
 			base.Dispose(disposing);
 		}

@@ -26,6 +26,27 @@ namespace MELDADEX.POP.DB
         #endregion
         
         private IContainer di = null;
+        private string dd;
+        private int dh;
+        private SqlConnection sqlConn;
+        private SqlConnection pop_SqlConnection;
+        private SqlCommand sqlSelCmdItem;
+        private SqlCommand sqlcmdItemSelByQuickScan;
+        private SqlCommand sqlcmdItemsSelByImportedFile;
+        private SqlCommand sqlcmdSelectAdvAttribLayout;
+        private SqlCommand sqlcmdUpdateAdvAttribLayout;
+        private SqlCommand sqlcmdInsertAdvAttribLayout;
+        private SqlCommand sqlcmdSelDistinctSubDescription1;
+        private SqlCommand sqlcmdSelDistinctSubDescription2;
+        private SqlCommand sqlcmdSelDistinctSubDescription3;
+        private SqlCommand sqlcmdUpdateItem;
+        private SqlCommand sqlcmdUpdateSupplierList;
+        private SqlCommand sqlcmdInsertFilter;
+        private SqlCommand sqlcmdFilterSelByID;
+        private SqlCommand sqlcmdSelAllFilter;
+        private SqlCommand sqlcmdDelFilterByID;
+        private SqlCommand sqlcmdInsertInventoryTransferLog;
+        private SqlCommand sqlcmdUpdateItemTask110;
         #region Component Designer generated code
         public doItemUpdatewzd()
         {

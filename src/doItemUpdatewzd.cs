@@ -6,7 +6,6 @@ namespace MELDADEX.POP.DB
     using System.ComponentModel;
     using System.Data;
 
-    using MELDADEX.RMSPOP;
     using MELDADEX.RMSPOP.Common;
     using MELDADEX.RMSPOP.DB;
 

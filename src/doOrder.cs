@@ -4,8 +4,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Data.SqlClient;
 using MELDADEX.APP.Core.Shared.Contracts;
-using MELDADEX.APP.Core.Shared.Models;
-using MELDADEX.RMSPOP;
 using System.Xml.Linq;
 using System.Linq;
 			

@@ -1,0 +1,66 @@
+using System.Linq;
+using MELDADEX.POP.Common;
+using MELDADEX.POP.DB;
+using MELDADEX.RMSPOP.DB;
+using Xunit;
+
+namespace POP.Tests
+{
+    /// <summary>
+    /// J3: filter-screen schemas and look-up lists, as the screens ask for them.
+    /// </summary>
+    public class TableSchemaTests
+    {
+        private readonly SessionApp session = new SessionApp("Server=127.0.0.1,1;Database=none");
+
+        [Fact]
+        public void ScreensGetTheirTablesAndLookupLists()
+        {
+            var schema = new TableSchemaApp(session);
+
+            rrTable order = schema["Order"];
+            Assert.Equal("POD_Order", order.Source);
+            rrTableColumn status = order.Columns.First(c => c.Name == "Status");
+            Assert.Equal(rrTableColumnType.Option, status.Type);
+            Assert.Equal("0:Open;1:Released;5:Closed;6:Standing", status.OptionData);
+            rrTableRelation customer = order.Relations.Single(r => r.Table == "Customer");
+            Assert.Equal("LocationID", customer.LocalColumn);
+            Assert.Equal("[LocationType] = 1", customer.Condition);
+
+            var charge = new rrTable("POA_Charge", "Charge", "ID");
+            schema.AddColumns(charge, "Charge");
+            Assert.Contains(charge.Columns, c => c.Name == "Code" && c.Type == rrTableColumnType.Code);
+            Assert.Empty(charge.Relations);
+
+            var lists = new TableListMgtApp(session);
+            Assert.Equal("SELECT ID, Code, Name FROM POA_PayTerm WHERE (Inactive = 0) ORDER BY Name ", lists["PayTerm"]);
+        }
+
+        [Fact]
+        public void KeysMatchInAnyLetterCaseAndUnknownKeysGoToTheBase()
+        {
+            var schema = new TableSchemaApp(session);
+            Assert.Equal(schema["item"].Columns.Select(c => c.Name), schema["ITEM"].Columns.Select(c => c.Name));
+            Assert.NotSame(schema["item"], schema["item"]);
+            Assert.Null(schema["NoSuchScreen"]);
+
+            var table = new rrTable("X", "X", "ID");
+            schema.AddColumns(table, "shipvia");
+            Assert.NotEmpty(table.Columns);
+            var other = new rrTable("X", "X", "ID");
+            schema.AddColumns(other, "NoSuchScreen");
+            Assert.Empty(other.Columns);
+
+            var lists = new TableListMgtApp(session);
+            Assert.Equal(lists["itemuom"], lists["ItemUOM"]);
+            Assert.Null(lists["NoSuchList"]);
+        }
+
+        [Fact]
+        public void ItemUpdateScreenOffersItemTypesByValueWithoutThreeOfThem()
+        {
+            rrTableColumn itemType = new TableSchemaApp(session)["AdvItemUpdWzd"].Columns.Single(c => c.Name == "ItemType");
+            Assert.Equal("0:Standard;1:SerializedItem;3:Kit;5:Gasoline;6:Weighed;7:NonInventory;9:Voucher", itemType.OptionData);
+        }
+    }
+}
