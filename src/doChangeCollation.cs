@@ -32,7 +32,8 @@ namespace MELDADEX.POP.DB
         {
             string[] CollationArray = new string[1];
 
-            CollationArray[0] = string.Empty;
+            sqlUiCmdCharge.Connection = connection;
+            CollationArray[0] = System.Convert.ToString(sqlUiCmdCharge.ExecuteScalar());
             return CollationArray[0];
         }
 
@@ -66,6 +67,7 @@ namespace MELDADEX.POP.DB
             // 
             // sqlUiCmdCharge
             // 
+            this.sqlUiCmdCharge.CommandText = "SELECT SERVERPROPERTY('Collation')";
             this.sqlUiCmdCharge.Connection = this.connection1;
 
         }

@@ -911,6 +911,15 @@ WHERE        (PurchaseOrderID = @PurchaseID)";
 		}
 		
 		public void UpdatePODSerial(int intItemID, string sn1, string sn2, string sn3, int intstatus, System.DateTime LastUpdated, SqlTransaction tr) {
+			RMSPOP.DB.SqlHelper.ExecuteNonQuery(tr,
+												CommandType.Text,
+												"UPDATE Serial SET Status = @Status, LastUpdated = @LastUpdated WHERE (ItemID = @ItemID) AND (SerialNumber = @SerialNumber) AND (SerialNumber2 = @SerialNumber2) AND (SerialNumber3 = @SerialNumber3)",
+												new SqlParameter("@ItemID", intItemID),
+												new SqlParameter("@SerialNumber", sn1),
+												new SqlParameter("@SerialNumber2", sn2),
+												new SqlParameter("@SerialNumber3", sn3),
+												new SqlParameter("@Status", intstatus),
+												new SqlParameter("@LastUpdated", LastUpdated));
 		}
 
 		/// <summary>

@@ -34,6 +34,7 @@ namespace MELDADEX.POP.DB
             List<string> list = new List<string>();
             while (sqlDataReader.Read())
                 list.Add(sqlDataReader["TABLE_NAME"].ToString());
+            sqlDataReader.Close();
             return list;
         }
 

@@ -334,6 +334,7 @@ namespace MELDADEX.POP.DB
         private void InitUpdateComm()
         {
             this.sqlUmCmdSupplier.Parameters["@LastUpdated"].SourceColumn = null;
+            this.sqlUiCmdSupplier.Parameters["@LastUpdated"].SourceColumn = null;
         }
 
 

@@ -70,6 +70,7 @@ namespace MELDADEX.POP.DB
             SerialNumber2 = rBase.SerialNumber2;
             SerialNumber3 = rBase.SerialNumber3;
             InventoryOfflineID = rBase.InventoryOfflineID;
+            ComputedQuantity = rBase.ComputedQuantity;
         }
     }
 }
