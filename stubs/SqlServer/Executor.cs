@@ -86,9 +86,9 @@ sealed class Executor
             case UpdateStatement s: ExecUpdate(s); break;
             case DeleteStatement s: ExecDelete(s); break;
             case IfStatement s:
-                return Exec(Test(s.Predicate) ? s.ThenStatement : s.ElseStatement);
+                return Exec(Test(s.Predicate, s.FirstTokenIndex + 1, s.ThenStatement.FirstTokenIndex - 1) ? s.ThenStatement : s.ElseStatement);
             case WhileStatement s:
-                for (int guard = 0; Test(s.Predicate); guard++)
+                for (int guard = 0; Test(s.Predicate, s.FirstTokenIndex + 1, s.Statement.FirstTokenIndex - 1); guard++)
                 {
                     if (guard > 1_000_000) throw new TdsError(50000, "WHILE loop ran more than a million times in the SQL Server stand-in.");
                     var flow = Exec(s.Statement);
@@ -217,10 +217,12 @@ sealed class Executor
         return Scalar("SELECT " + tr.Emit(e), tr);
     }
 
-    bool Test(BooleanExpression predicate)
+    /// <summary>Evaluates the predicate of IF/WHILE, given as the tokens between the keyword and the statement
+    /// (ScriptDom's EXISTS predicate does not cover its EXISTS keyword).</summary>
+    bool Test(BooleanExpression predicate, int from, int to)
     {
         var tr = NewTranslator().Prepare(predicate);
-        return Scalar($"SELECT CASE WHEN {tr.Emit(predicate)} THEN 1 ELSE 0 END", tr) is long l && l == 1;
+        return Scalar($"SELECT CASE WHEN {tr.Emit(from, to)} THEN 1 ELSE 0 END", tr) is long l && l == 1;
     }
 
     public static T Sqlite<T>(Func<T> action, string sql)
@@ -740,15 +742,12 @@ sealed class Executor
                 var rs = new ResultSet();
                 rs.Columns.Add(new ResultColumn("colid", new SqlType(SqlKind.SmallInt)));
                 rs.Columns.Add(new ResultColumn("name", SqlType.SysName));
-                rs.Columns.Add(new ResultColumn("tds_collation_28", new SqlType(SqlKind.Binary, 5)));
-                rs.Columns.Add(new ResultColumn("tds_collation_90", new SqlType(SqlKind.Binary, 5)));
-                rs.Columns.Add(new ResultColumn("tds_collation_100", new SqlType(SqlKind.Binary, 5)));
+                rs.Columns.Add(new ResultColumn("tds_collation", new SqlType(SqlKind.Binary, 5)));
                 rs.Columns.Add(new ResultColumn("collation_name", SqlType.SysName));
                 for (int i = 0; i < t.Columns.Count; i++)
                 {
                     bool text = t.Columns[i].Type?.IsString == true;
-                    rs.Rows.Add(new object[] { (short)(i + 1), t.Columns[i].Name, text ? Tds.Collation : null, text ? Tds.Collation : null,
-                        text ? Tds.Collation : null, text ? "SQL_Latin1_General_CP1_CI_AS" : null });
+                    rs.Rows.Add(new object[] { (short)(i + 1), t.Columns[i].Name, text ? Tds.Collation : null, text ? "SQL_Latin1_General_CP1_CI_AS" : null });
                 }
                 Send(rs);
                 return;
