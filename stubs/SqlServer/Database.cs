@@ -97,10 +97,16 @@ sealed class Database
     public void Register(SqliteConnection c, TableInfo t)
     {
         Exec(c, "DELETE FROM __tds_columns WHERE tbl = $t", ("$t", t.Name));
-        int ord = 0;
-        foreach (var col in t.Columns)
-            Exec(c, "INSERT INTO __tds_columns VALUES ($t, $c, $o, $ty, $n, $i, $s, $inc)", ("$t", t.Name), ("$c", col.Name), ("$o", ord++),
-                ("$ty", col.Type?.ToString()), ("$n", col.Nullable ? 1 : 0), ("$i", col.IsIdentity ? 1 : 0), ("$s", t.IdentitySeed), ("$inc", t.IdentityIncrement));
+        var args = new List<(string, object)> { ("$t", t.Name), ("$s", t.IdentitySeed), ("$inc", t.IdentityIncrement) };
+        var rows = new List<string>();
+        for (int i = 0; i < t.Columns.Count; i++)
+        {
+            var col = t.Columns[i];
+            rows.Add($"($t, $c{i}, {i}, $ty{i}, {(col.Nullable ? 1 : 0)}, {(col.IsIdentity ? 1 : 0)}, $s, $inc)");
+            args.Add(("$c" + i, col.Name));
+            args.Add(("$ty" + i, col.Type?.ToString()));
+        }
+        if (rows.Count > 0) Exec(c, "INSERT INTO __tds_columns VALUES " + string.Join(", ", rows), args.ToArray());
         lock (this) Tables[t.Name] = t;
     }
 

@@ -36,6 +36,11 @@ sealed class Executor
                 if (Exec(st) == Flow.Return) break;
         }
         catch (TdsError e) { Fail(e); }
+        catch (SqliteException e) { Fail(Map(e, "")); }
+        catch (Exception e) when (e is not IOException)
+        {
+            Fail(new TdsError(50000, "Internal error of the SQL Server stand-in: " + e));
+        }
         Finish();
     }
 
@@ -578,11 +583,29 @@ sealed class Executor
         string temp = t.IsTemp ? "TEMP " : "";
         string sql = $"CREATE {temp}TABLE {Sql.Quote(t.Name)} ({string.Join(", ", parts)})";
         Sqlite(() => Database.Exec(_s.Conn, sql), sql);
-        if (t.Timestamp is { } ts)
-            Database.Exec(_s.Conn, $"CREATE {temp}TRIGGER {Sql.Quote("tds_ts_" + t.Name)} AFTER UPDATE ON {Sql.Quote(t.Name)} BEGIN " +
-                $"UPDATE {Sql.Quote(t.Name)} SET {Sql.Quote(ts.Name)} = tds_nextts() WHERE rowid = NEW.rowid; END");
+        CreateTriggers(t);
         if (t.IsTemp) _s.TempTables[t.Name] = t;
         else _s.Db.Register(_s.Conn, t);
+    }
+
+    /// <summary>SQLite keeps what it is given; these triggers store values as SQL Server would (decimals rounded to
+    /// their scale, datetimes in 1/300 s steps, integers truncated) and give a timestamp column a new value on update.</summary>
+    void CreateTriggers(TableInfo t)
+    {
+        string temp = t.IsTemp ? "TEMP " : "", name = Sql.Quote(t.Name);
+        var coerced = t.Columns.Where(c => c.Type != null && (c.Type.IsNumeric || c.Type.IsDate)).ToList();
+        string Store(ColumnInfo c, string prefix) => $"tds_store({prefix}{Sql.Quote(c.Name)}, {Sql.Literal(c.Type.ToString())})";
+        var sets = coerced.Select(c => $"{Sql.Quote(c.Name)} = {Store(c, "")}").ToList();
+        foreach (var kind in new[] { "ins", "upd" })
+            Database.Exec(_s.Conn, $"DROP TRIGGER IF EXISTS {(t.IsTemp ? "temp." : "")}{Sql.Quote($"tds_{kind}_{t.Name}")}");
+        if (coerced.Count > 0)
+            Database.Exec(_s.Conn, $"CREATE {temp}TRIGGER {Sql.Quote("tds_ins_" + t.Name)} AFTER INSERT ON {name} " +
+                $"WHEN {string.Join(" OR ", coerced.Select(c => $"NEW.{Sql.Quote(c.Name)} IS NOT {Store(c, "NEW.")}"))} " +
+                $"BEGIN UPDATE {name} SET {string.Join(", ", sets)} WHERE rowid = NEW.rowid; END");
+        if (t.Timestamp is { } ts) sets.Insert(0, $"{Sql.Quote(ts.Name)} = tds_nextts()");
+        if (sets.Count > 0)
+            Database.Exec(_s.Conn, $"CREATE {temp}TRIGGER {Sql.Quote("tds_upd_" + t.Name)} AFTER UPDATE ON {name} " +
+                $"BEGIN UPDATE {name} SET {string.Join(", ", sets)} WHERE rowid = NEW.rowid; END");
     }
 
     void ExecCreateView(SchemaObjectName so, IList<Identifier> columns, SelectStatement select, bool alter)
@@ -655,6 +678,7 @@ sealed class Executor
             NonQuery($"ALTER TABLE {Sql.Quote(name)} ADD COLUMN {def}", null);
             t.Columns.Add(col);
         }
+        CreateTriggers(t);
         if (t.IsTemp) _s.TempTables[name] = t; else _s.Db.Register(_s.Conn, t);
     }
 

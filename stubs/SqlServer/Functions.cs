@@ -40,9 +40,14 @@ static class Functions
     static string Text(object o) => IsNull(o) ? null : SqlType.ToText(o);
     static DateTime Date(object o) => o is string s ? SqlType.ParseDateTime(s) : new DateTime(1900, 1, 1).AddDays(Convert.ToDouble(o, CultureInfo.InvariantCulture));
 
+    static readonly System.Collections.Concurrent.ConcurrentDictionary<string, SqlType> Types = new();
+    static SqlType TypeOf(string text) => Types.GetOrAdd(text, SqlType.Parse);
+
     public static void Register(Session s)
     {
         var c = s.Conn;
+        // SQL_Latin1_General_CP1_CI_AS: case-insensitive (not only for ASCII) and blind to trailing spaces.
+        c.CreateCollation("NOCASE", (a, b) => string.Compare(a.TrimEnd(' '), b.TrimEnd(' '), StringComparison.OrdinalIgnoreCase));
         c.CreateFunction("getdate", () => SqlType.FormatDateTime(DateTime.Now), false);
         c.CreateFunction("getutcdate", () => SqlType.FormatDateTime(DateTime.UtcNow), false);
         c.CreateFunction("sysdatetime", () => SqlType.FormatDateTime(DateTime.Now), false);
@@ -54,6 +59,7 @@ static class Functions
             Array.Reverse(b);
             return b;
         }, false);
+        c.CreateFunction("tds_store", (object v, string type) => IsNull(v) ? null : TypeOf(type).ToStorage(v), true);
         c.CreateFunction("ident_current", (string table) => s.FindTable(Sql.BaseName(table))?.IdentCurrent, false);
         c.CreateFunction("len", (object v) => IsNull(v) ? (long?)null : Text(v).TrimEnd(' ').Length, true);
         c.CreateFunction("datalength", (object v) => IsNull(v) ? (long?)null : v is byte[] b ? b.Length : v is string str ? str.Length * 2 : 8, true);

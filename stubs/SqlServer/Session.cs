@@ -61,9 +61,7 @@ sealed class Session : IDisposable
                 if (type == Tds.Login7) _tds.PacketSize = _negotiatedPacketSize;
             }
         }
-        catch (IOException) { }
-        catch (ObjectDisposedException) { }
-        catch (SocketException) { }
+        catch (Exception) { }   // the client went away, or the server is stopping
     }
 
     int _negotiatedPacketSize = 4096;
@@ -119,6 +117,7 @@ sealed class Session : IDisposable
         var db = _server.GetDatabase(name, true);
         var conn = new SqliteConnection(db.ConnectionString);
         conn.Open();
+        Database.Exec(conn, "PRAGMA synchronous=OFF");
         Conn?.Dispose();
         Conn = conn;
         Db = db;
@@ -145,9 +144,10 @@ sealed class Session : IDisposable
                 case Tds.BulkLoad: BulkLoad(r, w); return;
             }
         }
-        catch (TdsError e)
+        catch (Exception e) when (e is not IOException)
         {
-            w.Message(true, e.Number, 1, e.Class, e.Message, "");
+            var err = e as TdsError ?? new TdsError(50000, "Internal error of the SQL Server stand-in: " + e);
+            w.Message(true, err.Number, 1, err.Class, err.Message, "");
             w.Done(Tds.Done, Tds.DoneError, 0, 0);
         }
     }
