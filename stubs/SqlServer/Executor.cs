@@ -150,6 +150,7 @@ sealed class Executor
             case DropTableStatement s: ExecDrop(s.Objects, s.IsIfExists, false); break;
             case DropViewStatement s: ExecDrop(s.Objects, s.IsIfExists, true); break;
             case AlterTableAddTableElementStatement s: ExecAlterAdd(s); break;
+            case AlterTableConstraintModificationStatement: break;     // CHECK/NOCHECK CONSTRAINT: constraints are not kept
             case TruncateTableStatement s:
                 Sqlite(() => Database.Exec(_s.Conn, $"DELETE FROM {Sql.Quote(s.TableName.BaseIdentifier.Value)}"), "TRUNCATE");
                 break;
@@ -452,8 +453,9 @@ sealed class Executor
             _ => Array.Empty<NamedTableReference>(),
         };
         var all = from.TableReferences.SelectMany(All).ToList();
+        var byName = all.Where(n => n.SchemaObject.BaseIdentifier.Value.Equals(target, StringComparison.OrdinalIgnoreCase)).ToList();
         return all.Find(n => n.Alias?.Value.Equals(target, StringComparison.OrdinalIgnoreCase) == true)
-            ?? all.Find(n => n.Alias == null && n.SchemaObject.BaseIdentifier.Value.Equals(target, StringComparison.OrdinalIgnoreCase));
+            ?? byName.Find(n => n.Alias == null) ?? (byName.Count == 1 ? byName[0] : null);
     }
 
     void ExecUpdate(UpdateStatement up)
@@ -677,6 +679,17 @@ sealed class Executor
             if (!col.Nullable && cd.DefaultConstraint != null) def += " NOT NULL";
             NonQuery($"ALTER TABLE {Sql.Quote(name)} ADD COLUMN {def}", null);
             t.Columns.Add(col);
+        }
+        foreach (var tc in s.Definition.TableConstraints)
+        {
+            if (tc is DefaultConstraintDefinition)
+                throw Unsupported("ALTER TABLE ADD CONSTRAINT ... DEFAULT ... FOR: write the DEFAULT in the CREATE TABLE column instead");
+            if (tc is UniqueConstraintDefinition u)
+            {
+                var cols = u.Columns.Select(c => Sql.Quote(c.Column.MultiPartIdentifier.Identifiers[^1].Value));
+                string index = (t.IsTemp ? "temp." : "") + Sql.Quote(t.Name + "_" + (u.ConstraintIdentifier?.Value ?? "key"));
+                NonQuery($"CREATE UNIQUE INDEX {index} ON {Sql.Quote(t.Name)} ({string.Join(", ", cols)})", null);
+            }
         }
         CreateTriggers(t);
         if (t.IsTemp) _s.TempTables[name] = t; else _s.Db.Register(_s.Conn, t);
