@@ -50,7 +50,7 @@ sealed class Database
 
     public string ConnectionString => new SqliteConnectionStringBuilder
     {
-        DataSource = FilePath, Pooling = false, DefaultTimeout = 30,
+        DataSource = FilePath, Pooling = false, DefaultTimeout = 20,   // below SqlClient's 30 s command timeout
     }.ToString();
 
     public long NextTimestamp() => Interlocked.Increment(ref _timestamp);

@@ -408,6 +408,7 @@ sealed class Executor
     void ExecInsert(InsertStatement ins)
     {
         var spec = ins.InsertSpecification;
+        if (ins.WithCtesAndXmlNamespaces != null) throw Unsupported("WITH (common table expressions) before INSERT");
         if (spec.OutputClause != null || spec.OutputIntoClause != null) throw Unsupported("OUTPUT clauses");
         if (spec.TopRowFilter != null) throw Unsupported("INSERT TOP");
         if (spec.Target is not NamedTableReference target) throw Unsupported("INSERT into this kind of target");
@@ -461,6 +462,7 @@ sealed class Executor
     void ExecUpdate(UpdateStatement up)
     {
         var spec = up.UpdateSpecification;
+        if (up.WithCtesAndXmlNamespaces != null) throw Unsupported("WITH (common table expressions) before UPDATE");
         if (spec.OutputClause != null || spec.OutputIntoClause != null) throw Unsupported("OUTPUT clauses");
         if (spec.TopRowFilter != null) throw Unsupported("UPDATE TOP");
         if (spec.Target is not NamedTableReference target) throw Unsupported("UPDATE of this kind of target");
@@ -496,6 +498,7 @@ sealed class Executor
     void ExecDelete(DeleteStatement del)
     {
         var spec = del.DeleteSpecification;
+        if (del.WithCtesAndXmlNamespaces != null) throw Unsupported("WITH (common table expressions) before DELETE");
         if (spec.OutputClause != null || spec.OutputIntoClause != null) throw Unsupported("OUTPUT clauses");
         if (spec.TopRowFilter != null) throw Unsupported("DELETE TOP");
         if (spec.Target is not NamedTableReference target) throw Unsupported("DELETE of this kind of target");

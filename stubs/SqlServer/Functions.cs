@@ -59,6 +59,8 @@ static class Functions
             Array.Reverse(b);
             return b;
         }, false);
+        c.CreateFunction("like", (string pattern, string value) => Like(pattern, value, null), true);
+        c.CreateFunction("like", (string pattern, string value, string escape) => Like(pattern, value, escape), true);
         c.CreateFunction("tds_store", (object v, string type) => IsNull(v) ? null : TypeOf(type).ToStorage(v), true);
         c.CreateFunction("ident_current", (string table) => s.FindTable(Sql.BaseName(table))?.IdentCurrent, false);
         c.CreateFunction("len", (object v) => IsNull(v) ? (long?)null : Text(v).TrimEnd(' ').Length, true);
@@ -99,6 +101,36 @@ static class Functions
         c.CreateFunction("object_id", (string name) => ObjectId(s, name), false);
         c.CreateFunction("object_id", (string name, string type) => ObjectId(s, name), false);
         c.CreateFunction("suser_sname", () => "sa", true);
+    }
+
+    static readonly System.Collections.Concurrent.ConcurrentDictionary<(string, string), System.Text.RegularExpressions.Regex> LikePatterns = new();
+
+    /// <summary>T-SQL LIKE: % _ [abc] [a-z] [^a], case-insensitive as the CI collation.</summary>
+    static long? Like(string pattern, string value, string escape)
+    {
+        if (pattern == null || value == null) return null;
+        var regex = LikePatterns.GetOrAdd((pattern, escape), key =>
+        {
+            var sb = new System.Text.StringBuilder("^");
+            string p = key.Item1;
+            for (int i = 0; i < p.Length; i++)
+            {
+                char ch = p[i];
+                if (key.Item2 != null && key.Item2.Length > 0 && ch == key.Item2[0] && i + 1 < p.Length) sb.Append(System.Text.RegularExpressions.Regex.Escape(p[++i].ToString()));
+                else if (ch == '%') sb.Append(".*");
+                else if (ch == '_') sb.Append('.');
+                else if (ch == '[' && p.IndexOf(']', i + 1) is int close and > 0)
+                {
+                    string set = p[(i + 1)..close];
+                    sb.Append('[').Append(set.StartsWith('^') ? "^" + set[1..].Replace("\\", "\\\\") : set.Replace("\\", "\\\\")).Append(']');
+                    i = close;
+                }
+                else sb.Append(System.Text.RegularExpressions.Regex.Escape(ch.ToString()));
+            }
+            return new System.Text.RegularExpressions.Regex(sb.Append('$').ToString(),
+                System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Singleline | System.Text.RegularExpressions.RegexOptions.CultureInvariant);
+        });
+        return regex.IsMatch(value) ? 1 : 0;
     }
 
     static long? CharIndex(object find, object str, long start)

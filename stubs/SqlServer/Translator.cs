@@ -196,8 +196,17 @@ sealed class Translator : TSqlFragmentVisitor
 
     public override void Visit(BinaryExpression node)
     {
-        if (node.BinaryExpressionType != BinaryExpressionType.Add) return;
-        if (!TypeInference.IsConcatenation(Infer(node.FirstExpression), Infer(node.SecondExpression))) return;
+        var kind = node.BinaryExpressionType;
+        var (a, b) = (Infer(node.FirstExpression), Infer(node.SecondExpression));
+        if ((kind == BinaryExpressionType.Add || kind == BinaryExpressionType.Subtract) && a?.IsDate == true && b?.IsNumeric == true)
+        {
+            // datetime + n and datetime - n count days
+            string sign = kind == BinaryExpressionType.Subtract ? "-" : "";
+            Replace(node, () => $"dateadd('day', {sign}({Emit(node.SecondExpression)}), {Emit(node.FirstExpression)})");
+            return;
+        }
+        if (kind != BinaryExpressionType.Add) return;
+        if (!TypeInference.IsConcatenation(a, b)) return;
         int plus = FindToken(node.FirstExpression.LastTokenIndex + 1, node.SecondExpression.FirstTokenIndex - 1, TSqlTokenType.Plus);
         if (plus >= 0) Replace(plus, plus, () => "||");
     }

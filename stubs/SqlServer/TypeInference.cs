@@ -51,7 +51,13 @@ sealed class TypeInference
         switch (q)
         {
             case QueryParenthesisExpression p: return Columns(p.QueryExpression, parent);
-            case BinaryQueryExpression b: return Columns(b.FirstQueryExpression, parent);
+            case BinaryQueryExpression b:
+            {
+                var first = Columns(b.FirstQueryExpression, parent);
+                var second = Columns(b.SecondQueryExpression, parent);
+                if (first == null || second == null || first.Count != second.Count) return first;
+                return first.Select((c, i) => new ColumnInfo { Name = c.Name, Type = Union(c.Type, second[i].Type) }).ToList();
+            }
             case QuerySpecification qs:
                 var sc = ScopeOf(qs.FromClause, parent);
                 var list = new List<ColumnInfo>();
@@ -74,6 +80,15 @@ sealed class TypeInference
                 return list;
         }
         return null;
+    }
+
+    /// <summary>The type of a UNION column: the higher type; text as long as the longer side.</summary>
+    static SqlType Union(SqlType a, SqlType b)
+    {
+        var high = Highest(new[] { a, b });
+        if (high == null || !high.IsString || a == null || b == null || !a.IsString || !b.IsString) return high;
+        int len = a.Length < 0 || b.Length < 0 ? -1 : Math.Max(a.Length, b.Length);
+        return new SqlType(a.IsUnicode || b.IsUnicode ? SqlKind.NVarChar : high.Kind, len);
     }
 
     /// <summary>The name SQL Server gives a select-list column: its alias, a column's name, or "".</summary>
@@ -179,6 +194,7 @@ sealed class TypeInference
         }
         if (x == null) return y;
         if (y == null) return x;
+        if (x.IsDate && y.IsNumeric) return x;
         var high = x.Precedence >= y.Precedence ? x : y;
         if (high.IsString) high = x.IsNumeric ? x : y.IsNumeric ? y : high;
         if (high.Kind != SqlKind.Decimal) return high.Kind == SqlKind.Bit ? SqlType.Int : high;
