@@ -42,7 +42,7 @@ Console.WriteLine("Settings: ItemKitReorder={0} SortEntries={1} MatixLayoutCol={
     read.ItemKitReorder, read.SortEntries, read.MatixLayoutCol, read.PathPurchaseOrder, read.AdvancedMatrix);
 
 // A ship-via saved through the data objects, then found by the prefix of its code.
-string code = "EX" + DateTime.Now.ToString("HHmmss");
+string code = "EX" + DateTime.Now.ToString("yyMMddHHmmss");
 var ds = new DataSet();
 DataTable shipVia = ds.Tables.Add("ShipVia");
 shipVia.Columns.Add("ID", typeof(int));
@@ -60,9 +60,10 @@ using (var cn = new SqlConnection(connectionString))
         tr.Commit();
     }
 }
-recShipVia found = dataAccess.Record.GetShipVia(code.Substring(0, 4), 3, false, null);
+string prefix = code.Substring(0, code.Length - 2);
+recShipVia found = dataAccess.Record.GetShipVia(prefix, 3, false, null);
 Console.WriteLine("Ship-via saved with ID {0}; found by prefix {1}: ID {2}, {3} {4}",
-    shipVia.Rows[0]["ID"], code.Substring(0, 4), found.ID, found.Code, found.Name);
+    shipVia.Rows[0]["ID"], prefix, found.ID, found.Code, found.Name);
 
 static void InstallIfMissing(SqlConnection cn, string table, string script)
 {
