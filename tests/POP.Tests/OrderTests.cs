@@ -85,6 +85,38 @@ namespace POP.Tests
         }
 
         [Fact]
+        public void MatrixLinesLoadUnlessHidden()
+        {
+            string cs = TestDatabase.Create();
+            var data = new DataAccess(new SessionApp(cs), 1);
+            TestDatabase.Execute(cs, "INSERT INTO ItemClass (ClassType) VALUES (0); INSERT INTO ItemClassComponent (ItemClassID, ItemID) VALUES (1, 41)");
+            int id = SaveNewOrder(cs, data, 0, 5, 6);
+
+            foreach (bool hide in new[] { false, true })
+            {
+                DataSet ds = OrderSet(cs);
+                Data.Run(cs, cn => data.DO.Order.Load(ds, id, cn, hide));
+                Assert.Equal(hide ? new[] { 40 } : new[] { 40, 41 }, ds.Tables["OrderEntry"].Rows.Cast<DataRow>().Select(r => (int)r["EntryID"]).OrderBy(e => e));
+            }
+        }
+
+        [Fact]
+        public void ViewCurrencyOptionIsUnsetUntilMemorizedThenFollowsTheLastChoice()
+        {
+            string cs = TestDatabase.Create();
+            var data = new DataAccess(new SessionApp(cs), 1);
+            Data.Run(cs, cn =>
+            {
+                Assert.Null(data.DO.Order.GetOption_ViewLocalCurrency(cn, 3));
+                data.DO.Order.MemorizeViewLocalCurrency(cn, 3, true);
+                Assert.True(data.DO.Order.GetOption_ViewLocalCurrency(cn, 3));
+                data.DO.Order.MemorizeViewLocalCurrency(cn, 3, false);
+                Assert.False(data.DO.Order.GetOption_ViewLocalCurrency(cn, 3));
+            });
+            Assert.Equal(1, TestDatabase.Scalar(cs, "SELECT COUNT(*) FROM POD_OrderExt"));
+        }
+
+        [Fact]
         public void InvoiceStatusClosesOnlyWhenNoLineIsOpen()
         {
             string cs = TestDatabase.Create();
