@@ -254,6 +254,7 @@ sealed class Executor
             return new(515, $"Cannot insert the value NULL into column '{x.Groups[2].Value}', table '{x.Groups[1].Value}'; column does not allow nulls. INSERT fails.");
         if ((x = Regex.Match(m, @"no such function: (\w+)")).Success) return new(195, $"'{x.Groups[1].Value}' is not a recognized built-in function name.");
         if ((x = Regex.Match(m, @"(?:table|view|index) (.+) already exists")).Success) return new(2714, $"There is already an object named {x.Groups[1].Value} in the database.");
+        if (e.SqliteErrorCode == 9) return new(3621, "The statement has been terminated: the client cancelled it (Attention).");
         if (e.SqliteErrorCode == 5 || e.SqliteErrorCode == 6) return new(1222, "Lock request time out period exceeded. (" + m + ")");
         return new(50000, $"{m} (SQLite text of the SQL Server stand-in: {sql})");
     }

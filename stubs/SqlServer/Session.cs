@@ -127,9 +127,24 @@ sealed class Session : IDisposable
         Functions.CreateSystemViews(conn, db.Name);
     }
 
+    /// <summary>While a request runs, an Attention packet from the client (a cancel or a command timeout)
+    /// interrupts SQLite; the Attention itself is answered after the reply.</summary>
+    void WatchForAttention(object state)
+    {
+        try
+        {
+            if (_client.Available < 8) return;
+            var head = new byte[1];
+            if (_client.Client.Receive(head, SocketFlags.Peek) == 1 && head[0] == Tds.Attention)
+                SQLitePCL.raw.sqlite3_interrupt(Conn.Handle);
+        }
+        catch (Exception) { }
+    }
+
     void Request(byte type, byte[] data, TdsWriter w)
     {
         var r = new TdsReader(data);
+        using var watch = new Timer(WatchForAttention, null, 250, 250);
         try
         {
             switch (type)
