@@ -57,6 +57,24 @@ namespace POP.Tests
         }
 
         [Fact]
+        public void PurgeEmptiesTheHistoryZeroesTheCountersAndIsAudited()
+        {
+            string cs = TestDatabase.Create();
+            TestDatabase.Execute(cs, "INSERT INTO TransactionEntry (TransactionNumber, ItemID, Quantity) VALUES (" + NewTransaction(cs) + ", 1, 2)");
+            TestDatabase.Execute(cs, "INSERT INTO Customer (AccountNumber, AccountBalance, TotalSales, TotalVisits) VALUES ('C-1', 10, 20, 3)");
+            var purge = Broker(cs).DeleteTransaction;
+            using (var cn = new SqlConnection(cs))
+            {
+                cn.Open();
+                purge.DeleteTransactions(cn);
+                purge.UpdateDefaultValues(cn, "admin");
+            }
+            Assert.Equal(0, TestDatabase.Scalar(cs, "SELECT (SELECT COUNT(*) FROM [Transaction]) + (SELECT COUNT(*) FROM TransactionEntry)"));
+            Assert.Equal(0m, TestDatabase.Scalar(cs, "SELECT AccountBalance + TotalSales + TotalVisits FROM Customer"));
+            Assert.Equal("admin", TestDatabase.Scalar(cs, "SELECT AdditionalInfo FROM AuditLog WHERE Operation = 11"));
+        }
+
+        [Fact]
         public void OnlyOlderAuditRowsAndClosedTimeCardsOfNonCashiersGo()
         {
             string cs = TestDatabase.Create();
