@@ -189,12 +189,16 @@ sealed class Session : IDisposable
             if (!proc.Equals("sp_executesql", StringComparison.OrdinalIgnoreCase) && !proc.EndsWith(".sp_executesql", StringComparison.OrdinalIgnoreCase))
             {
                 exec.Fail(new TdsError(2812, $"Could not find stored procedure '{proc}'. The SQL Server stand-in runs only sp_executesql."));
+                exec.Finish();
                 continue;
             }
             var vars = new Dictionary<string, Variable>(StringComparer.OrdinalIgnoreCase);
             foreach (var (name, t, value) in args.Skip(2))
                 vars[name] = new Variable(t, t.ToStorage(value is string s && t.Kind == SqlKind.Xml ? s.TrimStart('\uFEFF') : value));
+            // SET options changed inside sp_executesql end with it, as for a stored procedure.
+            var (noCount, fmtOnly, identityInsert) = (NoCount, FmtOnly, IdentityInsertTable);
             exec.RunBatch(args.Count > 0 ? args[0].Value as string ?? "" : "", vars);
+            (NoCount, FmtOnly, IdentityInsertTable) = (noCount, fmtOnly, identityInsert);
         }
     }
 
