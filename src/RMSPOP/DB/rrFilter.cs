@@ -85,7 +85,8 @@ namespace MELDADEX.RMSPOP.DB
         /// The command (text, no connection) that runs query: "SELECT " unless the select text
         /// already starts with SELECT or INSERT, "TOP n" when WithLimit and MaxRecords &gt; 0,
         /// the select and the joins, WHERE the fixed filters word for word and each condition of
-        /// the filter as [table].[column] op @parameter, and ORDER BY SortColumn when withSort.
+        /// the filter as [table].[column] op @parameter, and ORDER BY SortColumn when it is set
+        /// (withSort does not change the text).
         /// </summary>
         public static SqlCommand BuildSelect(rrTableQuery query, bool withSort)
         {
@@ -119,7 +120,7 @@ namespace MELDADEX.RMSPOP.DB
                 text += " " + query.Query.Joins;
             if (where.Count > 0)
                 text += " WHERE " + string.Join(" AND ", where);
-            if (withSort && !string.IsNullOrEmpty(query.SortColumn))
+            if (!string.IsNullOrEmpty(query.SortColumn))
                 text += " ORDER BY " + query.SortColumn;
             cmd.CommandText = text;
             cmd.CommandType = CommandType.Text;
