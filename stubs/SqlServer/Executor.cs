@@ -361,6 +361,8 @@ sealed class Executor
             }
             CreateTable(t, new(), new(), new());
             foreach (var row in result.Rows) InsertRow(t, row);
+            if (t.Identity is { } idc && Scalar($"SELECT max({Sql.Quote(idc.Name)}) FROM {Sql.Quote(t.Name)}", null) is long maxId)
+                t.IdentityCurrent = maxId;
             _s.RowCount = result.Rows.Count;
             Done(0, result.Rows.Count);
             return;

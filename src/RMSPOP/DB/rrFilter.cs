@@ -76,19 +76,21 @@ namespace MELDADEX.RMSPOP.DB
 
     public static class rrFilterSql
     {
-        public static SqlCommand BuildSelect(rrTableQuery query)
+        /// <summary>
+        /// The same command as BuildSelect(query): the flag some callers pass does not change it.
+        /// </summary>
+        public static SqlCommand BuildSelect(rrTableQuery query, bool flag)
         {
-            return BuildSelect(query, true);
+            return BuildSelect(query);
         }
 
         /// <summary>
         /// The command (text, no connection) that runs query: "SELECT " unless the select text
         /// already starts with SELECT or INSERT, "TOP n" when WithLimit and MaxRecords &gt; 0,
         /// the select and the joins, WHERE the fixed filters word for word and each condition of
-        /// the filter as [table].[column] op @parameter, and ORDER BY SortColumn when it is set
-        /// (withSort does not change the text).
+        /// the filter as [table].[column] op @parameter, and ORDER BY SortColumn when it is set.
         /// </summary>
-        public static SqlCommand BuildSelect(rrTableQuery query, bool withSort)
+        public static SqlCommand BuildSelect(rrTableQuery query)
         {
             SqlCommand cmd = new SqlCommand();
             string select = query.Query.Select.TrimStart();
