@@ -47,7 +47,9 @@ static class Functions
     {
         var c = s.Conn;
         // SQL_Latin1_General_CP1_CI_AS: case-insensitive (not only for ASCII) and blind to trailing spaces.
-        c.CreateCollation("NOCASE", (a, b) => string.Compare(a.TrimEnd(' '), b.TrimEnd(' '), StringComparison.OrdinalIgnoreCase));
+        Comparison<string> ci = (a, b) => string.Compare(a.TrimEnd(' '), b.TrimEnd(' '), StringComparison.OrdinalIgnoreCase);
+        c.CreateCollation("NOCASE", ci);
+        c.CreateCollation("DATABASE_DEFAULT", ci);   // COLLATE DATABASE_DEFAULT: the database's own collation
         c.CreateFunction("getdate", () => SqlType.FormatDateTime(DateTime.Now), false);
         c.CreateFunction("getutcdate", () => SqlType.FormatDateTime(DateTime.UtcNow), false);
         c.CreateFunction("sysdatetime", () => SqlType.FormatDateTime(DateTime.Now), false);
