@@ -1,3 +1,4 @@
+using System;
 using System.Data.SqlClient;
 using MELDADEX.APP.Core.Shared;
 using MELDADEX.POP.Common;
@@ -27,8 +28,8 @@ namespace POP.Tests
         private static void Store(string cs, int appId, int entry, string text, string data = null)
         {
             TestDatabase.Execute(cs, "INSERT INTO POP_Configuration (AppID, EntryID, [Text], [Data]) VALUES (@A, @E, @T, @D)",
-                new SqlParameter("@A", appId), new SqlParameter("@E", entry), new SqlParameter("@T", (object)text ?? System.DBNull.Value),
-                new SqlParameter("@D", (object)data ?? System.DBNull.Value));
+                new SqlParameter("@A", appId), new SqlParameter("@E", entry), new SqlParameter("@T", (object)text ?? DBNull.Value),
+                new SqlParameter("@D", (object)data ?? DBNull.Value));
         }
 
         private static object Stored(string cs, int entry, string column = "[Text]")
