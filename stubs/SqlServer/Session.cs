@@ -127,9 +127,24 @@ sealed class Session : IDisposable
         Functions.CreateSystemViews(conn, db.Name);
     }
 
+    /// <summary>While a request runs, an Attention packet from the client (a cancel or a command timeout)
+    /// interrupts SQLite; the Attention itself is answered after the reply.</summary>
+    void WatchForAttention(object state)
+    {
+        try
+        {
+            if (_client.Available < 8) return;
+            var head = new byte[1];
+            if (_client.Client.Receive(head, SocketFlags.Peek) == 1 && head[0] == Tds.Attention)
+                SQLitePCL.raw.sqlite3_interrupt(Conn.Handle);
+        }
+        catch (Exception) { }
+    }
+
     void Request(byte type, byte[] data, TdsWriter w)
     {
         var r = new TdsReader(data);
+        using var watch = new Timer(WatchForAttention, null, 250, 250);
         try
         {
             switch (type)
@@ -174,12 +189,16 @@ sealed class Session : IDisposable
             if (!proc.Equals("sp_executesql", StringComparison.OrdinalIgnoreCase) && !proc.EndsWith(".sp_executesql", StringComparison.OrdinalIgnoreCase))
             {
                 exec.Fail(new TdsError(2812, $"Could not find stored procedure '{proc}'. The SQL Server stand-in runs only sp_executesql."));
+                exec.Finish();
                 continue;
             }
             var vars = new Dictionary<string, Variable>(StringComparer.OrdinalIgnoreCase);
             foreach (var (name, t, value) in args.Skip(2))
                 vars[name] = new Variable(t, t.ToStorage(value is string s && t.Kind == SqlKind.Xml ? s.TrimStart('\uFEFF') : value));
+            // SET options changed inside sp_executesql end with it, as for a stored procedure.
+            var (noCount, fmtOnly, identityInsert) = (NoCount, FmtOnly, IdentityInsertTable);
             exec.RunBatch(args.Count > 0 ? args[0].Value as string ?? "" : "", vars);
+            (NoCount, FmtOnly, IdentityInsertTable) = (noCount, fmtOnly, identityInsert);
         }
     }
 
