@@ -223,19 +223,23 @@ sealed class Session : IDisposable
         if (TranCount == 0) throw new TdsError(3902, "The COMMIT TRANSACTION request has no corresponding BEGIN TRANSACTION.");
         TranCount = all ? 0 : TranCount - 1;
         if (TranCount > 0) return;
+        _savepoints.Clear();
         if (SqliteInTransaction) Database.Exec(Conn, "COMMIT");
         w.EnvChangeBytes(9, null, Descriptor);
     }
 
+    readonly HashSet<string> _savepoints = new(StringComparer.OrdinalIgnoreCase);
+
     public void Rollback(TdsWriter w, string savepoint = null)
     {
-        if (!string.IsNullOrEmpty(savepoint) && TranCount > 0)
+        if (!string.IsNullOrEmpty(savepoint) && TranCount > 0 && _savepoints.Contains(savepoint))
         {
             Database.Exec(Conn, $"ROLLBACK TO {Sql.Quote(savepoint)}");
             return;
         }
         if (TranCount == 0) throw new TdsError(3903, "The ROLLBACK TRANSACTION request has no corresponding BEGIN TRANSACTION.");
         TranCount = 0;
+        _savepoints.Clear();
         if (SqliteInTransaction) Database.Exec(Conn, "ROLLBACK");
         w?.EnvChangeBytes(10, null, Descriptor);
     }
@@ -244,6 +248,7 @@ sealed class Session : IDisposable
     {
         if (TranCount == 0) throw new TdsError(628, "Cannot issue SAVE TRANSACTION when there is no active transaction.");
         Database.Exec(Conn, $"SAVEPOINT {Sql.Quote(name)}");
+        _savepoints.Add(name);
     }
 
     void TransactionRequest(TdsReader r, TdsWriter w)
