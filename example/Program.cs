@@ -25,7 +25,7 @@ var dataAccess = new DataAccess(session, 1);
 // Settings: save some, then read them back.
 ConfigApp config = dataAccess.Config.ReadConfig();
 config.ItemKitReorder = true;
-config.SortEntries = 2;
+config.SortEntries = (config.SortEntries + 1) % 5;
 config.MatixLayoutCol = 4;
 config.PathPurchaseOrder = "orders";
 using (var cn = new SqlConnection(connectionString))
@@ -38,11 +38,11 @@ using (var cn = new SqlConnection(connectionString))
     }
 }
 ConfigApp read = dataAccess.Config.ReadConfig();
-Console.WriteLine("Settings: ItemKitReorder={0} SortEntries={1} MatixLayoutCol={2} PathPurchaseOrder={3} AdvancedMatrix={4}",
-    read.ItemKitReorder, read.SortEntries, read.MatixLayoutCol, read.PathPurchaseOrder, read.AdvancedMatrix);
+Console.WriteLine("Settings saved with SortEntries={0}, read back: ItemKitReorder={1} SortEntries={2} MatixLayoutCol={3} PathPurchaseOrder={4}",
+    config.SortEntries, read.ItemKitReorder, read.SortEntries, read.MatixLayoutCol, read.PathPurchaseOrder);
 
 // A ship-via saved through the data objects, then found by the prefix of its code.
-string code = "EX" + DateTime.Now.ToString("yyMMddHHmmss");
+string code = "EX" + Guid.NewGuid().ToString("N").Substring(0, 10).ToUpperInvariant();
 var ds = new DataSet();
 DataTable shipVia = ds.Tables.Add("ShipVia");
 shipVia.Columns.Add("ID", typeof(int));

@@ -197,6 +197,7 @@ sealed class Executor
     {
         var cmd = _s.Conn.CreateCommand();
         cmd.CommandText = sql;
+        _s.StatementTime = null;
         if (tr != null)
             foreach (var name in tr.Parameters)
                 cmd.Parameters.AddWithValue(name, ParameterValue(name) ?? DBNull.Value);

@@ -50,7 +50,8 @@ static class Functions
         Comparison<string> ci = (a, b) => string.Compare(a.TrimEnd(' '), b.TrimEnd(' '), StringComparison.OrdinalIgnoreCase);
         c.CreateCollation("NOCASE", ci);
         c.CreateCollation("DATABASE_DEFAULT", ci);   // COLLATE DATABASE_DEFAULT: the database's own collation
-        c.CreateFunction("getdate", () => SqlType.FormatDateTime(DateTime.Now), false);
+        // GETDATE() is read once per statement, as in SQL Server
+        c.CreateFunction("getdate", () => s.StatementTime ??= SqlType.FormatDateTime(DateTime.Now), false);
         c.CreateFunction("getutcdate", () => SqlType.FormatDateTime(DateTime.UtcNow), false);
         c.CreateFunction("sysdatetime", () => SqlType.FormatDateTime(DateTime.Now), false);
         c.CreateFunction("newid", () => Guid.NewGuid().ToString("D").ToUpperInvariant(), false);

@@ -26,6 +26,7 @@ sealed class Session : IDisposable
     public string IdentityInsertTable;
     public long? Identity, ScopeIdentity;
     public long RowCount;
+    public string StatementTime;     // GETDATE() of the running statement
     public int TranCount;
     public (TableInfo Table, List<ColumnInfo> Columns)? PendingBulk;
 
@@ -300,6 +301,7 @@ sealed class Session : IDisposable
     {
         if (PendingBulk is not { } target) throw new TdsError(4861, "Bulk load data arrived without an INSERT BULK statement.");
         PendingBulk = null;
+        StatementTime = null;
         var infos = new List<TypeInfo>();
         long rows = 0;
         SqliteCommand insert = null;
