@@ -26,6 +26,7 @@ sealed class Session : IDisposable
     public string IdentityInsertTable;
     public long? Identity, ScopeIdentity;
     public long RowCount;
+    public string StatementTime;     // GETDATE() of the running statement
     public int TranCount;
     public (TableInfo Table, List<ColumnInfo> Columns)? PendingBulk;
 
@@ -127,9 +128,24 @@ sealed class Session : IDisposable
         Functions.CreateSystemViews(conn, db.Name);
     }
 
+    /// <summary>While a request runs, an Attention packet from the client (a cancel or a command timeout)
+    /// interrupts SQLite; the Attention itself is answered after the reply.</summary>
+    void WatchForAttention(object state)
+    {
+        try
+        {
+            if (_client.Available < 8) return;
+            var head = new byte[1];
+            if (_client.Client.Receive(head, SocketFlags.Peek) == 1 && head[0] == Tds.Attention)
+                SQLitePCL.raw.sqlite3_interrupt(Conn.Handle);
+        }
+        catch (Exception) { }
+    }
+
     void Request(byte type, byte[] data, TdsWriter w)
     {
         var r = new TdsReader(data);
+        using var watch = new Timer(WatchForAttention, null, 250, 250);
         try
         {
             switch (type)
@@ -174,12 +190,16 @@ sealed class Session : IDisposable
             if (!proc.Equals("sp_executesql", StringComparison.OrdinalIgnoreCase) && !proc.EndsWith(".sp_executesql", StringComparison.OrdinalIgnoreCase))
             {
                 exec.Fail(new TdsError(2812, $"Could not find stored procedure '{proc}'. The SQL Server stand-in runs only sp_executesql."));
+                exec.Finish();
                 continue;
             }
             var vars = new Dictionary<string, Variable>(StringComparer.OrdinalIgnoreCase);
             foreach (var (name, t, value) in args.Skip(2))
                 vars[name] = new Variable(t, t.ToStorage(value is string s && t.Kind == SqlKind.Xml ? s.TrimStart('\uFEFF') : value));
+            // SET options changed inside sp_executesql end with it, as for a stored procedure.
+            var (noCount, fmtOnly, identityInsert) = (NoCount, FmtOnly, IdentityInsertTable);
             exec.RunBatch(args.Count > 0 ? args[0].Value as string ?? "" : "", vars);
+            (NoCount, FmtOnly, IdentityInsertTable) = (noCount, fmtOnly, identityInsert);
         }
     }
 
@@ -204,19 +224,23 @@ sealed class Session : IDisposable
         if (TranCount == 0) throw new TdsError(3902, "The COMMIT TRANSACTION request has no corresponding BEGIN TRANSACTION.");
         TranCount = all ? 0 : TranCount - 1;
         if (TranCount > 0) return;
+        _savepoints.Clear();
         if (SqliteInTransaction) Database.Exec(Conn, "COMMIT");
         w.EnvChangeBytes(9, null, Descriptor);
     }
 
+    readonly HashSet<string> _savepoints = new(StringComparer.OrdinalIgnoreCase);
+
     public void Rollback(TdsWriter w, string savepoint = null)
     {
-        if (!string.IsNullOrEmpty(savepoint) && TranCount > 0)
+        if (!string.IsNullOrEmpty(savepoint) && TranCount > 0 && _savepoints.Contains(savepoint))
         {
             Database.Exec(Conn, $"ROLLBACK TO {Sql.Quote(savepoint)}");
             return;
         }
         if (TranCount == 0) throw new TdsError(3903, "The ROLLBACK TRANSACTION request has no corresponding BEGIN TRANSACTION.");
         TranCount = 0;
+        _savepoints.Clear();
         if (SqliteInTransaction) Database.Exec(Conn, "ROLLBACK");
         w?.EnvChangeBytes(10, null, Descriptor);
     }
@@ -225,6 +249,7 @@ sealed class Session : IDisposable
     {
         if (TranCount == 0) throw new TdsError(628, "Cannot issue SAVE TRANSACTION when there is no active transaction.");
         Database.Exec(Conn, $"SAVEPOINT {Sql.Quote(name)}");
+        _savepoints.Add(name);
     }
 
     void TransactionRequest(TdsReader r, TdsWriter w)
@@ -276,6 +301,7 @@ sealed class Session : IDisposable
     {
         if (PendingBulk is not { } target) throw new TdsError(4861, "Bulk load data arrived without an INSERT BULK statement.");
         PendingBulk = null;
+        StatementTime = null;
         var infos = new List<TypeInfo>();
         long rows = 0;
         SqliteCommand insert = null;
