@@ -270,7 +270,6 @@ sealed class Translator : TSqlFragmentVisitor
             }
             throw Unsupported($"the method call {name}");
         }
-        string over = node.OverClause != null ? " " : null;
         string distinct = node.UniqueRowFilter == UniqueRowFilter.Distinct ? "DISTINCT " : "";
         Func<string> text = upper switch
         {
@@ -286,7 +285,7 @@ sealed class Translator : TSqlFragmentVisitor
             "ROUND" when ps.Count == 3 => () => $"round({Emit(ps[0])}, {Emit(ps[1])})",
             _ => () => $"{name}({distinct}{Args(ps)})",
         };
-        if (over != null) Replace(node, () => text() + " " + Emit(node.OverClause));
+        if (node.OverClause != null) Replace(node, () => text() + " " + Emit(node.OverClause));
         else Replace(node, text);
     }
 }
