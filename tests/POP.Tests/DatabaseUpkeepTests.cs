@@ -96,6 +96,23 @@ namespace POP.Tests
         }
 
         [Fact]
+        public void ListedTablesAreReindexedOnOneConnectionAndTheCollationIsTheServers()
+        {
+            string cs = TestDatabase.Create();
+            using (var cn = new SqlConnection(cs))
+            {
+                cn.Open();
+                var reindex = Broker(cs).ReIndex;
+                var tables = reindex.GetTables(cn);
+                Assert.Contains("POD_Order", tables);
+                Assert.DoesNotContain("POD_OrderEntryVw", tables);
+                foreach (string table in tables)
+                    reindex.DbReIndex(cn, table);
+                Assert.Equal(new SqlCommand("SELECT SERVERPROPERTY('Collation')", cn).ExecuteScalar(), new doChangeCollation().ServerCollation(cn));
+            }
+        }
+
+        [Fact]
         public void BackupCopyHoldsTheRows()
         {
             string cs = TestDatabase.Create();

@@ -85,6 +85,18 @@ namespace POP.Tests
         }
 
         [Fact]
+        public void SerialStatusIsUpdatedForTheItemsSerialOnly()
+        {
+            string cs = TestDatabase.Create();
+            TestDatabase.Execute(cs, "INSERT INTO Serial (ItemID, SerialNumber, SerialNumber2, SerialNumber3, Status) VALUES (40, 'SN-1', '', '', 2), (41, 'SN-1', '', '', 2)");
+            var when = new DateTime(2026, 3, 1, 10, 30, 0);
+            Data.Save(cs, (cn, tr) => new DataAccess(new SessionApp(cs), 1).DO.Order.UpdatePODSerial(40, "SN-1", "", "", 0, when, tr));
+            DataTable serials = TestDatabase.Table(cs, "SELECT Status, LastUpdated FROM Serial ORDER BY ItemID");
+            Assert.Equal((0, when), ((int)serials.Rows[0]["Status"], (DateTime)serials.Rows[0]["LastUpdated"]));
+            Assert.Equal(2, serials.Rows[1]["Status"]);
+        }
+
+        [Fact]
         public void MatrixLinesLoadUnlessHidden()
         {
             string cs = TestDatabase.Create();
