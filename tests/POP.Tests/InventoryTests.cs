@@ -13,9 +13,6 @@ namespace POP.Tests
     /// </summary>
     public class InventoryTests
     {
-        private static int Insert(string cs, string sql) =>
-            Convert.ToInt32(TestDatabase.Scalar(cs, sql + "; SELECT SCOPE_IDENTITY()"));
-
         private static void InTransaction(string cs, Action<doRmsInventory, SqlTransaction> work)
         {
             doRmsInventory inventory = new DataAccess(new SessionApp(cs), 1).DO.RmsInventory;
@@ -34,7 +31,7 @@ namespace POP.Tests
         public void TransferOfASerializedItemIsLoggedWithItsComputedQuantityAndSerial()
         {
             string cs = TestDatabase.Create();
-            int item = Insert(cs, "INSERT INTO Item (ItemLookupCode, ItemType, Quantity) VALUES ('SER', 1, 10)");
+            int item = TestDatabase.Insert(cs, "INSERT INTO Item (ItemLookupCode, ItemType, Quantity) VALUES ('SER', 1, 10)");
             var date = new DateTime(2024, 5, 6, 7, 8, 9);
             var entry = new recInventoryTransfer
             {
@@ -67,7 +64,7 @@ namespace POP.Tests
         public void PriceChangesOnlyWhileTheStoredPriceIsStillTheOldOne()
         {
             string cs = TestDatabase.Create();
-            int item = Insert(cs, "INSERT INTO Item (ItemLookupCode, Price) VALUES ('A1', 10)");
+            int item = TestDatabase.Insert(cs, "INSERT INTO Item (ItemLookupCode, Price) VALUES ('A1', 10)");
             InTransaction(cs, (inventory, tr) =>
             {
                 inventory.SetItemPrice(item, 12, 10, DateTime.Now, null, tr);
@@ -80,9 +77,9 @@ namespace POP.Tests
         public void ChildCostsAreTheParentCostDividedByTheirParentQuantity()
         {
             string cs = TestDatabase.Create();
-            int parent = Insert(cs, "INSERT INTO Item (ItemLookupCode, Cost) VALUES ('CASE', 9)");
-            Insert(cs, $"INSERT INTO Item (ItemLookupCode, ParentItem, ParentQuantity) VALUES ('EACH', {parent}, 12)");
-            Insert(cs, $"INSERT INTO Item (ItemLookupCode, ParentItem, ParentQuantity) VALUES ('PACK', {parent}, 4)");
+            int parent = TestDatabase.Insert(cs, "INSERT INTO Item (ItemLookupCode, Cost) VALUES ('CASE', 9)");
+            TestDatabase.Insert(cs, $"INSERT INTO Item (ItemLookupCode, ParentItem, ParentQuantity) VALUES ('EACH', {parent}, 12)");
+            TestDatabase.Insert(cs, $"INSERT INTO Item (ItemLookupCode, ParentItem, ParentQuantity) VALUES ('PACK', {parent}, 4)");
             InTransaction(cs, (inventory, tr) =>
             {
                 inventory.SetChildItemCost(parent, 12m, DateTime.Now, tr);

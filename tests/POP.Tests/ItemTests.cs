@@ -36,17 +36,14 @@ namespace POP.Tests
             "SupplierList ID ItemID SupplierID Cost ReorderNumber MasterPackQuantity TaxRate MinimumOrder",
             "ItemCost ID ItemID SupplierID CurrencyID StartingDate EndingDate UOMID MinQuantity UnitCost");
 
-        private static int Insert(string cs, string sql) =>
-            Convert.ToInt32(TestDatabase.Scalar(cs, sql + "; SELECT SCOPE_IDENTITY()"));
-
         [Fact]
         public void ItemIsLoadedChangedSavedAndLoadedAgainWithSuppliersAndPrices()
         {
             string cs = TestDatabase.Create();
-            int item = Insert(cs, "INSERT INTO Item (ItemLookupCode, UnitOfMeasure) VALUES ('A1', 'ea')");
-            int kit = Insert(cs, "INSERT INTO Item (ItemLookupCode) VALUES ('KIT')");
-            int s1 = Insert(cs, "INSERT INTO Supplier (Code) VALUES ('S1')");
-            int s2 = Insert(cs, "INSERT INTO Supplier (Code) VALUES ('S2')");
+            int item = TestDatabase.Insert(cs, "INSERT INTO Item (ItemLookupCode, UnitOfMeasure) VALUES ('A1', 'ea')");
+            int kit = TestDatabase.Insert(cs, "INSERT INTO Item (ItemLookupCode) VALUES ('KIT')");
+            int s1 = TestDatabase.Insert(cs, "INSERT INTO Supplier (Code) VALUES ('S1')");
+            int s2 = TestDatabase.Insert(cs, "INSERT INTO Supplier (Code) VALUES ('S2')");
             TestDatabase.Execute(cs, $"INSERT INTO Kit (KitItemID, ComponentItemID, Quantity) VALUES ({kit}, {item}, 2)");
             TestDatabase.Execute(cs, $"INSERT INTO SupplierList (ItemID, SupplierID, Cost) VALUES ({item}, {s1}, 5)");
             TestDatabase.Execute(cs, $"INSERT INTO POC_ItemPrice (ItemID, SupplierID, StartingDate, EndingDate, UnitCost) VALUES ({item}, {s1}, '2024-01-01', '2024-12-31', 4.5)");
@@ -91,7 +88,7 @@ namespace POP.Tests
         public void PurchasingDataIsInsertedAndAStaleRowIsRefused()
         {
             string cs = TestDatabase.Create();
-            int item = Insert(cs, "INSERT INTO Item (ItemLookupCode) VALUES ('A1')");
+            int item = TestDatabase.Insert(cs, "INSERT INTO Item (ItemLookupCode) VALUES ('A1')");
             doItem doItem = new DataAccess(new SessionApp(cs), 1).DO.Item;
             DataSet ds = ItemSet();
             using (var cn = new SqlConnection(cs))
@@ -122,10 +119,10 @@ namespace POP.Tests
         public void StatisticsCountOpenOrderedAndTransferredOutQuantities()
         {
             string cs = TestDatabase.Create();
-            int item = Insert(cs, "INSERT INTO Item (ItemLookupCode) VALUES ('A1')");
+            int item = TestDatabase.Insert(cs, "INSERT INTO Item (ItemLookupCode) VALUES ('A1')");
             void Line(int docType, int status, int delStatus, int entryType, int entryId, double qty, double received, double perUom)
             {
-                int order = Insert(cs, $"INSERT INTO POD_Order (DocType, Status, DelStatus) VALUES ({docType}, {status}, {delStatus})");
+                int order = TestDatabase.Insert(cs, $"INSERT INTO POD_Order (DocType, Status, DelStatus) VALUES ({docType}, {status}, {delStatus})");
                 TestDatabase.Execute(cs, $"INSERT INTO POD_OrderEntry (OrderID, EntryType, EntryID, Quantity, QtyReceived, QtyPerUOM) VALUES ({order}, {entryType}, {entryId}, {qty}, {received}, {perUom})");
             }
             Line(0, 0, 1, 2, item, 10, 4, 1);       // open purchase: 6
@@ -137,7 +134,7 @@ namespace POP.Tests
             Line(1, 0, 0, 2, item, 100, 0, 1);      // transfer in
             Line(2, 1, 0, 2, item, 5, 2, 1);        // open transfer out: 3
             TestDatabase.Execute(cs, $"INSERT INTO InventoryOffline (ItemID, Quantity) VALUES ({item}, 2)");
-            int po = Insert(cs, "INSERT INTO PurchaseOrder (DateCreated) VALUES ('2024-03-05')");
+            int po = TestDatabase.Insert(cs, "INSERT INTO PurchaseOrder (DateCreated) VALUES ('2024-03-05')");
             TestDatabase.Execute(cs, $"INSERT INTO PurchaseOrderEntry (PurchaseOrderID, ItemID) VALUES ({po}, {item})");
 
             using (var cn = new SqlConnection(cs))
@@ -159,8 +156,8 @@ namespace POP.Tests
         public void PricesOutsideTheirDatesAreLeftOut()
         {
             string cs = TestDatabase.Create();
-            int item = Insert(cs, "INSERT INTO Item (ItemLookupCode) VALUES ('A1')");
-            int s1 = Insert(cs, "INSERT INTO Supplier (Code) VALUES ('S1')");
+            int item = TestDatabase.Insert(cs, "INSERT INTO Item (ItemLookupCode) VALUES ('A1')");
+            int s1 = TestDatabase.Insert(cs, "INSERT INTO Supplier (Code) VALUES ('S1')");
             void Price(int supplier, int currency, string from, string to, decimal cost) => TestDatabase.Execute(cs,
                 $"INSERT INTO POC_ItemPrice (ItemID, SupplierID, CurrencyID, StartingDate, EndingDate, UnitCost) VALUES ({item}, {supplier}, {currency}, '{from}', '{to}', {cost})");
             Price(s1, 1, "2024-03-01", "2024-03-10", 1);   // ends on the work date

@@ -12,24 +12,19 @@ namespace POP.Tests
     /// </summary>
     public class PurchasingLookupTests
     {
-        private static int Insert(string cs, string sql)
-        {
-            return Convert.ToInt32(TestDatabase.Scalar(cs, sql + "; SELECT SCOPE_IDENTITY()"));
-        }
-
         [Fact]
         public void LookupsAndPurchasingDataAreRead()
         {
             string cs = TestDatabase.Create();
-            int charge = Insert(cs, "INSERT INTO POA_Charge (Code, Description, TaxGroupID) VALUES (N'FRT', N'Freight', 4)");
-            int payTerm = Insert(cs, "INSERT INTO POA_PayTerm (Code, Name) VALUES (N'N30', N'Net 30')");
-            int shipVia = Insert(cs, "INSERT INTO POA_ShipVia (Code, Name) VALUES (N'UPS', N'Parcel')");
-            int purchaser = Insert(cs, "INSERT INTO POA_Purchaser (Code, Name) VALUES (N'ANN', N'Ann')");
-            int main = Insert(cs, "INSERT INTO Supplier (Code, CurrencyID) VALUES (N'S1', 3)");
-            int other = Insert(cs, "INSERT INTO Supplier (Code) VALUES (N'S2')");
-            int item = Insert(cs, $"INSERT INTO Item (ItemLookupCode, SupplierID) VALUES (N'I1', {main})");
-            int listed = Insert(cs, $"INSERT INTO SupplierList (ItemID, SupplierID, Cost, TaxRate, ReorderNumber, MasterPackQuantity, MinimumOrder) VALUES ({item}, {main}, 2.5, 0.1, N'R-1', 6, 2)");
-            Insert(cs, $"INSERT INTO SupplierList (ItemID, SupplierID) VALUES ({item}, {other})");
+            int charge = TestDatabase.Insert(cs, "INSERT INTO POA_Charge (Code, Description, TaxGroupID) VALUES (N'FRT', N'Freight', 4)");
+            int payTerm = TestDatabase.Insert(cs, "INSERT INTO POA_PayTerm (Code, Name) VALUES (N'N30', N'Net 30')");
+            int shipVia = TestDatabase.Insert(cs, "INSERT INTO POA_ShipVia (Code, Name) VALUES (N'UPS', N'Parcel')");
+            int purchaser = TestDatabase.Insert(cs, "INSERT INTO POA_Purchaser (Code, Name) VALUES (N'ANN', N'Ann')");
+            int main = TestDatabase.Insert(cs, "INSERT INTO Supplier (Code, CurrencyID) VALUES (N'S1', 3)");
+            int other = TestDatabase.Insert(cs, "INSERT INTO Supplier (Code) VALUES (N'S2')");
+            int item = TestDatabase.Insert(cs, $"INSERT INTO Item (ItemLookupCode, SupplierID) VALUES (N'I1', {main})");
+            int listed = TestDatabase.Insert(cs, $"INSERT INTO SupplierList (ItemID, SupplierID, Cost, TaxRate, ReorderNumber, MasterPackQuantity, MinimumOrder) VALUES ({item}, {main}, 2.5, 0.1, N'R-1', 6, 2)");
+            TestDatabase.Insert(cs, $"INSERT INTO SupplierList (ItemID, SupplierID) VALUES ({item}, {other})");
             TestDatabase.Execute(cs, $"INSERT INTO POA_Item (ID, ChildReorder, UnitOfMeasure, PurchaseUOM, PurchUOMID1, PurchUOMID2, PurchUOMID3, PurchQtyUOM1, PurchQtyUOM2, PurchQtyUOM3, TaxGroupID) VALUES ({item}, 2, 1, 2, 3, 4, 5, 6, 12, 24, 7)");
             TestDatabase.Execute(cs, $"INSERT INTO POA_Supplier (ID, GroupID, TaxGroupID, PurchaserID, ShipViaID, PayTermID, MinOrderValue, Inactive) VALUES ({main}, 3, 1, {purchaser}, {shipVia}, {payTerm}, 100.5, 1)");
             DbRecord record = new DataAccess(new SessionApp(cs), 1).Record;
@@ -78,9 +73,9 @@ namespace POP.Tests
             foreach (var l in lookups)
             {
                 string insert = $"INSERT INTO {l.Table} (Code, {l.Name}, Inactive) VALUES ";
-                int boxes = Insert(cs, insert + "(N'BOXES', N'Boxes', 0)");
-                int box = Insert(cs, insert + "(N'BOX', N'Box', 0)");
-                int crate = Insert(cs, insert + "(N'CRATE', N'Crate', 1)");
+                int boxes = TestDatabase.Insert(cs, insert + "(N'BOXES', N'Boxes', 0)");
+                int box = TestDatabase.Insert(cs, insert + "(N'BOX', N'Box', 0)");
+                int crate = TestDatabase.Insert(cs, insert + "(N'CRATE', N'Crate', 1)");
 
                 Assert.Equal((box, "BOX", "Box"), (l.Get(box, 0, false).ID, l.Get(box, 0, false).Code, l.Get(box, 0, false).Name));
                 Assert.Equal(box, l.Get("BOX", 1, false).ID);
@@ -101,8 +96,8 @@ namespace POP.Tests
         {
             string cs = TestDatabase.Create();
             DbRecord record = new DataAccess(new SessionApp(cs), 1).Record;
-            int item = Insert(cs, "INSERT INTO Item (ItemLookupCode, SupplierID) VALUES (N'I1', 0)");
-            Insert(cs, $"INSERT INTO SupplierList (ItemID, SupplierID, ReorderNumber) VALUES ({item}, 99, N'R')");
+            int item = TestDatabase.Insert(cs, "INSERT INTO Item (ItemLookupCode, SupplierID) VALUES (N'I1', 0)");
+            TestDatabase.Insert(cs, $"INSERT INTO SupplierList (ItemID, SupplierID, ReorderNumber) VALUES ({item}, 99, N'R')");
 
             var rItem = new recItemPO { ID = item, UnitOfMeasure = 5, TaxID = 8 };
             record.FillItemPurch(rItem, null);

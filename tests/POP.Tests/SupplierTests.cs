@@ -35,14 +35,11 @@ namespace POP.Tests
             return ds;
         }
 
-        private static int Insert(string cs, string sql) =>
-            Convert.ToInt32(TestDatabase.Scalar(cs, sql + "; SELECT SCOPE_IDENTITY()"));
-
         [Fact]
         public void NewSupplierWithADiscountIsSavedAndLoadedBack()
         {
             string cs = TestDatabase.Create();
-            int department = Insert(cs, "INSERT INTO Department (Code, Name) VALUES ('D1', 'Dairy')");
+            int department = TestDatabase.Insert(cs, "INSERT INTO Department (Code, Name) VALUES ('D1', 'Dairy')");
             doSupplier doSupplier = new DataAccess(new SessionApp(cs), 1).DO.Supplier;
             DataSet ds = SupplierSet();
             DataRow supplier = ds.Tables["Supplier"].NewRow();
@@ -81,9 +78,9 @@ namespace POP.Tests
         public void ChangesAreSavedAndAStaleSupplierIsRefused()
         {
             string cs = TestDatabase.Create();
-            int id = Insert(cs, "INSERT INTO Supplier (Code, LastUpdated) VALUES ('S1', '2024-01-01')");
+            int id = TestDatabase.Insert(cs, "INSERT INTO Supplier (Code, LastUpdated) VALUES ('S1', '2024-01-01')");
             TestDatabase.Execute(cs, $"INSERT INTO POA_Supplier (ID, MinOrderValue) VALUES ({id}, 10)");
-            int item = Insert(cs, "INSERT INTO Item (ItemLookupCode, Description) VALUES ('A1', 'Apple')");
+            int item = TestDatabase.Insert(cs, "INSERT INTO Item (ItemLookupCode, Description) VALUES ('A1', 'Apple')");
             TestDatabase.Execute(cs, $"INSERT INTO POC_SupplierDiscount (SupplierID, EntryType, EntryID, Discount) VALUES ({id}, 5, {item}, 1), ({id}, 0, 0, 2)");
             doSupplier doSupplier = new DataAccess(new SessionApp(cs), 1).DO.Supplier;
             DataSet ds = SupplierSet();
@@ -127,9 +124,9 @@ namespace POP.Tests
         public void DiscountsApplyAtTheirDatesToAllItemsOrTheItemsDepartmentCategoryOrItself()
         {
             string cs = TestDatabase.Create();
-            int item = Insert(cs, "INSERT INTO Item (ItemLookupCode, DepartmentID, CategoryID) VALUES ('A1', 11, 21)");
-            int other = Insert(cs, "INSERT INTO Item (ItemLookupCode, DepartmentID, CategoryID) VALUES ('B1', 12, 22)");
-            int supplier = Insert(cs, "INSERT INTO Supplier (Code) VALUES ('S1')");
+            int item = TestDatabase.Insert(cs, "INSERT INTO Item (ItemLookupCode, DepartmentID, CategoryID) VALUES ('A1', 11, 21)");
+            int other = TestDatabase.Insert(cs, "INSERT INTO Item (ItemLookupCode, DepartmentID, CategoryID) VALUES ('B1', 12, 22)");
+            int supplier = TestDatabase.Insert(cs, "INSERT INTO Supplier (Code) VALUES ('S1')");
             doSupplier doSupplier = new DataAccess(new SessionApp(cs), 1).DO.Supplier;
             DateTime from = new DateTime(2024, 3, 1), to = new DateTime(2024, 3, 31);
             void Discount(int s, int type, int entry, double value, DateTime start, DateTime end) =>
@@ -159,7 +156,7 @@ namespace POP.Tests
             string cs = TestDatabase.Create();
             TestDatabase.Execute(cs, "INSERT INTO Department (Code) VALUES ('1'), ('2'), ('3'), ('4'), ('5'), ('6'), ('7'), ('8'), ('9'), ('10'), ('11'), ('12'), ('13')");
             TestDatabase.Execute(cs, "INSERT INTO Supplier (Code, City) SELECT A.Code + '-' + B.Code + '-' + C.Code, 'Town' FROM Department A CROSS JOIN Department B CROSS JOIN Department C");
-            int id = Insert(cs, "INSERT INTO Supplier (Code, City) VALUES ('ONE', 'Village')");
+            int id = TestDatabase.Insert(cs, "INSERT INTO Supplier (Code, City) VALUES ('ONE', 'Village')");
             TestDatabase.Execute(cs, $"INSERT INTO POA_Supplier (ID, MinOrderValue) VALUES ({id}, 75)");
             var worksheet = new doSupplierWksh();
             var city = new rrTableColumn("City", "City", rrTableColumnType.String, "A", "City");

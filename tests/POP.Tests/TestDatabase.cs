@@ -60,6 +60,14 @@ namespace POP.Tests
             }
         }
 
+        /// <summary>
+        /// Runs an INSERT and returns the ID the database gave the new row.
+        /// </summary>
+        public static int Insert(string connectionString, string sql, params SqlParameter[] parameters)
+        {
+            return Convert.ToInt32(Scalar(connectionString, sql + "; SELECT SCOPE_IDENTITY()", parameters));
+        }
+
         public static DataTable Table(string connectionString, string sql, params SqlParameter[] parameters)
         {
             var table = new DataTable();
