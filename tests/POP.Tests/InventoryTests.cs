@@ -16,15 +16,7 @@ namespace POP.Tests
         private static void InTransaction(string cs, Action<doRmsInventory, SqlTransaction> work)
         {
             doRmsInventory inventory = new DataAccess(new SessionApp(cs), 1).DO.RmsInventory;
-            using (var cn = new SqlConnection(cs))
-            {
-                cn.Open();
-                using (SqlTransaction tr = cn.BeginTransaction())
-                {
-                    work(inventory, tr);
-                    tr.Commit();
-                }
-            }
+            TestDatabase.InTransaction(cs, (cn, tr) => work(inventory, tr));
         }
 
         [Fact]

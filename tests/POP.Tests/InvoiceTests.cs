@@ -43,7 +43,7 @@ namespace POP.Tests
             Data.Add(ds.Tables["InvoiceEntry"], "InvoiceID", invoice["ID"], "LineNumber", 2, "EntryType", 3, "EntryID", 1, "Quantity", 1.0, "UnitCost", 0.5m);
             Data.Add(ds.Tables["TaxEntry"], "InvoiceID", invoice["ID"], "TaxID", 1, "TaxAmount", 2m, "TaxBaseAmt", 10.5m);
 
-            Data.Save(cs, (cn, tr) => data.DO.Invoice.Update(ds, cn, tr));
+            TestDatabase.InTransaction(cs, (cn, tr) => data.DO.Invoice.Update(ds, cn, tr));
 
             DataSet loaded = InvoiceSet(cs);
             Data.Run(cs, cn => data.DO.Invoice.Load(loaded, (int)invoice["ID"], cn));
@@ -69,8 +69,8 @@ namespace POP.Tests
             var data = new DataAccess(new SessionApp(cs), 1);
             DataSet ds = InvoiceSet(cs);
             DataRow invoice = Data.Add(ds.Tables["Invoice"], "Number", "INV-2");
-            Data.Save(cs, (cn, tr) => data.DO.Invoice.Update(ds, cn, tr));
-            Data.Save(cs, (cn, tr) =>
+            TestDatabase.InTransaction(cs, (cn, tr) => data.DO.Invoice.Update(ds, cn, tr));
+            TestDatabase.InTransaction(cs, (cn, tr) =>
             {
                 Assert.Equal(invoice["ID"], data.DO.Invoice.CheckInvoiceNo("INV-2", cn, tr));
                 Assert.Equal(0, data.DO.Invoice.CheckInvoiceNo("INV-3", cn, tr));
@@ -78,7 +78,7 @@ namespace POP.Tests
 
             TestDatabase.Execute(cs, "UPDATE POD_Invoice SET LastUpdated = '2001-01-01'");
             invoice["Comment"] = "stale";
-            Assert.Throws<DBConcurrencyException>(() => Data.Save(cs, (cn, tr) => data.DO.Invoice.Update(ds, cn, tr)));
+            Assert.Throws<DBConcurrencyException>(() => TestDatabase.InTransaction(cs, (cn, tr) => data.DO.Invoice.Update(ds, cn, tr)));
         }
 
         [Fact]

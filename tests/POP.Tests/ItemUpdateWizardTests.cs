@@ -46,19 +46,6 @@ namespace POP.Tests
                 return wizard.LoadItem(filter, cn).Tables["ItemList"];
         }
 
-        private static void Run(string cs, Action<SqlConnection, SqlTransaction> task, bool commit = true)
-        {
-            using (var cn = new SqlConnection(cs))
-            {
-                cn.Open();
-                using (var tr = cn.BeginTransaction())
-                {
-                    task(cn, tr);
-                    if (commit) tr.Commit(); else tr.Rollback();
-                }
-            }
-        }
-
         [Fact]
         public void PricesEditedInTheGridAreWrittenByThePriceTask()
         {
@@ -87,7 +74,7 @@ namespace POP.Tests
             Assert.Equal("H-1", sets.Tables[0].Rows[0]["ReorderNumber"]);
             Assert.Equal(15.0, sets.Tables[1].Rows[0]["OldQuantity"]);
 
-            Run(cs, (cn, tr) => wizard.UpdateDetailsForTask110(sets, cn, tr));
+            TestDatabase.InTransaction(cs, (cn, tr) => wizard.UpdateDetailsForTask110(sets, cn, tr));
 
             DataRow item = TestDatabase.Table(cs, "SELECT Price, PriceA, MSRP FROM Item WHERE ID = 1").Rows[0];
             Assert.Equal(new object[] { 12.5m, 11m, 14m }, item.ItemArray);
@@ -128,9 +115,9 @@ namespace POP.Tests
             DataSet sets = wizard.UpdateDataset(grid);
 
             string Taxable() => string.Join(",", TestDatabase.Table(cs, "SELECT Taxable FROM Item ORDER BY ID").Rows.Cast<DataRow>().Select(r => r[0]));
-            Run(cs, (cn, tr) => wizard.UpdateDetailsForTask1220(sets, cn, tr), commit: false);
+            TestDatabase.InTransaction(cs, (cn, tr) => wizard.UpdateDetailsForTask1220(sets, cn, tr), commit: false);
             Assert.Equal("False,True,False", Taxable());
-            Run(cs, (cn, tr) => wizard.UpdateDetailsForTask1220(sets, cn, tr));
+            TestDatabase.InTransaction(cs, (cn, tr) => wizard.UpdateDetailsForTask1220(sets, cn, tr));
             Assert.Equal("True,False,False", Taxable());
         }
 
@@ -147,7 +134,7 @@ namespace POP.Tests
             DataSet sets = wizard.UpdateDataset(grid);
 
             ApplicationSession.Configuration.StoreID = 7;
-            Run(cs, (cn, tr) => wizard.UpdateDetailsForTask150(sets, cn, tr));
+            TestDatabase.InTransaction(cs, (cn, tr) => wizard.UpdateDetailsForTask150(sets, cn, tr));
 
             Assert.Equal("12,9", string.Join(",", TestDatabase.Table(cs, "SELECT Quantity FROM Item WHERE ID < 3 ORDER BY ID").Rows.Cast<DataRow>().Select(r => r[0])));
             DataRow log = Assert.Single(TestDatabase.Table(cs,
@@ -171,7 +158,7 @@ namespace POP.Tests
             Pick(2, 1, "ACME", "Acme Tools", 0);
             DataSet sets = wizard.UpdateDataset(grid);
 
-            Run(cs, (cn, tr) => wizard.UpdateDetailsForTask1260(sets, cn, tr));
+            TestDatabase.InTransaction(cs, (cn, tr) => wizard.UpdateDetailsForTask1260(sets, cn, tr));
 
             Assert.Equal("1:1,1:2,2:1", string.Join(",", TestDatabase.Table(cs, "SELECT ItemID, SupplierID FROM SupplierList ORDER BY ItemID, SupplierID")
                 .Rows.Cast<DataRow>().Select(r => r[0] + ":" + r[1])));

@@ -49,19 +49,6 @@ namespace POP.Tests
             return row;
         }
 
-        private static void InTransaction(string cs, Action<SqlConnection, SqlTransaction> work, bool commit = true)
-        {
-            using (var cn = new SqlConnection(cs))
-            {
-                cn.Open();
-                using (SqlTransaction tr = cn.BeginTransaction())
-                {
-                    work(cn, tr);
-                    if (commit) tr.Commit(); else tr.Rollback();
-                }
-            }
-        }
-
         [Fact]
         public void LookupTablesAreSavedAndDeleted()
         {
@@ -70,18 +57,18 @@ namespace POP.Tests
             {
                 DataSet ds = Load(cs, d.Table);
                 DataRow first = AddRow(ds, d.Name, "A1", "First"), second = AddRow(ds, d.Name, "B2", "Second");
-                InTransaction(cs, (cn, tr) => d.Update(ds, cn, tr));
+                TestDatabase.InTransaction(cs, (cn, tr) => d.Update(ds, cn, tr));
                 int id = (int)first["ID"];
                 Assert.True(id > 0 && (int)second["ID"] > id, d.Table);
                 Assert.Equal("Second", TestDatabase.Scalar(cs, $"SELECT {d.Name} FROM {d.Table} WHERE ID = @ID", new SqlParameter("@ID", second["ID"])));
 
                 first[d.Name] = "Changed";
                 second.Delete();
-                InTransaction(cs, (cn, tr) => d.Update(ds, cn, tr));
+                TestDatabase.InTransaction(cs, (cn, tr) => d.Update(ds, cn, tr));
                 DataRow left = TestDatabase.Table(cs, $"SELECT ID, {d.Name} FROM {d.Table}").Rows.Cast<DataRow>().Single();
                 Assert.Equal((id, "Changed"), ((int)left["ID"], (string)left[d.Name]));
 
-                InTransaction(cs, (cn, tr) => d.Delete(id, cn, tr));
+                TestDatabase.InTransaction(cs, (cn, tr) => d.Delete(id, cn, tr));
                 Assert.Equal(0, TestDatabase.Scalar(cs, $"SELECT COUNT(*) FROM {d.Table}"));
             }
 
@@ -89,7 +76,7 @@ namespace POP.Tests
             TestDatabase.Execute(cs, "INSERT INTO Tender (Description, Inactive) VALUES (N'Cash', 0); INSERT INTO Tender (Description, Inactive) VALUES (N'Cheque', 1)");
             using var cn = new SqlConnection(cs);
             int each = 0;
-            InTransaction(cs, (c, tr) =>
+            TestDatabase.InTransaction(cs, (c, tr) =>
             {
                 each = uom.InsertUOM(tr, new Hashtable { ["Code"] = "EA", ["ExtCode"] = "", ["Name"] = "Each", ["Inactive"] = false });
                 Assert.Equal(1, uom.UpdateUOM(tr, new Hashtable { ["ID"] = each, ["Code"] = "EA", ["ExtCode"] = "x", ["Name"] = "Each one", ["Inactive"] = false }));
@@ -99,10 +86,10 @@ namespace POP.Tests
 
             list.Tables["UOM"].Rows[0]["Name"] = "Piece";
             AddRow(list, "Name", "BX", "Box");
-            InTransaction(cs, (c, tr) => uom.Update(list, c, tr));
+            TestDatabase.InTransaction(cs, (c, tr) => uom.Update(list, c, tr));
             Assert.Equal("Piece", TestDatabase.Scalar(cs, "SELECT Name FROM POA_UOM WHERE ID = @ID", new SqlParameter("@ID", each)));
             int box = (int)list.Tables["UOM"].Rows[1]["ID"];
-            InTransaction(cs, (c, tr) => uom.Delete(each, tr));
+            TestDatabase.InTransaction(cs, (c, tr) => uom.Delete(each, tr));
             DataRow only = uom.SelectUOMData(cn).Tables["UOM"].Rows.Cast<DataRow>().Single();
             Assert.Equal((box, "Box"), ((int)only["ID"], (string)only["Name"]));
 
@@ -117,17 +104,17 @@ namespace POP.Tests
             var d = DataObjects(cs).Single(x => x.Table == "POA_Charge");
             DataSet ds = Load(cs, d.Table);
             DataRow row = AddRow(ds, d.Name, "FRT", "Freight");
-            InTransaction(cs, (cn, tr) => d.Update(ds, cn, tr));
+            TestDatabase.InTransaction(cs, (cn, tr) => d.Update(ds, cn, tr));
             row[d.Name] = "Read again";
-            InTransaction(cs, (cn, tr) => d.Update(ds, cn, tr));
+            TestDatabase.InTransaction(cs, (cn, tr) => d.Update(ds, cn, tr));
 
             // Someone else saves the charge after it was read.
             TestDatabase.Execute(cs, "UPDATE POA_Charge SET LastUpdated = @T", new SqlParameter("@T", new DateTime(2020, 1, 2)));
             row[d.Name] = "Mine";
-            Assert.Throws<DBConcurrencyException>(() => InTransaction(cs, (cn, tr) => d.Update(ds, cn, tr)));
+            Assert.Throws<DBConcurrencyException>(() => TestDatabase.InTransaction(cs, (cn, tr) => d.Update(ds, cn, tr)));
             ds.RejectChanges();
             row.Delete();
-            Assert.Throws<DBConcurrencyException>(() => InTransaction(cs, (cn, tr) => d.Update(ds, cn, tr)));
+            Assert.Throws<DBConcurrencyException>(() => TestDatabase.InTransaction(cs, (cn, tr) => d.Update(ds, cn, tr)));
             Assert.Equal("Read again", TestDatabase.Scalar(cs, "SELECT Description FROM POA_Charge"));
         }
 
@@ -142,7 +129,7 @@ namespace POP.Tests
                 DataSet ds = Load(cs, d.Table);
                 ds.Tables[0].Rows[0][d.Name] = "Changed";
                 AddRow(ds, d.Name, "NEW", "New");
-                InTransaction(cs, (cn, tr) =>
+                TestDatabase.InTransaction(cs, (cn, tr) =>
                 {
                     d.Update(ds, cn, tr);
                     d.Delete(kept, cn, tr);

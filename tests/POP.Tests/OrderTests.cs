@@ -29,7 +29,7 @@ namespace POP.Tests
             for (int i = 0; i < quantities.Length; i++)
                 Data.Add(ds.Tables["OrderEntry"], "OrderID", order["ID"], "LineNumber", i + 1, "EntryType", 2, "EntryID", 40 + i,
                     "Quantity", quantities[i], "QtyReceived", quantities[i], "UnitCost", 2.5m);
-            Data.Save(cs, (cn, tr) => data.DO.Order.Update(ds, cn, tr));
+            TestDatabase.InTransaction(cs, (cn, tr) => data.DO.Order.Update(ds, cn, tr));
             return (int)order["ID"];
         }
 
@@ -43,7 +43,7 @@ namespace POP.Tests
             DataRow line = Data.Add(ds.Tables["OrderEntry"], "OrderID", order["ID"], "LineNumber", 1, "EntryType", 2, "EntryID", 40, "Quantity", 5.0, "UnitCost", 2.5m);
             Data.Add(ds.Tables["SerialEntry"], "EntryID", line["ID"], "SerialNumber1", "SN-1");
 
-            Data.Save(cs, (cn, tr) => data.DO.Order.Update(ds, cn, tr));
+            TestDatabase.InTransaction(cs, (cn, tr) => data.DO.Order.Update(ds, cn, tr));
 
             int id = (int)order["ID"];
             Assert.True(id > 0);
@@ -73,14 +73,14 @@ namespace POP.Tests
             ds.Tables["OrderEntry"].Rows[0]["Quantity"] = 8.0;
             ds.Tables["OrderEntry"].Rows[1].Delete();
 
-            Data.Save(cs, (cn, tr) => data.DO.Order.Update(ds, cn, tr));
+            TestDatabase.InTransaction(cs, (cn, tr) => data.DO.Order.Update(ds, cn, tr));
 
             Assert.Equal("changed", TestDatabase.Scalar(cs, "SELECT Reference FROM POD_Order"));
             Assert.Equal(8.0, TestDatabase.Scalar(cs, "SELECT SUM(Quantity) FROM POD_OrderEntry"));
 
             TestDatabase.Execute(cs, "UPDATE POD_Order SET LastUpdated = '2001-01-01'");
             ds.Tables["Order"].Rows[0]["Reference"] = "again";
-            Assert.Throws<DBConcurrencyException>(() => Data.Save(cs, (cn, tr) => data.DO.Order.Update(ds, cn, tr)));
+            Assert.Throws<DBConcurrencyException>(() => TestDatabase.InTransaction(cs, (cn, tr) => data.DO.Order.Update(ds, cn, tr)));
             Assert.Equal("changed", TestDatabase.Scalar(cs, "SELECT Reference FROM POD_Order"));
         }
 
@@ -90,7 +90,7 @@ namespace POP.Tests
             string cs = TestDatabase.Create();
             TestDatabase.Execute(cs, "INSERT INTO Serial (ItemID, SerialNumber, SerialNumber2, SerialNumber3, Status) VALUES (40, 'SN-1', '', '', 2), (41, 'SN-1', '', '', 2)");
             var when = new DateTime(2026, 3, 1, 10, 30, 0);
-            Data.Save(cs, (cn, tr) => new DataAccess(new SessionApp(cs), 1).DO.Order.UpdatePODSerial(40, "SN-1", "", "", 0, when, tr));
+            TestDatabase.InTransaction(cs, (cn, tr) => new DataAccess(new SessionApp(cs), 1).DO.Order.UpdatePODSerial(40, "SN-1", "", "", 0, when, tr));
             DataTable serials = TestDatabase.Table(cs, "SELECT Status, LastUpdated FROM Serial ORDER BY ItemID");
             Assert.Equal((0, when), ((int)serials.Rows[0]["Status"], (DateTime)serials.Rows[0]["LastUpdated"]));
             Assert.Equal(2, serials.Rows[1]["Status"]);
@@ -136,11 +136,11 @@ namespace POP.Tests
             int id = SaveNewOrder(cs, data, 5, 4, 2);
             DataTable lines = TestDatabase.Table(cs, "SELECT ID, Quantity FROM POD_OrderEntry ORDER BY ID");
 
-            Data.Save(cs, (cn, tr) => data.DO.Order.SetInvoicedQty((int)lines.Rows[0]["ID"], 4, DateTime.Now, tr));
-            Data.Save(cs, (cn, tr) => data.DO.Order.TestInvoiceStatus(id, DateTime.Now, tr));
+            TestDatabase.InTransaction(cs, (cn, tr) => data.DO.Order.SetInvoicedQty((int)lines.Rows[0]["ID"], 4, DateTime.Now, tr));
+            TestDatabase.InTransaction(cs, (cn, tr) => data.DO.Order.TestInvoiceStatus(id, DateTime.Now, tr));
             Assert.Equal(0, TestDatabase.Scalar(cs, "SELECT InvStatus FROM POD_Order"));
 
-            Data.Save(cs, (cn, tr) =>
+            TestDatabase.InTransaction(cs, (cn, tr) =>
             {
                 data.DO.Order.SetInvoicedQty((int)lines.Rows[1]["ID"], 1, DateTime.Now, tr);
                 data.DO.Order.SetInvoicedQty((int)lines.Rows[1]["ID"], 1, DateTime.Now, tr);
@@ -205,17 +205,5 @@ namespace POP.Tests
             }
         }
 
-        public static void Save(string cs, Action<SqlConnection, SqlTransaction> save)
-        {
-            using (var cn = new SqlConnection(cs))
-            {
-                cn.Open();
-                using (SqlTransaction tr = cn.BeginTransaction())
-                {
-                    save(cn, tr);
-                    tr.Commit();
-                }
-            }
-        }
     }
 }

@@ -33,7 +33,7 @@ namespace POP.Tests
                 Data.Add(ds.Tables["ReceiptEntry"], "ReceiptID", receipt["ID"], "LineNumber", line["LineNumber"], "EntryType", 2,
                     "EntryID", line["EntryID"], "OrderEntryID", line["ID"], "Quantity", (double)line["Quantity"] - 1, "UnitCost", line["UnitCost"]);
 
-            Data.Save(cs, (cn, tr) => data.DO.Receipt.Update(ds, cn, tr));
+            TestDatabase.InTransaction(cs, (cn, tr) => data.DO.Receipt.Update(ds, cn, tr));
 
             DataSet loaded = ReceiptSet(cs);
             Data.Run(cs, cn =>
@@ -68,7 +68,7 @@ namespace POP.Tests
             DataRow line = ds.Tables["ReceiptEntry"].Rows[0];
             TestDatabase.Execute(cs, "UPDATE POD_ReceiptEntry SET Comment = 'changed'");
 
-            Data.Save(cs, (cn, tr) =>
+            TestDatabase.InTransaction(cs, (cn, tr) =>
             {
                 Assert.False(data.DO.Receipt.SetInvoicedQty((int)line["ID"], 3, line["DBTimeStamp"], tr));
                 data.DO.Receipt.TestReceiptStatus(receipt, tr);
@@ -76,7 +76,7 @@ namespace POP.Tests
             Assert.Equal(0, TestDatabase.Scalar(cs, "SELECT Status FROM POD_Receipt"));
 
             object stamp = TestDatabase.Scalar(cs, "SELECT DBTimeStamp FROM POD_ReceiptEntry");
-            Data.Save(cs, (cn, tr) =>
+            TestDatabase.InTransaction(cs, (cn, tr) =>
             {
                 Assert.True(data.DO.Receipt.SetInvoicedQty((int)line["ID"], 3, stamp, tr));
                 data.DO.Receipt.TestReceiptStatus(receipt, tr);

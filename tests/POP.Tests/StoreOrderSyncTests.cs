@@ -59,17 +59,17 @@ namespace POP.Tests
             DataSet ds = StoreOrderSet(cs);
             DataRow order = Data.Add(ds.Tables["Order"], "PONumber", "S-2", "AddrTo", "Main Street");
             Data.Add(ds.Tables["OrderEntry"], "PurchaseOrderID", order["ID"], "ItemID", 40, "QuantityOrdered", 3.0);
-            Data.Save(cs, (cn, tr) => data.DO.RmsOrder.Update(ds, cn, tr));
+            TestDatabase.InTransaction(cs, (cn, tr) => data.DO.RmsOrder.Update(ds, cn, tr));
             int po = (int)order["ID"];
             Assert.Equal("Main Street", TestDatabase.Scalar(cs, "SELECT [To] FROM PurchaseOrder"));
             Assert.Equal(po, TestDatabase.Scalar(cs, "SELECT PurchaseOrderID FROM PurchaseOrderEntry"));
 
             const string history = "SELECT COUNT(*) FROM POD_OrderUpdateHistory H INNER JOIN PurchaseOrder P ON H.RMSID = P.ID AND H.LastUpdated = P.LastUpdated";
-            Data.Save(cs, (cn, tr) => data.DO.RmsOrder.UpdatePOD_OrderUpdateHistory(cn, po, tr));
+            TestDatabase.InTransaction(cs, (cn, tr) => data.DO.RmsOrder.UpdatePOD_OrderUpdateHistory(cn, po, tr));
             Assert.Equal(1, TestDatabase.Scalar(cs, history));
 
             Data.Run(cs, cn => data.DO.RmsOrder.UpdateLatsuPdated(cn, po, new DateTime(2030, 1, 2)));
-            Data.Save(cs, (cn, tr) => data.DO.RmsOrder.UpdatePOD_OrderUpdateHistory(cn, po, tr));
+            TestDatabase.InTransaction(cs, (cn, tr) => data.DO.RmsOrder.UpdatePOD_OrderUpdateHistory(cn, po, tr));
             Assert.Equal(1, TestDatabase.Scalar(cs, history));
             Assert.Equal(1, TestDatabase.Scalar(cs, "SELECT COUNT(*) FROM POD_OrderUpdateHistory"));
         }

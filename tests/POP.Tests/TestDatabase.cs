@@ -38,6 +38,22 @@ namespace POP.Tests
             return connectionString;
         }
 
+        /// <summary>
+        /// Runs work on an open connection in a transaction, committed afterwards unless commit is false.
+        /// </summary>
+        public static void InTransaction(string connectionString, Action<SqlConnection, SqlTransaction> work, bool commit = true)
+        {
+            using (var cn = new SqlConnection(connectionString))
+            {
+                cn.Open();
+                using (SqlTransaction tr = cn.BeginTransaction())
+                {
+                    work(cn, tr);
+                    if (commit) tr.Commit(); else tr.Rollback();
+                }
+            }
+        }
+
         public static int Execute(string connectionString, string sql, params SqlParameter[] parameters)
         {
             using (var cn = new SqlConnection(connectionString))
