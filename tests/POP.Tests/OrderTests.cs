@@ -204,6 +204,5 @@ namespace POP.Tests
                 run(cn);
             }
         }
-
     }
 }
