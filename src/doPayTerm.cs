@@ -8,27 +8,9 @@ namespace MELDADEX.POP.DB
     public class doPayTerm : Component
     {
         // Methods
-        public doPayTerm(IContainer container)
-        {
-            container.Add(this);
-            this.InitializeComponent();
-        }
-
         public doPayTerm()
         {
             this.InitializeComponent();
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing)
-            {
-                if (this.components != null)
-                {
-                    this.components.Dispose();
-                }
-            }
-            base.Dispose(disposing);
         }
 
         private void InitializeComponent()
@@ -84,7 +66,6 @@ namespace MELDADEX.POP.DB
         private SqlCommand sqlDeleteCommand1;
         private SqlCommand sqlInsertCommand1;
         private SqlCommand sqlUpdateCommand1;
-        private Container components = null;
         private SqlCommand sqlDeleteCommand;
     }
 }
