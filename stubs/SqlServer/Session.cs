@@ -176,13 +176,13 @@ sealed class Session : IDisposable
             int nameLength = r.UShort();
             string proc = nameLength == 0xFFFF ? (r.UShort() == 10 ? "sp_executesql" : "procedure id") : r.Unicode(nameLength);
             r.UShort();
-            var args = new List<(string Name, SqlType Type, object Value)>();
+            var args = new List<(string Name, SqlType Type, object Value, bool Default)>();
             while (!r.AtEnd && r.Peek() is not (0xFF or 0x80))
             {
                 string name = r.BVarChar();
-                r.Byte();
+                bool isDefault = (r.Byte() & 0x02) != 0; // fDefaultValue: sent without a value
                 var ti = r.ReadTypeInfo();
-                args.Add((name, ti.SqlType, r.ReadValue(ti)));
+                args.Add((name, ti.SqlType, r.ReadValue(ti), isDefault));
             }
             if (!r.AtEnd) r.Byte();
             ScopeIdentity = null;
@@ -193,8 +193,16 @@ sealed class Session : IDisposable
                 exec.Finish();
                 continue;
             }
+            // sp_executesql's parameters have no defaults, so one sent without a value is refused.
+            var missing = args.Skip(2).FirstOrDefault(a => a.Default);
+            if (missing.Name != null)
+            {
+                exec.Fail(new TdsError(8178, $"The parameterized query '({args[1].Value}){args[0].Value}' expects the parameter '{missing.Name}', which was not supplied."));
+                exec.Finish();
+                continue;
+            }
             var vars = new Dictionary<string, Variable>(StringComparer.OrdinalIgnoreCase);
-            foreach (var (name, t, value) in args.Skip(2))
+            foreach (var (name, t, value, _) in args.Skip(2))
                 vars[name] = new Variable(t, t.ToStorage(value is string s && t.Kind == SqlKind.Xml ? s.TrimStart('\uFEFF') : value));
             // SET options changed inside sp_executesql end with it, as for a stored procedure.
             var (noCount, fmtOnly, identityInsert) = (NoCount, FmtOnly, IdentityInsertTable);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Data;
+using System.Data.SqlClient;
 using System.Linq;
 using MELDADEX.APP.Core.Shared.Contracts;
 using MELDADEX.POP.Common;
@@ -52,11 +53,16 @@ namespace POP.Tests
         {
             string cs = TestDatabase.Create();
             var data = new DataAccess(new SessionApp(cs), 1);
-            var values = new Hashtable { ["@OrderID"] = 3, ["@Status"] = 0, ["@SupplierID"] = 7, ["@UnitCost"] = 2m, ["@EntryType"] = 2 };
+            var values = new Hashtable { ["@OrderID"] = 3, ["@Status"] = 0, ["@UnitCost"] = 2m, ["@EntryType"] = 2 };
             foreach (string key in "StoreID DocType DocOption LocationType LocationID PurchaserID ShipViaID CurrencyID ExchangeRate InvDiscValue TotalAmount LineNumber EntryID UOMID QtyInvoiced QtyPerUOM LineDiscRate OrderEntryID InventoryOfflineID UnitCostRMS ItemTaxID UnitCostInv BIDPrice LinkID".Split(' '))
                 values["@" + key] = 0;
             foreach (string key in "DatePosted OrderDate RequiredDate Reference AddrTo ShipTo Requisitioner FOBPoint Freight ExternalDocNo SupplierDocNo SupplierDelNo SupplierDelDate PostingComment OrderNumber Description Comment".Split(' '))
                 values["@" + key] = DBNull.Value;
+            values.Remove("@SupplierID");
+            var refused = Assert.Throws<SqlException>(() => Data.Run(cs, cn => data.DO.Receipt.InsertReceipt(cn, values, 1, "R-2")));
+            Assert.Equal(8178, refused.Number);
+            Assert.Equal(0, TestDatabase.Scalar(cs, "SELECT COUNT(*) FROM POD_Receipt"));
+            values["@SupplierID"] = 7;
             int receipt = 0;
             Data.Run(cs, cn =>
             {
