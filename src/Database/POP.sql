@@ -141,6 +141,7 @@ CREATE TABLE [dbo].[POD_Order] (
     RmsID int NULL DEFAULT (0),
     LinkID int NULL DEFAULT (0),
     DocType int NULL DEFAULT (0),
+    POType int NULL DEFAULT (0),
     DocSource int NULL DEFAULT (0),
     DocOption int NULL DEFAULT (0),
     Number nvarchar(200) NULL,

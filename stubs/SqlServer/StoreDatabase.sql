@@ -6,7 +6,7 @@
 -- The add-on's own tables and views are in src/Database/POP.sql, which runs after this script.
 
 -- Items: DbGateway (requisition worksheet, matrix), DbRecord, doItem, doInvtWksh, doItemUpdatewzd,
--- doRmsInventory, doReqWksh, doInvoiceWksh, doOrder, CommandBBConfig
+-- doRmsInventory, doReqWksh, doInvoiceWksh, doOrder, CommandBBConfig, TableSchemaApp (item screens)
 CREATE TABLE [dbo].[Item] (
     ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     ItemLookupCode nvarchar(25) NULL,
@@ -72,6 +72,7 @@ CREATE TABLE [dbo].[Item] (
     CommissionPercentSale real NULL DEFAULT (0),
     CommissionPercentProfit real NULL DEFAULT (0),
     CommissionMaximum money NULL DEFAULT (0),
+    Notes ntext NULL,
     DateCreated datetime NULL,
     LastReceived datetime NULL,
     LastSold datetime NULL,
@@ -120,10 +121,18 @@ CREATE TABLE [dbo].[Category] (
 )
 GO
 
--- Matrix classes and their components: DbGateway (matrix look-ups, worksheet item classes)
+-- Matrix classes and their components: DbGateway (matrix look-ups, worksheet item classes),
+-- TableSchemaApp (Matrix screen)
 CREATE TABLE [dbo].[ItemClass] (
     ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    ClassType int NULL DEFAULT (0)
+    ItemLookupCode nvarchar(25) NULL,
+    Description nvarchar(30) NULL,
+    ClassType int NULL DEFAULT (0),
+    Dimensions int NULL DEFAULT (0),
+    Title1 nvarchar(20) NULL,
+    Title2 nvarchar(20) NULL,
+    Title3 nvarchar(20) NULL,
+    SupplierID int NULL DEFAULT (0)
 )
 GO
 
@@ -374,6 +383,14 @@ CREATE TABLE [dbo].[Register] (
     ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     CurrentBatchNumber int NULL DEFAULT (0),
     ZZBatchNumber int NULL DEFAULT (0)
+)
+GO
+
+-- Cashiers (the users of receipts and invoices): TableSchemaApp, TableListMgt (Cashier list)
+CREATE TABLE [dbo].[Cashier] (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Number nvarchar(9) NULL,
+    Name nvarchar(50) NULL
 )
 GO
 

@@ -1,3 +1,4 @@
+using System.Data;
 using System.Linq;
 using MELDADEX.POP.Common;
 using MELDADEX.POP.DB;
@@ -22,7 +23,7 @@ namespace POP.Tests
             Assert.Equal("POD_Order", order.Source);
             rrTableColumn status = order.Columns.First(c => c.Name == "Status");
             Assert.Equal(rrTableColumnType.Option, status.Type);
-            Assert.Equal("0:Open;1:Released;5:Closed;6:Standing", status.OptionData);
+            Assert.Equal("Open;Released;;;;Closed;Standing", status.OptionData);
             rrTableRelation customer = order.Relations.Single(r => r.Table == "Customer");
             Assert.Equal("LocationID", customer.LocalColumn);
             Assert.Equal("[LocationType] = 1", customer.Condition);
@@ -34,6 +35,20 @@ namespace POP.Tests
 
             var lists = new TableListMgtApp(session);
             Assert.Equal("SELECT ID, Code, Name FROM POA_PayTerm WHERE (Inactive = 0) ORDER BY Name ", lists["PayTerm"]);
+        }
+
+        [Fact]
+        public void StoreListsNamedByTheScreensRunAgainstTheDatabase()
+        {
+            string cs = TestDatabase.Create();
+            TestDatabase.Execute(cs, "INSERT INTO Supplier (Code, SupplierName) VALUES ('S2', 'Zeta'); INSERT INTO Supplier (Code, SupplierName) VALUES ('S1', 'Acme')");
+            var lists = new TableListMgtApp(new SessionApp(cs));
+            string supplierList = new TableSchemaApp(session)["Order"].Columns.Single(c => c.Name == "Supplier").OptionData;
+
+            DataTable suppliers = TestDatabase.Table(cs, lists[supplierList]);
+            Assert.Equal(new object[] { 2, "S1", "Acme" }, suppliers.Rows[0].ItemArray);
+            Assert.Equal(new[] { "ID", "Code", "Name" }, suppliers.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
+            Assert.Empty(TestDatabase.Table(cs, lists["CASHIER"]).Rows);
         }
 
         [Fact]

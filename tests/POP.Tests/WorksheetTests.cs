@@ -154,6 +154,27 @@ INSERT INTO Alias (ItemID, Alias) VALUES (3, 'THREE');");
         }
 
         [Fact]
+        public void ConditionsOnTheItemScreensOwnColumnsReadTheItem()
+        {
+            string cs = TestDatabase.Create();
+            TestDatabase.Execute(cs, @"INSERT INTO Supplier (Code) VALUES ('S1');
+INSERT INTO Item (ItemLookupCode, SupplierID, Cost, LastUpdated) VALUES ('OLD', 1, 0, '2020-01-01');
+INSERT INTO Item (ItemLookupCode, SupplierID, Cost) VALUES ('NEW', 1, 2);
+INSERT INTO SupplierList (ItemID, SupplierID, Cost) VALUES (1, 1, 5);
+INSERT INTO SupplierList (ItemID, SupplierID, Cost) VALUES (2, 1, 1);");
+            var session = new SessionApp(cs);
+            rrTable screen = new TableSchemaApp(session)["Item"];
+            rrFilterQuery On(string column, string op, object value)
+            {
+                var q = new rrFilterQuery();
+                q.Filters.Add(new rrFilterCondition(screen.Columns.Single(c => c.Name == column), op, value));
+                return q;
+            }
+            Assert.Equal("1:OLD", Mark(session, (g, cn) => g.MarkItem(On("LastUpdated", "<", new DateTime(2021, 1, 1)), cn, false, false)));
+            Assert.Equal("1:NEW", Mark(session, (g, cn) => g.MarkItemByLowCostSupplier(On("Cost", ">", 1m), cn, false)));
+        }
+
+        [Fact]
         public void QuantitiesOfTheMarkedItems()
         {
             string cs = TestDatabase.Create();

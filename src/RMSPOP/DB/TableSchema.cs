@@ -141,7 +141,8 @@ namespace MELDADEX.RMSPOP.DB
     }
 
     /// <summary>
-    /// The SQL of the look-up lists of an application. This base knows none.
+    /// The SQL of the look-up lists of an application. This base answers the store's own lists,
+    /// each as ID, Code and Name ordered by Name, in any letter case; other names give null.
     /// </summary>
     public class TableListMgt
     {
@@ -154,7 +155,26 @@ namespace MELDADEX.RMSPOP.DB
 
         public virtual string this[string index]
         {
-            get { return null; }
+            get
+            {
+                switch (index.ToLower())
+                {
+                    case "department":
+                        return "SELECT ID, Code, Name FROM Department ORDER BY Name ";
+                    case "category":
+                        return "SELECT ID, Code, Name FROM Category ORDER BY Name ";
+                    case "supplier":
+                        return "SELECT ID, Code, SupplierName AS Name FROM Supplier ORDER BY Name ";
+                    case "currency":
+                        return "SELECT ID, Code, Code AS Name FROM Currency ORDER BY Name ";
+                    case "itemtax":
+                        return "SELECT ID, Code, Description AS Name FROM ItemTax ORDER BY Name ";
+                    case "cashier":
+                        return "SELECT ID, Number AS Code, Name FROM Cashier ORDER BY Name ";
+                    default:
+                        return null;
+                }
+            }
         }
     }
 }

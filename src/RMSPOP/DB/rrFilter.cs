@@ -88,7 +88,8 @@ namespace MELDADEX.RMSPOP.DB
         /// The command (text, no connection) that runs query: "SELECT " unless the select text
         /// already starts with SELECT or INSERT, "TOP n" when WithLimit and MaxRecords &gt; 0,
         /// the select and the joins, WHERE the fixed filters word for word and each condition of
-        /// the filter as [table].[column] op @parameter, and ORDER BY SortColumn when it is set.
+        /// the filter as [table].[column] op @parameter (table A, the query's own source, when the
+        /// column names none), and ORDER BY SortColumn when it is set.
         /// </summary>
         public static SqlCommand BuildSelect(rrTableQuery query)
         {
@@ -109,9 +110,7 @@ namespace MELDADEX.RMSPOP.DB
                 foreach (rrFilterCondition condition in query.Filter.Filters)
                 {
                     string name = "@rrF" + cmd.Parameters.Count;
-                    string column = "[" + (condition.Column.Column ?? condition.Column.Name) + "]";
-                    if (condition.Column.Table != null)
-                        column = "[" + condition.Column.Table + "]." + column;
+                    string column = "[" + (condition.Column.Table ?? "A") + "].[" + (condition.Column.Column ?? condition.Column.Name) + "]";
                     where.Add("(" + column + " " + condition.Operator + " " + name + ")");
                     cmd.Parameters.AddWithValue(name, condition.Value ?? DBNull.Value);
                 }
