@@ -942,7 +942,7 @@ namespace MELDADEX.POP.DB
             table.AddColumn(new rrTableColumn("ItemCode", "Item Lookup Code", rrTableColumnType.Code, "Item", "ItemLookupCode", 1, "Item"));
             table.AddColumn(new rrTableColumn("ChargeCode", "Charge Code", rrTableColumnType.Code, "POA_Charge", "Code", 1, "Charge"));
             table.AddColumn(new rrTableColumn("ItemTaxID", "Tax Code", rrTableColumnType.Option, "A", "ItemTaxID", 1, "ItemTax"));
-            table.AddColumn(new rrTableColumn("UOMID", "UOM", rrTableColumnType.Option, "A", "UOMID", 1, "POA_UOM"));
+            table.AddColumn(new rrTableColumn("UOMID", "UOM", rrTableColumnType.Option, "A", "UOMID", 1, "ItemUOM"));
             table.AddColumn(new rrTableColumn("OrderNumber", "Item Order No.", rrTableColumnType.String, "A", "OrderNumber"));
             table.AddColumn(new rrTableColumn("Description", "Description", rrTableColumnType.String, "Item", "Description"));
             table.AddColumn(new rrTableColumn("Quantity", "Quantity", rrTableColumnType.Currency));

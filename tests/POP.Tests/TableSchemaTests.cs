@@ -51,6 +51,15 @@ namespace POP.Tests
             Assert.Empty(TestDatabase.Table(cs, lists["CASHIER"]).Rows);
         }
 
+        [Theory]
+        [InlineData("Order"), InlineData("OrderEntry"), InlineData("Receipt"), InlineData("ReceiptEntry"), InlineData("Invoice"), InlineData("InvoiceEntry")]
+        public void EveryListChoiceOnTheDocumentScreensNamesAListThatIsAnswered(string screen)
+        {
+            var lists = new TableListMgtApp(session);
+            foreach (rrTableColumn column in new TableSchemaApp(session)[screen].Columns.Where(c => c.Type == rrTableColumnType.Option && c.OptionKind == 1))
+                Assert.True(lists[column.OptionData] != null, screen + "." + column.Name + " names the unanswered list " + column.OptionData);
+        }
+
         [Fact]
         public void KeysMatchInAnyLetterCaseAndUnknownKeysGoToTheBase()
         {
