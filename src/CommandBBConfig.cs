@@ -563,7 +563,7 @@ namespace MELDADEX.POP.DB
             // 
             // cn
             // 
-            this.cn.ConnectionString = "Data Source=dbhost-a.example\\SQL2008;Initial Catalog=WAMV17;User ID=sa";
+            this.cn.ConnectionString = "Data Source=dbhost-a.example\\SQL2008;Initial Catalog=WAMV17;Integrated Security=True";
             this.cn.FireInfoMessageEventOnUserErrors = false;
             // 
             // cmdUpdateConfig
@@ -575,8 +575,7 @@ namespace MELDADEX.POP.DB
             // 
             // cn1
             // 
-            this.cn1.ConnectionString = "Data Source=dbhost-b.example;Initial Catalog=ss;Persist Security Info=True;User ID=sa;Pass" +
-    "word=<password>";
+            this.cn1.ConnectionString = "Data Source=dbhost-b.example;Initial Catalog=ss;Integrated Security=True";
             this.cn1.FireInfoMessageEventOnUserErrors = false;
             // 
             // cmdInsertConfig
@@ -732,8 +731,7 @@ namespace MELDADEX.POP.DB
             // 
             // cn2
             // 
-            this.cn2.ConnectionString = "Data Source=dbhost-c.example\\SQL2008;Initial Catalog=store1;Persist Security Info=True;Use" +
-    "r ID=sa;Password=<password>";
+            this.cn2.ConnectionString = "Data Source=dbhost-c.example\\SQL2008;Initial Catalog=store1;Integrated Security=True";
             this.cn2.FireInfoMessageEventOnUserErrors = false;
             // 
             // cmdInsertFBConfig

@@ -147,8 +147,7 @@ namespace MELDADEX.POP.DB
             // 
             // sqlConnection1
             // 
-            this.sqlConnection1.ConnectionString = "Data Source=dbserver.example;Initial Catalog=stp;Persist Security Info=True;User ID=sa;Pass" +
-                "word=<password>";
+            this.sqlConnection1.ConnectionString = "Data Source=dbserver.example;Initial Catalog=stp;Integrated Security=True";
             this.sqlConnection1.FireInfoMessageEventOnUserErrors = false;
             // 
             // sqlUpdateCommand1

@@ -96,8 +96,7 @@ namespace MELDADEX.POP.DB
             // 
             // sqlConnection1
             // 
-            this.sqlConnection1.ConnectionString = "Data Source=dbserver.example;Initial Catalog=s1;Persist Security Info=True;User ID=sa;Pass" +
-                "word=<password>";
+            this.sqlConnection1.ConnectionString = "Data Source=dbserver.example;Initial Catalog=s1;Integrated Security=True";
             this.sqlConnection1.FireInfoMessageEventOnUserErrors = false;
             this.sqlConnection1.InfoMessage += new System.Data.SqlClient.SqlInfoMessageEventHandler(this.sqlConnection1_InfoMessage);
             // 

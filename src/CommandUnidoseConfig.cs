@@ -112,7 +112,7 @@ namespace MELDADEX.POP.DB
             // 
             // sqlConnection1
             // 
-            this.sqlConnection1.ConnectionString = "Data Source=dbserver.example\\SQL2008R2;Initial Catalog=s1;User ID=SA";
+            this.sqlConnection1.ConnectionString = "Data Source=dbserver.example\\SQL2008R2;Initial Catalog=s1;Integrated Security=True";
             this.sqlConnection1.FireInfoMessageEventOnUserErrors = false;
             this.sqlConnection1.InfoMessage += new System.Data.SqlClient.SqlInfoMessageEventHandler(this.sqlConnection1_InfoMessage);
             // 

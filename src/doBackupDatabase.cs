@@ -65,8 +65,7 @@ namespace MELDADEX.POP.DB
             // 
             // sqlConnection1
             // 
-            this.sqlConnection1.ConnectionString = "Data Source=dbserver.example\\INSTANCE1;Initial Catalog=SOSample;User ID=sa;Password=<pass" +
-                "word>";
+            this.sqlConnection1.ConnectionString = "Data Source=dbserver.example\\INSTANCE1;Initial Catalog=SOSample;Integrated Security=True";
             this.sqlConnection1.FireInfoMessageEventOnUserErrors = false;
 
 		}

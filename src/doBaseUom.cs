@@ -75,7 +75,7 @@ namespace MELDADEX.POP.DB
             // 
             // sqlConnection1
             // 
-            this.sqlConnection1.ConnectionString = "Data Source=sqlhost2.example\\SQL2008;Initial Catalog=WAMV17;User ID=sa";
+            this.sqlConnection1.ConnectionString = "Data Source=sqlhost2.example\\SQL2008;Initial Catalog=WAMV17;Integrated Security=True";
             this.sqlConnection1.FireInfoMessageEventOnUserErrors = false;
             // 
             // sqlSeCmdUOM

@@ -52,7 +52,7 @@ namespace MELDADEX.POP.DB
             this.sqlDeleteCommand1.CommandText = "DELETE FROM POH_ReqBatch\r\nWHERE        (ID = @Original_ID)";
             this.sqlDeleteCommand1.Connection = this.sqlConnection1;
             this.sqlDeleteCommand1.Parameters.AddRange(new SqlParameter[] { new SqlParameter("@Original_ID", SqlDbType.Int, 4, ParameterDirection.Input, false, 0, 0, "ID", DataRowVersion.Original, null) });
-            this.sqlConnection1.ConnectionString = "Data Source=dbserver.example;Initial Catalog=STA;User ID=sa";
+            this.sqlConnection1.ConnectionString = "Data Source=dbserver.example;Initial Catalog=STA;Integrated Security=True";
             this.sqlConnection1.FireInfoMessageEventOnUserErrors = false;
             this.sqlSelectCommand1.CommandText = "SELECT        ID, Code, Name, Inactive\r\nFROM            POH_ReqBatch\r\nWHERE        (ID = @ID)";
             this.sqlSelectCommand1.Connection = this.sqlConnection1;

@@ -69,8 +69,7 @@ namespace MELDADEX.POP.DB
             // 
             // sqlConnection1
             // 
-            this.sqlConnection1.ConnectionString = "workstation id=DEVHOST;packet size=4096;user id=sa;data source=devhost.example;persist securi" +
-    "ty info=False;initial catalog=MsDemo5";
+            this.sqlConnection1.ConnectionString = "workstation id=DEVHOST;packet size=4096;data source=devhost.example;initial catalog=MsDemo5;integrated security=True";
             this.sqlConnection1.FireInfoMessageEventOnUserErrors = false;
             // 
             // sqlUiCmdCharge
@@ -133,8 +132,7 @@ namespace MELDADEX.POP.DB
             // 
             // sqlConnection2
             // 
-            this.sqlConnection2.ConnectionString = "Data Source=sqlhost3.example\\SQL2008;Initial Catalog=store1;Persist Security Info=True;User" +
-    " ID=sa;Password=<password>";
+            this.sqlConnection2.ConnectionString = "Data Source=sqlhost3.example\\SQL2008;Initial Catalog=store1;Integrated Security=True";
             this.sqlConnection2.FireInfoMessageEventOnUserErrors = false;
 
         }

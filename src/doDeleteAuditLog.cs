@@ -50,8 +50,7 @@ namespace MELDADEX.POP.DB
             // 
             // connection1
             // 
-            this.connection1.ConnectionString = "Data Source=sqlhost1.example\\SQLINSTANCE;Initial Catalog=SOSample;User ID=sa;Password=<pass" +
-    "word>";
+            this.connection1.ConnectionString = "Data Source=sqlhost1.example\\SQLINSTANCE;Initial Catalog=SOSample;Integrated Security=True";
             this.connection1.FireInfoMessageEventOnUserErrors = false;
             // 
             // sqlUiCmdCharge

@@ -49,8 +49,7 @@ namespace MELDADEX.POP.DB
             // 
             // sqlConnection2
             // 
-            this.sqlConnection2.ConnectionString = "Data Source=sqlhost1.example\\SQLINSTANCE;Initial Catalog=SOSample;User ID=sa;Password=<pass" +
-    "word>";
+            this.sqlConnection2.ConnectionString = "Data Source=sqlhost1.example\\SQLINSTANCE;Initial Catalog=SOSample;Integrated Security=True";
             this.sqlConnection2.FireInfoMessageEventOnUserErrors = false;
             // 
             // cmdDeleteTransactions

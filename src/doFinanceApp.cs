@@ -52,8 +52,7 @@ namespace MELDADEX.POP.DB
             //
             // connection
             //
-            this.connection.ConnectionString = "workstation id=devhost.example;packet size=4096;user id=sa;data source=devhost.example;persist security " +
-            "info=False;initial catalog=aaaaa";
+            this.connection.ConnectionString = "workstation id=devhost.example;packet size=4096;data source=devhost.example;initial catalog=aaaaa;integrated security=True";
             //
             // cmdInsertInvoice
             //

@@ -61,7 +61,7 @@ namespace MELDADEX.POP.DB
             this.cmdDelete.Connection = this.connection;
             this.cmdDelete.Parameters.AddRange(new System.Data.SqlClient.SqlParameter[]{new System.Data.SqlClient.SqlParameter("@Original_ID", System.Data.SqlDbType.Int, 4, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "ID", System.Data.DataRowVersion.Original, null)});
 
-            this.connection.ConnectionString = "Data Source=dbhost.example\\SQL12;Initial Catalog=MELDADEXTest;User ID=sa";
+            this.connection.ConnectionString = "Data Source=dbhost.example\\SQL12;Initial Catalog=MELDADEXTest;Integrated Security=True";
             this.connection.FireInfoMessageEventOnUserErrors = false;
 
             this.cmdSelect.CommandText = "SELECT ID, AccountType, DepartmentID, AccountNo, Description FROM POE_Accounting " +

@@ -84,8 +84,7 @@ namespace MELDADEX.POP.DB
 			// 
 			// sqlConnection1
 			// 
-			this.sqlConnection1.ConnectionString = "workstation id=DEV01;packet size=4096;user id=sa;data source=DEV01;persist securi" +
-				"ty info=False;initial catalog=aaaaa";
+			this.sqlConnection1.ConnectionString = "workstation id=DEV01;packet size=4096;data source=DEV01;initial catalog=aaaaa;integrated security=True";
 			this.sqlConnection1.FireInfoMessageEventOnUserErrors = false;
 			// 
 			// sqlUmCmdInvoice
@@ -128,7 +127,7 @@ namespace MELDADEX.POP.DB
 			// 
 			// sqlConnection2
 			// 
-			this.sqlConnection2.ConnectionString = "Data Source=dbhost.example;Initial Catalog=ss;Persist Security Info=True;User ID=sa;Password=<password>";
+			this.sqlConnection2.ConnectionString = "Data Source=dbhost.example;Initial Catalog=ss;Integrated Security=True";
 			this.sqlConnection2.FireInfoMessageEventOnUserErrors = false;
 			// 
 			// sqlUiCmdInvoice

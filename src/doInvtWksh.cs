@@ -56,7 +56,7 @@ namespace MELDADEX.POP.DB
 			// 
 			// cn
 			// 
-			this.cn.ConnectionString = @"workstation id=devhost.example;packet size=4096;user id=sa;data source=devhost.example;persist security info=False;initial catalog=aaaaa";
+			this.cn.ConnectionString = "workstation id=devhost.example;packet size=4096;data source=devhost.example;initial catalog=aaaaa;integrated security=True";
 			this.cn.FireInfoMessageEventOnUserErrors = false;
 		}
 		private void BuildCommands()

@@ -374,12 +374,12 @@ namespace MELDADEX.POP.DB
 			// 
 			// sqlConn
 			// 
-			this.sqlConn.ConnectionString = "Data Source=dbhost.example\\SQL2008;Initial Catalog=SA2;Persist Security Info=True;User ID=sa;Password=<password>";
+			this.sqlConn.ConnectionString = "Data Source=dbhost.example\\SQL2008;Initial Catalog=SA2;Integrated Security=True";
 			this.sqlConn.FireInfoMessageEventOnUserErrors = false;
 			// 
 			// pop_SqlConnection
 			// 
-			this.pop_SqlConnection.ConnectionString = "Data Source=.;Initial Catalog=st;Persist Security Info=True;User ID=sa;Password=<password>";
+			this.pop_SqlConnection.ConnectionString = "Data Source=.;Initial Catalog=st;Integrated Security=True";
 			this.pop_SqlConnection.FireInfoMessageEventOnUserErrors = false;
 			// 
 			// sqlcmdItemSelByQuickScan

@@ -330,8 +330,7 @@ namespace MELDADEX.POP.DB {
 			// 
 			// sqlConnection6
 			// 
-			this.sqlConnection6.ConnectionString = "Data Source=sqlhost.example\\SQL2014;Initial Catalog=RMHDEMO1;Persist Security Info=True;Use" +
-				"r ID=sa;Password=<password>";
+			this.sqlConnection6.ConnectionString = "Data Source=sqlhost.example\\SQL2014;Initial Catalog=RMHDEMO1;Integrated Security=True";
 			this.sqlConnection6.FireInfoMessageEventOnUserErrors = false;
 			// 
 			// sqlDeleteCmdEntry
@@ -352,25 +351,22 @@ namespace MELDADEX.POP.DB {
 			// 
 			// sqlConnection7
 			// 
-			this.sqlConnection7.ConnectionString = "Data Source=sqlhost.example\\SQL2014;Initial Catalog=MELDADEXDemo1;User ID=sa";
+			this.sqlConnection7.ConnectionString = "Data Source=sqlhost.example\\SQL2014;Initial Catalog=MELDADEXDemo1;Integrated Security=True";
 			this.sqlConnection7.FireInfoMessageEventOnUserErrors = false;
 			// 
 			// sqlConnection5
 			// 
-			this.sqlConnection5.ConnectionString = "Data Source=devhost1.example;Initial Catalog=ds2;Persist Security Info=True;User ID=sa;Pas" +
-				"sword=<password>";
+			this.sqlConnection5.ConnectionString = "Data Source=devhost1.example;Initial Catalog=ds2;Integrated Security=True";
 			this.sqlConnection5.FireInfoMessageEventOnUserErrors = false;
 			// 
 			// sqlConnection4
 			// 
-			this.sqlConnection4.ConnectionString = "Data Source=devhost2.example;Initial Catalog=Stp;Persist Security Info=True;User ID=sa;Pass" +
-				"word=<password>";
+			this.sqlConnection4.ConnectionString = "Data Source=devhost2.example;Initial Catalog=Stp;Integrated Security=True";
 			this.sqlConnection4.FireInfoMessageEventOnUserErrors = false;
 			// 
 			// sqlConnection3
 			// 
-			this.sqlConnection3.ConnectionString = "Data Source=devhost2.example;Initial Catalog=Stp;Persist Security Info=True;User ID=sa;Pass" +
-				"word=<password>";
+			this.sqlConnection3.ConnectionString = "Data Source=devhost2.example;Initial Catalog=Stp;Integrated Security=True";
 			this.sqlConnection3.FireInfoMessageEventOnUserErrors = false;
 			// 
 			// sqlSelCmdEntry2
@@ -509,8 +505,7 @@ VALUES     (@Status,@Style,@FromStoreID,@ToStoreID,@AttachmentID)";
 			// 
 			// sqlConnection2
 			// 
-			this.sqlConnection2.ConnectionString = "Data Source=devhost2.example;Initial Catalog=Stp;Persist Security Info=True;User ID=sa;Pass" +
-				"word=<password>";
+			this.sqlConnection2.ConnectionString = "Data Source=devhost2.example;Initial Catalog=Stp;Integrated Security=True";
 			this.sqlConnection2.FireInfoMessageEventOnUserErrors = false;
 			// 
 			// sqlUpdateOrderEntry

@@ -64,7 +64,7 @@ namespace MELDADEX.POP.DB
         {
             this.sqlConnection = new SqlConnection();
             this.sqlSelectCommand = new SqlCommand();
-            this.sqlConnection.ConnectionString = "Data Source=dbhost.example\\SQLINSTANCE;Initial Catalog=SOSample;User ID=sa;Password=<password>";
+            this.sqlConnection.ConnectionString = "Data Source=dbhost.example\\SQLINSTANCE;Initial Catalog=SOSample;Integrated Security=True";
             this.sqlConnection.FireInfoMessageEventOnUserErrors = false;
             this.sqlSelectCommand.CommandText = "\r\n                                    SELECT TABLE_NAME\r\n                                    FROM INFORMATION_SCHEMA.TABLES\r\n                                    WHERE TABLE_TYPE = 'BASE TABLE' AND [TABLE_SCHEMA] = 'dbo'";
             this.sqlSelectCommand.Connection = sqlConnection;

@@ -47,7 +47,7 @@ namespace MELDADEX.POP.DB
             this.sqlConnection = new SqlConnection();
             this.sqlSelectCommand = new SqlCommand();
             this.TranSel = new SqlCommand();
-            this.sqlConnection.ConnectionString = "workstation id=DEV01;packet size=4096;user id=sa;data source=DEV01;persist security info=False;initial catalog=aaaaa";
+            this.sqlConnection.ConnectionString = "workstation id=DEV01;packet size=4096;data source=DEV01;initial catalog=aaaaa;integrated security=True";
             this.sqlSelectCommand.CommandText = "SELECT Item.ID, Item.ItemLookupCode, Item.Description, Item.ItemType, Item.Quantity, Item.QuantityCommitted, Item.ReorderPoint, Item.RestockLevel, Item.SupplierID, Item.ParentItem, Item.ParentQuantity, Item.LastSold, Item.LastUpdated, ISNULL(POA_Item.ChildReorder, 0) AS ChildReorder FROM Item LEFT OUTER JOIN POA_Item ON Item.ID = POA_Item.ID WHERE (Item.ID = @ID)";
             this.sqlSelectCommand.Connection = this.sqlConnection;
             this.sqlSelectCommand.Parameters.Add(new SqlParameter("@ID", SqlDbType.Int, 4, "ID"));

@@ -246,8 +246,7 @@ namespace MELDADEX.POP.DB {
             // 
             // sqlConnectionStore1
             // 
-            this.sqlConnectionStore1.ConnectionString = "Data Source=dbserver.example\\sql2008;Initial Catalog=store1;Persist Security Info=True;User" +
-                " ID=sa;Password=<password>";
+            this.sqlConnectionStore1.ConnectionString = "Data Source=dbserver.example\\sql2008;Initial Catalog=store1;Integrated Security=True";
             this.sqlConnectionStore1.FireInfoMessageEventOnUserErrors = false;
             // 
             // sqlSelCmdEntry
@@ -298,8 +297,7 @@ namespace MELDADEX.POP.DB {
             // 
             // sqlConnectionHistory
             // 
-            this.sqlConnectionHistory.ConnectionString = "Data Source=dbserver.example;Initial Catalog=st;Persist Security Info=True;User ID=sa;Passw" +
-                "ord=<password>";
+            this.sqlConnectionHistory.ConnectionString = "Data Source=dbserver.example;Initial Catalog=st;Integrated Security=True";
             this.sqlConnectionHistory.FireInfoMessageEventOnUserErrors = false;
             // 
             // cmdInsertPOD_OrderUpdateHistory

@@ -42,7 +42,7 @@ namespace MELDADEX.POP.DB
             this.sqlDeleteCommand1.CommandText = "DELETE FROM POA_ShipVia WHERE (ID = @Original_ID)";
             this.sqlDeleteCommand1.Connection = this.sqlConnection;
             this.sqlDeleteCommand1.Parameters.AddRange(new SqlParameter[] { new SqlParameter("@Original_ID", SqlDbType.Int, 4, ParameterDirection.Input, false, 0, 0, "ID", DataRowVersion.Original, null) });
-            this.sqlConnection.ConnectionString = "workstation id=WORKSTATION1;packet size=4096;user id=sa;data source=dbserver.example;persist security info=False;initial catalog=MsDemo5";
+            this.sqlConnection.ConnectionString = "workstation id=WORKSTATION1;packet size=4096;data source=dbserver.example;initial catalog=MsDemo5;integrated security=True";
             this.sqlConnection.FireInfoMessageEventOnUserErrors = false;
             this.sqlSelectCommand1.CommandText = "SELECT ID, DBTimeStamp, Code, ExtCode, Name, Inactive FROM POA_ShipVia WHERE (ID = @ID)";
             this.sqlSelectCommand1.Connection = this.sqlConnection;

@@ -326,7 +326,7 @@ namespace MELDADEX.POP.DB
             // 
             // sqlConnSelSupplier
             // 
-            this.sqlConnSelSupplier.ConnectionString = "Data Source=.;Initial Catalog=SampleStore;Persist Security Info=True;User ID=SA;Password=<password>";
+            this.sqlConnSelSupplier.ConnectionString = "Data Source=.;Initial Catalog=SampleStore;Integrated Security=True";
             this.sqlConnSelSupplier.FireInfoMessageEventOnUserErrors = false;
 
         }

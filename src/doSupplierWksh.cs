@@ -56,8 +56,7 @@ namespace MELDADEX.POP.DB
 			// 
 			// cnDefault
 			// 
-			this.cnDefault.ConnectionString = "workstation id=devhost.example;packet size=4096;user id=sa;" +
-				"data source=devhost.example;persist security info=False;initial catalog=aaaaa";
+			this.cnDefault.ConnectionString = "workstation id=devhost.example;packet size=4096;data source=devhost.example;initial catalog=aaaaa;integrated security=True";
 		}
 
 		public DataSet LoadSupplier(rrFilterQuery FQ, SqlConnection cn)

@@ -101,7 +101,7 @@ namespace MELDADEX.POP.DB
             // 
             // sqlConnection1
             // 
-            this.sqlConnection1.ConnectionString = "Data Source=dbhost.example\\SQLINSTANCE;Initial Catalog=SOSample;User ID=sa;Password=<password>";
+            this.sqlConnection1.ConnectionString = "Data Source=dbhost.example\\SQLINSTANCE;Initial Catalog=SOSample;Integrated Security=True";
             this.sqlConnection1.FireInfoMessageEventOnUserErrors = false;
             // 
             // cmdGetLastTransNumber
