@@ -527,7 +527,7 @@ namespace MELDADEX.POP.DB
             table.AddColumn(new rrTableColumn("Status", "Status", rrTableColumnType.Option, 0, "Available;Sold;Transferred Out;Offline"));
             table.AddColumn(new rrTableColumn("ActualCost", "ActualCost", rrTableColumnType.Currency,
                 "RRBB_ItemSerialProperties", "ActualCost", 1, "RRBB_ItemSerialProperties"));
-            table.AddColumn(new rrTableColumn("ActualCost", "ActualCost", rrTableColumnType.Currency,
+            table.AddColumn(new rrTableColumn("ReSalePrice", "ReSalePrice", rrTableColumnType.Currency,
                 "RRBB_ItemSerialProperties", "ReSalePrice", 1, "RRBB_ItemSerialProperties"));
             table.AddColumn(new rrTableColumn("Notes", "Notes", rrTableColumnType.String,
                 "RRBB_ItemSerialProperties", "Notes", 1, "RRBB_ItemSerialProperties"));
@@ -548,7 +548,7 @@ namespace MELDADEX.POP.DB
             table.AddColumn(new rrTableColumn("Description", "Description", rrTableColumnType.String, "Item", "Description", 1, "Item"));
             table.AddColumn(new rrTableColumn("ActualCost", "ActualCost", rrTableColumnType.Currency,
                 "RRBB_ItemSerialProperties", "ActualCost", 1, "RRBB_ItemSerialProperties"));
-            table.AddColumn(new rrTableColumn("ActualCost", "ReSalePrice", rrTableColumnType.Currency,
+            table.AddColumn(new rrTableColumn("ReSalePrice", "ReSalePrice", rrTableColumnType.Currency,
                 "RRBB_ItemSerialProperties", "ReSalePrice", 1, "RRBB_ItemSerialProperties"));
             table.AddColumn(new rrTableColumn("Notes", "Notes", rrTableColumnType.String,
                 "RRBB_ItemSerialProperties", "Notes", 1, "RRBB_ItemSerialProperties"));
@@ -572,7 +572,7 @@ namespace MELDADEX.POP.DB
             table.AddColumn(new rrTableColumn("Description", "Description", rrTableColumnType.String, "Item", "Description", 1, "Item"));
             table.AddColumn(new rrTableColumn("ActualCost", "ActualCost", rrTableColumnType.Currency,
                 "RRBB_ItemSerialProperties", "ActualCost", 1, "RRBB_ItemSerialProperties"));
-            table.AddColumn(new rrTableColumn("ActualCost", "ActualCost", rrTableColumnType.Currency,
+            table.AddColumn(new rrTableColumn("ReSalePrice", "ReSalePrice", rrTableColumnType.Currency,
                 "RRBB_ItemSerialProperties", "ReSalePrice", 1, "RRBB_ItemSerialProperties"));
             table.AddColumn(new rrTableColumn("Notes", "Notes", rrTableColumnType.String,
                 "RRBB_ItemSerialProperties", "Notes", 1, "RRBB_ItemSerialProperties"));

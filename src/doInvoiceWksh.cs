@@ -302,8 +302,9 @@ namespace MELDADEX.POP.DB
 				cmdOrder.Parameters["@ItemID"].Value = ItemID;
 				cmdOrder.Parameters["@SuplID"].Value = SupplierID;
 				// Non-HQ callers widen the status test to 0 or 1 by text replacement on the built
-				// command.
+				// command, for this call only: the built text is put back after the fill.
 				hq = HQcontrolled;
+				string builtText = cmdOrder.CommandText;
 				if (hq)
 				{
 					cmdOrder.CommandText = cmdOrder.CommandText.Replace("(A.Status =0)","(A.Status = 0) ");
@@ -317,6 +318,7 @@ namespace MELDADEX.POP.DB
 				{
 					Da.Fill(ds);
 				}
+                cmdOrder.CommandText = builtText;
                 cmdOrder.Connection = null;
 				rc = ds.Tables.Count > 0 ? ds.Tables[0].Rows.Count : 0;
 			}

@@ -339,7 +339,6 @@ namespace MELDADEX.POP.DB
 		/// </summary>
 		public void Load(DataSet ds, int ID, int mode, SqlConnection cn) 
 		{
-			try 
 			{
 				// Clear Out-Of-Date Data
 				ds.Tables["ItemCost"].Clear();
@@ -392,7 +391,6 @@ namespace MELDADEX.POP.DB
 					}
 				}
 			}
-			catch(Exception) {}
 		}
 
 		/// <summary>

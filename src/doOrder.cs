@@ -1058,7 +1058,7 @@ WHERE        (PurchaseOrderID = @PurchaseID)";
         /// </summary>
         public void CreateInventoryTransferLogEntry(SqlConnection con, InventoryTransferLog logEntry, SqlTransaction tran = null)
         {
-			using (var cmd = new SqlCommand(@"Insert InventoryTransferLog(ReferenceID, ReferenceEntryID, ItemID, DetailID, Quantity, DateTransferred, StoreID, CashierID, [Type], ReasonCodeID, Cost) VALUES (@ReferenceID, @ReferenceEntryID, @ItemID, @DetailID, @Quantity, GetDate(), @StoreID, @CashierID, @Type, @ReasonCodeID, @Cost);Select * from InventoryTransferLog where ID = (Select ident_current('InventoryTransferLog'))", con))
+			using (var cmd = new SqlCommand(@"Insert InventoryTransferLog(ReferenceID, ReferenceEntryID, ItemID, DetailID, Quantity, DateTransferred, StoreID, CashierID, [Type], ReasonCodeID, Cost) VALUES (@ReferenceID, @ReferenceEntryID, @ItemID, @DetailID, @Quantity, GetDate(), @StoreID, @CashierID, @Type, @ReasonCodeID, @Cost);Select * from InventoryTransferLog where ID = SCOPE_IDENTITY()", con))
             {
 				cmd.Transaction = tran;
 				cmd.Parameters.AddRange(new[]{    

@@ -484,10 +484,11 @@ namespace MELDADEX.POP.DB
 		{
             // A new command replaces the shared field on every call and takes its connection from
             // the transaction, so tr must be non-null and still open.
-            sqlCopyOrderSerial = new SqlCommand("UPDATE POD_SerialNumber SET Source = 1,\r\n" +
+            sqlCopyOrderSerial = new SqlCommand("UPDATE POD_SerialNumber SET Source = 1, ReceiptID = @ReceiptID,\r\n" +
 "             SerialID = @SerialID FROM POD_SerialNumber\r\n" +
 "             WHERE(POD_SerialNumber.ID = @ID) "); 
             sqlCopyOrderSerial.Parameters.Add(new SqlParameter( "@ID", ID)); 
+            sqlCopyOrderSerial.Parameters.Add(new SqlParameter( "@ReceiptID", ReceiptID)); 
             sqlCopyOrderSerial.Parameters.Add(new SqlParameter( "@SerialID", SerialID)); 
             sqlCopyOrderSerial.Connection = tr.Connection;
             sqlCopyOrderSerial.Transaction = tr;

@@ -521,7 +521,7 @@ WHERE        (ID = @ID) AND (Price = @Price)";
 			sqlItemUpdatePrice.Connection = tr.Connection;
 			sqlItemUpdatePrice.Transaction = tr;
 			sqlItemUpdatePrice.Parameters["@ID"].Value = ID;
-			sqlItemUpdatePrice.Parameters["@NewPrice"].Value = NewPrice;
+			sqlItemUpdatePrice.Parameters["@NewPrice"].Value = (object)NewPrice ?? DBNull.Value;
 			sqlItemUpdatePrice.Parameters["@Price"].Value = Price;
 			sqlItemUpdatePrice.Parameters["@LastUpdated"].Value = LastUpdated;
 			sqlItemUpdatePrice.ExecuteNonQuery();

@@ -545,8 +545,9 @@ WHERE     (ID = @ID)";
         /// This changes LastUpdated outside Update. Rows loaded earlier then carry an old original
         /// value and will fail the LastUpdated match when saved.
         /// </summary>
-        public void UpdateLatsuPdated(global::System.Data.SqlClient.SqlConnection cn, int id, System.DateTime Lastupdated) {
+        public void UpdateLatsuPdated(global::System.Data.SqlClient.SqlConnection cn, int id, System.DateTime Lastupdated, global::System.Data.SqlClient.SqlTransaction tran = null) {
             this.cmdUpdateLastUpdated.Connection = cn;
+            this.cmdUpdateLastUpdated.Transaction = tran;
             this.cmdUpdateLastUpdated.Parameters["@LastUpdated"].Value = ((System.DateTime)(Lastupdated));
             this.cmdUpdateLastUpdated.Parameters["@ID"].Value = ((int)(id));
             this.cmdUpdateLastUpdated.ExecuteNonQuery();

@@ -63,6 +63,8 @@ namespace POP.Tests
                 inventory.SetItemPrice(item, 15, 10, DateTime.Now, null, tr);
             });
             Assert.Equal(12m, TestDatabase.Scalar(cs, "SELECT Price FROM Item"));
+            InTransaction(cs, (inventory, tr) => inventory.SetItemPrice(item, null, 12, DateTime.Now, null, tr));
+            Assert.Equal(DBNull.Value, TestDatabase.Scalar(cs, "SELECT Price FROM Item"));
         }
 
         [Fact]

@@ -102,6 +102,9 @@ namespace POP.Tests
                 Assert.Equal(3m, pair["Cost"]);
                 Assert.Equal(0, worksheet.LoadOrder(lines, 1, 1, cn));
                 Assert.Equal(1, worksheet.LoadOrderNew(lines, 1, 1, cn, false));
+                // The widened test is for that call only.
+                Assert.Equal(0, worksheet.LoadOrderNew(lines, 1, 1, cn, true));
+                Assert.Equal(0, worksheet.LoadOrder(lines, 1, 1, cn));
             });
         }
     }

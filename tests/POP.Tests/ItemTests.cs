@@ -81,6 +81,9 @@ namespace POP.Tests
                 Assert.Empty(again.Tables["MemberOf"].Rows);
                 Assert.Equal(new object[] { 6m, 7m }, again.Tables["SupplierList"].Rows.Cast<DataRow>().Select(r => r["Cost"]).OrderBy(c => c));
                 Assert.Equal(6.5m, again.Tables["ItemCost"].Rows.Cast<DataRow>().Single()["UnitCost"]);
+
+                TestDatabase.Execute(cs, "DROP TABLE POC_ItemPrice");
+                Assert.Throws<SqlException>(() => doItem.Load(ItemSet(), item, 1, cn));
             }
         }
 

@@ -46,6 +46,10 @@ namespace POP.Tests
             Assert.Equal(new[] { 4.0, 5.0 }, loaded.Tables["ReceiptEntry"].Rows.Cast<DataRow>().Select(r => (double)r["Quantity"]));
             Assert.Equal(TestDatabase.Table(cs, "SELECT ID FROM POD_OrderEntry ORDER BY ID").Rows.Cast<DataRow>().Select(r => r["ID"]),
                 loaded.Tables["ReceiptEntry"].Rows.Cast<DataRow>().Select(r => r["OrderEntryID"]));
+
+            int serial = TestDatabase.Insert(cs, "INSERT INTO POD_SerialNumber (EntryID, SerialNumber1) VALUES (1, 'SN1')");
+            TestDatabase.InTransaction(cs, (cn, tr) => data.DO.Receipt.CopyOrderSerial(serial, (int)receipt["ID"], 9, tr));
+            Assert.Equal(new object[] { receipt["ID"], 9, 1 }, TestDatabase.Table(cs, "SELECT ReceiptID, SerialID, Source FROM POD_SerialNumber").Rows[0].ItemArray);
         }
 
         [Fact]

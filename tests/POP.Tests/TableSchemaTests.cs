@@ -60,6 +60,15 @@ namespace POP.Tests
                 Assert.True(lists[column.OptionData] != null, screen + "." + column.Name + " names the unanswered list " + column.OptionData);
         }
 
+        [Theory]
+        [InlineData("BBSALE"), InlineData("BBITEM"), InlineData("BBSTOCK")]
+        public void SerialScreensNameEachColumnOnce(string screen)
+        {
+            var table = new rrTable("Serial", screen, "ID");
+            new TableSchemaApp(session).AddColumns(table, screen);
+            Assert.Equal(table.Columns.Count, table.Columns.Select(c => c.Name).Distinct().Count());
+        }
+
         [Fact]
         public void KeysMatchInAnyLetterCaseAndUnknownKeysGoToTheBase()
         {
