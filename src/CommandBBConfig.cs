@@ -212,7 +212,7 @@ namespace MELDADEX.POP.DB
             catch (Exception ex)
             {
                 tr.Rollback();
-                throw new Exception("Error while retriving unique number", ex.InnerException);
+                throw new Exception("Error while retriving unique number", ex);
             }
             finally
             {

@@ -88,7 +88,7 @@ namespace MELDADEX.POP.DB
 		/// </summary>
 		public System.Data.DataSet SelectSupplierFromFranMapping(string cnstring,int SupplierID)
 		{
-			System.Data.SqlClient.SqlConnection cn = new SqlConnection(cnstring);
+			using System.Data.SqlClient.SqlConnection cn = new SqlConnection(cnstring);
 			cn.Open();
 			SqlSelectSupplierFromFranMapping.Connection=cn;
 			// 0 lets the query wait without a time limit.
@@ -109,7 +109,7 @@ namespace MELDADEX.POP.DB
 		/// </summary>
 		public System.Data.DataSet SelectStoreFromFranMapping(string cnstring,int OrgStoreID)
 		{
-			System.Data.SqlClient.SqlConnection cn = new SqlConnection(cnstring);
+			using System.Data.SqlClient.SqlConnection cn = new SqlConnection(cnstring);
 			cn.Open();
 			SqlSelectStoreFromFranMapping.Connection=cn;
 			SqlSelectStoreFromFranMapping.CommandTimeout=0;

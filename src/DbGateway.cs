@@ -250,11 +250,11 @@ namespace MELDADEX.POP.DB
             "WHERE (A.Inactive = 0) {1} AND (A.ItemType <> 7) AND (ISNULL(POA_Item.ChildReorder, 0) IN ({0}, 2)) AND (Kit.Quantity <> 0) ";
 
         /// <summary>
-        /// NOT EXISTS only sees rows already in #Buffer before this statement. A component shared
-        /// by two marked kits has two #Map rows and can be inserted twice, and the caller's COUNT
-        /// then includes both. The worksheet item queries read #Buffer with SELECT DISTINCT.
+        /// NOT EXISTS only sees rows already in #Buffer before this statement, so DISTINCT adds a
+        /// component shared by two marked kits once, and the caller's COUNT counts it once. The
+        /// worksheet item queries read #Buffer with SELECT DISTINCT.
         /// </summary>
-        private const String SQL_QRY_BUFFER_COMP = "INSERT INTO #Buffer SELECT ID1 FROM #Map M WHERE SRC = 0 AND NOT EXISTS (SELECT * FROM #Buffer WHERE M.ID1 = ID) ";
+        private const String SQL_QRY_BUFFER_COMP = "INSERT INTO #Buffer SELECT DISTINCT ID1 FROM #Map M WHERE SRC = 0 AND NOT EXISTS (SELECT * FROM #Buffer WHERE M.ID1 = ID) ";
 
         // child
         private const String SQL_QRY_MAP_PARENT = "SELECT A.ParentItem AS ID1, A.ID AS ID2, A.ParentQuantity AS QTY, 1 AS SRC " +

@@ -342,7 +342,6 @@ namespace MELDADEX.POP.DB
             table.AddColumn(new rrTableColumn("DatePosted", "DatePosted", rrTableColumnType.DateTime));
             table.AddColumn(new rrTableColumn("Reference", "Reference", rrTableColumnType.String));
             table.AddColumn(new rrTableColumn("PurchaserCode", "PurchaserCode", rrTableColumnType.String));
-            table.AddColumn(new rrTableColumn("Reference", "Reference", rrTableColumnType.String));
             table.AddColumn(new rrTableColumn("Status", "Status", rrTableColumnType.Integer));            
             table.AddColumn(new rrTableColumn("OrderNo", "OrderNo", rrTableColumnType.String));
             table.AddColumn(new rrTableColumn("ShipTo", "ShipTo", rrTableColumnType.String));
@@ -501,7 +500,6 @@ namespace MELDADEX.POP.DB
             table.AddColumn(new rrTableColumn("ReorderPoint", "ReorderPoint", rrTableColumnType.Currency));
             table.AddColumn(new rrTableColumn("RestockLevel", "RestockLevel", rrTableColumnType.Currency));
             table.AddColumn(new rrTableColumn("Weight", "Weight", rrTableColumnType.Currency));
-            table.AddColumn(new rrTableColumn("BinLocation", "BinLocation", rrTableColumnType.String));
             table.AddColumn(new rrTableColumn("TareWeight", "TareWeight", rrTableColumnType.Currency));
             table.AddColumn(new rrTableColumn("TareWeightPercent", "TareWeightPercent", rrTableColumnType.Currency));            
             table.AddColumn(new rrTableColumn("ExtendedDescription", "ExtendedDescription", rrTableColumnType.String));

@@ -851,7 +851,7 @@ WHERE        (PurchaseOrderID = @PurchaseID)";
 			}
 			dr.Close();
 			dr.Dispose();
-			this.sqlInsertIntoHQMessage.Connection = null;
+			this.sqlSelectFromHQMessage.Connection = null;
 			this.sqlSelectFromHQMessage.Transaction = null;
 			return result;
 		}
@@ -886,7 +886,7 @@ WHERE        (PurchaseOrderID = @PurchaseID)";
 			}
 			dr.Close();
 			dr.Dispose();
-			this.sqlInsertIntoHQMessage.Connection = null;
+			this.sqlSelectFromHQMessage2.Connection = null;
 			this.sqlSelectFromHQMessage2.Transaction = null;
 			return result;
 		}

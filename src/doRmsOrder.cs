@@ -468,8 +468,8 @@ WHERE     (ID = @ID)";
             this.sqlSelCmdOrderNo.Transaction = tr;
             this.sqlSelCmdOrderNo.Parameters["@Number"].Value = ((string)(Number));
             int returnValue = System.Convert.ToInt32(this.sqlSelCmdOrderNo.ExecuteScalar());
-            this.sqlSelCmdOrderNo.Connection = cn;
-            this.sqlSelCmdOrderNo.Transaction = tr;
+            this.sqlSelCmdOrderNo.Connection = null;
+            this.sqlSelCmdOrderNo.Transaction = null;
             return returnValue;
         }
         

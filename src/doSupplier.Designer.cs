@@ -426,7 +426,7 @@ namespace MELDADEX.POP.DB
 
         public void InsertSupplierDiscount(string cnstring, int SupplierID, int EntryType, int EntryID, DateTime StartingDate, DateTime EndingDate, int UOMID, double MinQuantity, double Discount)
         {
-            SqlConnection cn = new SqlConnection(cnstring);
+            using SqlConnection cn = new SqlConnection(cnstring);
             cn.Open();
             this.sqlUiCmdDiscount.Connection = cn;
             this.sqlUiCmdDiscount.Parameters["@SupplierID"].Value = SupplierID;
