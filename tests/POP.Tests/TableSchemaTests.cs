@@ -67,6 +67,7 @@ namespace POP.Tests
             var table = new rrTable("Serial", screen, "ID");
             new TableSchemaApp(session).AddColumns(table, screen);
             Assert.Equal(table.Columns.Count, table.Columns.Select(c => c.Name).Distinct().Count());
+            Assert.Equal("ReSalePrice", table.Columns.Single(c => c.Column == "ReSalePrice").Name);
         }
 
         [Fact]
