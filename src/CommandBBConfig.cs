@@ -109,7 +109,6 @@ namespace MELDADEX.POP.DB
         public String GetUniqueNumberSimple(SqlConnection cn)
         {
             SqlDataReader drUniqueNumber; // drUniqueNumber of type SqlDataReader
-            Boolean IsUniqueNumberAvailable; // IsUniqueNumberAvailable of type Boolean
             String strUniqueNumber = ""; // strUniqueNumber of type String = ""
 
             cmdGetUniqueNumber.Connection = cn;
@@ -118,9 +117,7 @@ namespace MELDADEX.POP.DB
             // number.
             drUniqueNumber = cmdGetUniqueNumber.ExecuteReader(CommandBehavior.SingleResult);
 
-            IsUniqueNumberAvailable = drUniqueNumber.HasRows;
-
-            if (IsUniqueNumberAvailable)
+            if (drUniqueNumber.HasRows)
             {
                 // read the data reader
                 drUniqueNumber.Read();
@@ -138,27 +135,24 @@ namespace MELDADEX.POP.DB
 
         public Int32 GetTopItemID(SqlConnection cn)
         {
-            SqlDataReader drUniqueNumber; // drUniqueNumber of type SqlDataReader
-            Boolean IsUniqueNumberAvailable; // IsUniqueNumberAvailable of type Boolean
+            SqlDataReader drTopItemID; // drTopItemID of type SqlDataReader
             int intTopItemID = 0; // intTopItemID of type Integer = 0
 
             cmdGetTopItemID.Connection = cn;
 
             // The ascending ORDER BY makes TOP (1) return the lowest Item ID. An empty Item table
             // gives 0.
-            drUniqueNumber = cmdGetTopItemID.ExecuteReader(CommandBehavior.SingleResult);
+            drTopItemID = cmdGetTopItemID.ExecuteReader(CommandBehavior.SingleResult);
 
-            IsUniqueNumberAvailable = drUniqueNumber.HasRows;
-
-            if (IsUniqueNumberAvailable)
+            if (drTopItemID.HasRows)
             {
                 // read the data reader
-                drUniqueNumber.Read();
+                drTopItemID.Read();
 
-                intTopItemID = drUniqueNumber.GetInt32(0);
+                intTopItemID = drTopItemID.GetInt32(0);
             }
 
-            drUniqueNumber.Close();
+            drTopItemID.Close();
 
             return intTopItemID;
         }
@@ -168,27 +162,24 @@ namespace MELDADEX.POP.DB
 
         public String GetTopCustAccNo(SqlConnection cn)
         {
-            SqlDataReader drUniqueNumber; // drUniqueNumber of type SqlDataReader
-            Boolean IsUniqueNumberAvailable; // IsUniqueNumberAvailable of type Boolean
+            SqlDataReader drAccNumber; // drAccNumber of type SqlDataReader
             String strAccNumber = ""; // strAccNumber of type String = ""
 
             cmdGetTopCustAccNo.Connection = cn;
 
             // Only customers with a non-empty AccountNumber are considered, taking the lowest ID.
             // If none exist, the result is an empty string.
-            drUniqueNumber = cmdGetTopCustAccNo.ExecuteReader(CommandBehavior.SingleResult);
+            drAccNumber = cmdGetTopCustAccNo.ExecuteReader(CommandBehavior.SingleResult);
 
-            IsUniqueNumberAvailable = drUniqueNumber.HasRows;
-
-            if (IsUniqueNumberAvailable)
+            if (drAccNumber.HasRows)
             {
                 // read the data reader
-                drUniqueNumber.Read();
+                drAccNumber.Read();
 
-                strAccNumber = drUniqueNumber.GetString(0);
+                strAccNumber = drAccNumber.GetString(0);
             }
 
-            drUniqueNumber.Close();
+            drAccNumber.Close();
 
             return strAccNumber;
         }
@@ -227,7 +218,6 @@ namespace MELDADEX.POP.DB
         public String GetUniqueNumber(SqlConnection cn, SqlTransaction tr)
         {
             SqlDataReader drUniqueNumber; // drUniqueNumber of type SqlDataReader
-            Boolean IsUniqueNumberAvailable; // IsUniqueNumberAvailable of type Boolean
             String strUniqueNumber = ""; // strUniqueNumber of type String = ""
 
             // Both commands are bound to the caller's transaction. Running them outside it would
@@ -244,9 +234,7 @@ namespace MELDADEX.POP.DB
 
             drUniqueNumber = cmdGetUniqueNumber.ExecuteReader(CommandBehavior.SingleResult);
 
-            IsUniqueNumberAvailable = drUniqueNumber.HasRows;
-
-            if (IsUniqueNumberAvailable)
+            if (drUniqueNumber.HasRows)
             {
                 // read the data reader
                 drUniqueNumber.Read();
@@ -308,15 +296,12 @@ namespace MELDADEX.POP.DB
         {
             Int32 OriStoreID = 0; // OriStoreID of type Integer = 0
             SqlDataReader DR;
-            Boolean HasData;
             Boolean IsValid = false; // IsValid of type Boolean = False
 
             cmdCheckDMOrder.Connection = cn;
             cmdCheckDMOrder.Parameters["@OrderID"].Value = OrderID;
             DR = cmdCheckDMOrder.ExecuteReader();
-            HasData = DR.HasRows;
-
-            if (HasData)
+            if (DR.HasRows)
             {
                 IsValid = true;
             }
@@ -330,20 +315,17 @@ namespace MELDADEX.POP.DB
             Int32 storeId = 0; // storeId of type Integer = 0
             Int32 SourceOrderId = 0; // SourceOrderId of type Integer = 0
             SqlDataReader DR;
-            Boolean HasData;
             Boolean IsValid = false; // IsValid of type Boolean = False
 
             cmdCheckDMOrder.Connection = cn;
             cmdCheckDMOrder.Parameters["@OrderID"].Value = OrderID;
             DR = cmdCheckDMOrder.ExecuteReader();
-            HasData = DR.HasRows;
-
-            if (HasData)
+            if (DR.HasRows)
             {
                 DR.Read();
                 // GetInt32 throws if SourceStoreID or SourceOrderID is NULL.
-                storeId = Convert.ToInt32(DR.GetInt32(DR.GetOrdinal("SourceStoreID")));
-                SourceOrderId = Convert.ToInt32(DR.GetInt32(DR.GetOrdinal("SourceOrderID")));
+                storeId = DR.GetInt32(DR.GetOrdinal("SourceStoreID"));
+                SourceOrderId = DR.GetInt32(DR.GetOrdinal("SourceOrderID"));
                 // The reader must be closed before the nested query runs on the same connection. A
                 // connection without MARS allows only one open reader at a time.
                 DR.Close();
@@ -368,10 +350,7 @@ namespace MELDADEX.POP.DB
             cmdCheckDMOrderPaymentStatus.Parameters["@OrderID"].Value = OrderID;
             cmdCheckDMOrderPaymentStatus.Parameters["@StoreID"].Value = StoreID;
             DR = cmdCheckDMOrderPaymentStatus.ExecuteReader();
-            Boolean HasData;
-            HasData = DR.HasRows;
-
-            if (HasData)
+            if (DR.HasRows)
             {
                 IsValid = true;
             }
@@ -382,37 +361,29 @@ namespace MELDADEX.POP.DB
 
         public Int32 GetRMSID(SqlConnection cn, Int32 OrderID)
         {
-            Int32 intRMSID = 0; // intRMSID of type Integer = 0
-
             cmdGetRMSID.Connection = cn;
             cmdGetRMSID.Parameters["@ID"].Value = OrderID;
             // No row gives null, which converts to 0. A NULL RmsID gives DBNull, which throws.
-            intRMSID = Convert.ToInt32(cmdGetRMSID.ExecuteScalar());
-
-            return intRMSID;
+            return Convert.ToInt32(cmdGetRMSID.ExecuteScalar());
         }
 
         public Int32 GetDMOriStoreID(SqlConnection cn, Int32 OrderID)
         {
-            Int32 intRMSID = 0; // intRMSID of type Integer = 0
+            Int32 intOriStoreID = 0; // intOriStoreID of type Integer = 0
             String strData;
 
             cmdGetDMOriStoreID.Connection = cn;
             cmdGetDMOriStoreID.Parameters["@ID"].Value = OrderID;
             strData = Convert.ToString(cmdGetDMOriStoreID.ExecuteScalar());
 
-            return intRMSID;
+            return intOriStoreID;
         }
 
         public String GetStoreConfigOption(SqlConnection cn)
         {
-            String strOption = ""; // strOPtion of type String = ""
-
             cmdGetStoreConfigOption.Connection = cn;
             // A missing row and a NULL Options value both become an empty string.
-            strOption = Convert.ToString(cmdGetStoreConfigOption.ExecuteScalar());
-
-            return strOption;
+            return Convert.ToString(cmdGetStoreConfigOption.ExecuteScalar());
         }
 
         public void UpdateStoreConfigOption(SqlConnection cn, String strOption)

@@ -42,23 +42,16 @@ namespace MELDADEX.POP.DB
 		/// </summary>
 		public int UpdateConfig(SqlConnection cn,string strXMLOptions)
 		{
-			int intReturn;
-
 			sqlUpdateCommand1.Connection=cn;
 			sqlUpdateCommand1.Parameters["@Options"].Value=strXMLOptions;
-			intReturn = sqlUpdateCommand1.ExecuteNonQuery();
-
-			return intReturn;
+			return sqlUpdateCommand1.ExecuteNonQuery();
 		}
 
 		public int InsertConfig(SqlConnection cn,string strXMLOptions)
 		{
-			int intReturn;
 			sqlInsertCommand1.Connection=cn;
 			sqlInsertCommand1.Parameters["@Options"].Value=strXMLOptions;
-			intReturn = sqlInsertCommand1.ExecuteNonQuery();
-
-			return intReturn;
+			return sqlInsertCommand1.ExecuteNonQuery();
 		}
 
 		public System.Data.SqlClient.SqlDataReader SelectConfig(SqlConnection cn)

@@ -52,7 +52,7 @@ namespace MELDADEX.POP.DB {
 		private System.ComponentModel.Container components = null;
 		
 		/// <summary>
-		/// InitializeLabels must run after InitializeComponent, because it edits parameters that
+		/// ClearLastUpdatedSourceColumns must run after InitializeComponent, because it edits parameters that
 		/// InitializeComponent creates.
 		/// </summary>
 		public doOrder(System.ComponentModel.IContainer container) {
@@ -61,7 +61,7 @@ namespace MELDADEX.POP.DB {
 			///  </summary>
 			container.Add(this);
 			this.InitializeComponent();
-			this.InitializeLabels();
+			this.ClearLastUpdatedSourceColumns();
 		}
 
 		public doOrder() {
@@ -69,7 +69,7 @@ namespace MELDADEX.POP.DB {
 			///  Required for Windows.Forms Class Composition Designer support
 			///  </summary>
 			this.InitializeComponent();
-			this.InitializeLabels();
+			this.ClearLastUpdatedSourceColumns();
 		}
 		
 		/// <summary> 
@@ -585,7 +585,7 @@ WHERE        (PurchaseOrderID = @PurchaseID)";
 		}
 		#endregion
 		
-		private void InitializeLabels() {
+		private void ClearLastUpdatedSourceColumns() {
 			this.sqlUiCmdOrder.Parameters["@LastUpdated"].SourceColumn = null;
 			this.sqlUmCmdOrder.Parameters["@LastUpdated"].SourceColumn = null;
 			this.sqlUiCmdEntry.Parameters["@LastUpdated"].SourceColumn = null;
@@ -938,8 +938,8 @@ WHERE        (PurchaseOrderID = @PurchaseID)";
 		/// a stored None gives Closed, and the row is written.
 		/// </summary>
 		public void TestInvoiceStatus(int ID, System.DateTime LastUpdated, SqlTransaction tr) {
-			InvoiceStatus invoiceStatus = InvoiceStatus.None;
-			InvoiceStatus invStatus = invoiceStatus;
+			InvoiceStatus newInvStatus = InvoiceStatus.None;
+			InvoiceStatus storedInvStatus = InvoiceStatus.None;
 			SqlDataReader dr = RMSPOP.DB.SqlHelper.ExecuteReader(tr,
 																 CommandType.Text,
 																 "SELECT ID, Status, InvStatus, (SELECT COUNT(*) FROM POD_OrderEntry WHERE (OrderID = POD_Order.ID) AND (QtyReceived <> QtyInvoiced)) AS QtyOpen FROM POD_Order WHERE (ID = @ID)",
@@ -949,11 +949,11 @@ WHERE        (PurchaseOrderID = @PurchaseID)";
 			if (dr.Read()) {
 				// The ordinals follow the SELECT list: 1 is Status, 2 is InvStatus, 3 is the
 				// open-line count. GetInt32 needs Status and InvStatus to be non-null.
-				invStatus = (InvoiceStatus)dr.GetInt32(2);
+				storedInvStatus = (InvoiceStatus)dr.GetInt32(2);
 				if (dr.GetInt32(1) == 5)
 				{
 					if (Convert.ToInt32(dr[3]) == 0) {
-						invoiceStatus = InvoiceStatus.Closed;
+						newInvStatus = InvoiceStatus.Closed;
 					}
 				}
             }
@@ -962,12 +962,12 @@ WHERE        (PurchaseOrderID = @PurchaseID)";
 			
 			// The row is written only when the computed status differs from the stored one, so
 			// LastUpdated does not move otherwise.
-			if (invStatus != invoiceStatus)
+			if (storedInvStatus != newInvStatus)
 				RMSPOP.DB.SqlHelper.ExecuteNonQuery(tr,
 													CommandType.Text,
 													"UPDATE POD_Order SET InvStatus = @InvStatus, LastUpdated = @LastUpdated WHERE (ID = @ID)",
 													new SqlParameter("@ID", ID),
-													new SqlParameter("@InvStatus", (int)invoiceStatus),
+													new SqlParameter("@InvStatus", (int)newInvStatus),
 													new SqlParameter("@LastUpdated", LastUpdated));
 		}
 
@@ -987,11 +987,11 @@ WHERE        (PurchaseOrderID = @PurchaseID)";
         /// Unlike SetInvoicedQty, this overwrites QtyReceived with the value given. It runs outside
         /// any transaction, and cn must already be open.
         /// </summary>
-        public void UpdateOrderEntry(SqlConnection cn, int intID, double intQtyReceived)
+        public void UpdateOrderEntry(SqlConnection cn, int intID, double dblQtyReceived)
         {
             this.sqlUpdateOrderEntry.Connection = cn;
             this.sqlUpdateOrderEntry.Parameters["@ID"].Value = intID;
-            this.sqlUpdateOrderEntry.Parameters["@QtyReceived"].Value = intQtyReceived;
+            this.sqlUpdateOrderEntry.Parameters["@QtyReceived"].Value = dblQtyReceived;
             this.sqlUpdateOrderEntry.ExecuteNonQuery();
         }
 
