@@ -15,19 +15,19 @@ namespace MELDADEX.POP.DB
         #region Public Properties
         public string strdoUpdateItemWzdQuery
         {
-            get => dd;
-            set => dd = value;
+            get => itemQueryText;
+            set => itemQueryText = value;
         }
         public int FilterType
         {
-            get => dh;
-            set => dh = value;
+            get => filterType;
+            set => filterType = value;
         }
         #endregion
         
-        private IContainer di = null;
-        private string dd;
-        private int dh;
+        private IContainer components = null;
+        private string itemQueryText;
+        private int filterType;
         private SqlConnection sqlConn;
         private SqlConnection pop_SqlConnection;
         private SqlCommand sqlSelCmdItem;

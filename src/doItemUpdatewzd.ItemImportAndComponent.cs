@@ -33,18 +33,18 @@ namespace MELDADEX.POP.DB
 			using (SqlCommand sqlCommandObject = new SqlCommand())
 			{
 				sqlCommandObject.Connection = sqlConnectionObject;
-				sqlCommandObject.CommandText = string.Format("DROP TABLE #tempImportedItemLookupCode;");
+				sqlCommandObject.CommandText = "DROP TABLE #tempImportedItemLookupCode;";
 				sqlCommandObject.ExecuteNonQuery();
 			}
 		}
 
 		/// <summary>
-		/// This method create a temp table to store all the itemlookupcodes whose details needs to be fetched.
-		/// This teble will be dropped at the end.
+		/// This method fills the temp table with all the itemlookupcodes whose details needs to be fetched.
+		/// The table is created by CreateTempImportedItemTable and dropped at the end.
 		/// </summary>
 		/// <param name="sqlConnectionObject"></param>
 		/// <param name="itemLookupCodes"></param>
-		private void CreateTemp_ItemLookupCode(SqlConnection sqlConnectionObject, List<string> itemLookupCodes)
+		private void FillTempItemLookupCodeTable(SqlConnection sqlConnectionObject, List<string> itemLookupCodes)
 		{
 			SqlBulkCopy objSqlBulkCopy;
 			DataRow objDataRow;
@@ -66,7 +66,7 @@ namespace MELDADEX.POP.DB
 					itemLookupCodeDT.Rows.Add(objDataRow);
 				}
 
-				// open the connection and setup the sql bulk copy object
+				// setup the sql bulk copy object on the caller's open connection
 				objSqlBulkCopy = new SqlBulkCopy(sqlConnectionObject, SqlBulkCopyOptions.Default, objSQLTrans);
 				// A '#' table exists only in the session of the connection that created it, so the
 				// bulk copy, the select and the drop must all use this same connection.
@@ -90,9 +90,9 @@ namespace MELDADEX.POP.DB
 			DataSet objPOPDataSet;
 			try
 			{
-				CreateTempImportedItemTable(connection);
 				//Create Tempory Table to hold all the itemLookupCodes
-				CreateTemp_ItemLookupCode(connection, itemLookupCodes);
+				CreateTempImportedItemTable(connection);
+				FillTempItemLookupCodeTable(connection, itemLookupCodes);
 				// The command is rebound to the caller's connection because the temp table is
 				// visible only on that session.
 				sqlcmdItemsSelByImportedFile.Connection = connection;
@@ -121,7 +121,7 @@ namespace MELDADEX.POP.DB
 		/// <returns></returns>
 		public int GetItemIDBaseOnItemLookupCode(SqlConnection connection, string itemLookupCode)
 		{
-			object objCurrentQuantity;
+			object objItemID;
 			int itemID = 0;
 			using (var cmd = new SqlCommand())
 			{
@@ -134,16 +134,16 @@ namespace MELDADEX.POP.DB
 				// The parameter size is 25, so longer lookup codes are cut to 25 characters before
 				// matching.
 				cmd.Parameters["@ILC"].Value = itemLookupCode;
-				objCurrentQuantity = cmd.ExecuteScalar();
+				objItemID = cmd.ExecuteScalar();
 				// ExecuteScalar gives null when no row matches, and Convert.ToInt32(null) gives 0,
 				// so both no match and a NULL ID return 0.
-				if (Convert.IsDBNull(objCurrentQuantity))
+				if (Convert.IsDBNull(objItemID))
 				{
 					itemID = 0;
 				}
 				else
 				{
-					itemID = Convert.ToInt32(objCurrentQuantity);
+					itemID = Convert.ToInt32(objItemID);
 				}
 			}
 			return itemID;
@@ -194,7 +194,7 @@ namespace MELDADEX.POP.DB
 		/// <returns></returns>
 		public int GetSupplierID(SqlConnection connection, string supplierCode)
 		{
-			object objCurrentQuantity;
+			object objSupplierID;
 			int supplierID = 0;
 			using (var cmd = new SqlCommand())
 			{
@@ -205,15 +205,15 @@ namespace MELDADEX.POP.DB
 					});
 
 				cmd.Parameters["@SupplierCode"].Value = supplierCode;
-				objCurrentQuantity = cmd.ExecuteScalar();
+				objSupplierID = cmd.ExecuteScalar();
 				// As with item IDs, 0 means no supplier matched the code.
-				if (Convert.IsDBNull(objCurrentQuantity))
+				if (Convert.IsDBNull(objSupplierID))
 				{
 					supplierID = 0;
 				}
 				else
 				{
-					supplierID = Convert.ToInt32(objCurrentQuantity);
+					supplierID = Convert.ToInt32(objSupplierID);
 				}
 			}
 			return supplierID;
@@ -250,7 +250,7 @@ namespace MELDADEX.POP.DB
 
 		#endregion
 		
-		#region Task 126
+		#region Task 1260
 		/// <summary>
 		/// The caller owns the transaction and any commit or rollback; a failing row throws and
 		/// leaves the earlier rows to the caller's rollback.
@@ -269,7 +269,7 @@ namespace MELDADEX.POP.DB
 						new SqlParameter("@NewSupplierID", SqlDbType.Int, 4, "NewSupplierID"),
 						new SqlParameter("@IsNewSupplier", SqlDbType.Bit, 1, "IsNewSupplier"),
 						new SqlParameter("@NewIsSupplierPrimary", SqlDbType.Bit, 1, "NewIsSupplierPrimary"),
-						new SqlParameter("@ID", SqlDbType.Int, 4, ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "ID", DataRowVersion.Original, null)
+						new SqlParameter("@ID", SqlDbType.Int, 4, ParameterDirection.Input, false, 0, 0, "ID", DataRowVersion.Original, null)
 					});
 
 				foreach (DataRow dr in dtUpdateDetails.Rows)
@@ -294,7 +294,7 @@ namespace MELDADEX.POP.DB
 			}
 		}
 		#endregion
-		#region Task 509
+		#region Task 5090
 
 		public void UpdateDetailsForTask5090(DataSet ds, SqlConnection cn, SqlTransaction tr)
 		{
@@ -306,7 +306,7 @@ namespace MELDADEX.POP.DB
 				cmd.CommandText = updateBarcodeFormatQuery;
 				cmd.Parameters.AddRange(new[] {
 						new SqlParameter("@NewBarcodeFormat", SqlDbType.Int, 4, "NewBarcodeFormat"),
-						new SqlParameter("@ID", SqlDbType.Int, 4, ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "ID", DataRowVersion.Original, null)
+						new SqlParameter("@ID", SqlDbType.Int, 4, ParameterDirection.Input, false, 0, 0, "ID", DataRowVersion.Original, null)
 					});
 
 				// Unlike the supplier update, every row is written with no check for an unchanged
@@ -332,9 +332,9 @@ namespace MELDADEX.POP.DB
 		/// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
 		protected override void Dispose(bool disposing)
 		{
-			if (disposing && (di != null))
+			if (disposing && (components != null))
 			{
-				di.Dispose();
+				components.Dispose();
 			}
 			base.Dispose(disposing);
 		}

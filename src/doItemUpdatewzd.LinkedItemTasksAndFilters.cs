@@ -12,7 +12,7 @@ namespace MELDADEX.POP.DB
         #region SQL of the update tasks
         // A lookup code that names no item sets the link to 0.
         private const string tagAlongItemCommandText = "UPDATE Item SET TagAlongItem = ISNULL((SELECT TOP 1 T.ID FROM Item T WHERE T.ItemLookupCode = @NewTagAlongItemILC), 0), TagAlongQuantity = @NewTagAlongQuantity, LastUpdated = GETDATE() WHERE ID = @ID";
-        private const string tagAlongParentCommandText = "UPDATE Item SET ParentItem = ISNULL((SELECT TOP 1 P.ID FROM Item P WHERE P.ItemLookupCode = @NewParentItemILC), 0), ParentQuantity = @NewParentQuantity, LastUpdated = GETDATE() WHERE ID = @ID";
+        private const string parentItemCommandText = "UPDATE Item SET ParentItem = ISNULL((SELECT TOP 1 P.ID FROM Item P WHERE P.ItemLookupCode = @NewParentItemILC), 0), ParentQuantity = @NewParentQuantity, LastUpdated = GETDATE() WHERE ID = @ID";
         private const string itemPricingUpdateCommandText = "UPDATE Item SET Cost = @NewCost, Price = @NewPrice, PriceA = @NewPriceA, PriceB = @NewPriceB, PriceC = @NewPriceC, MSRP = @NewMSRP, PriceLowerBound = @NewPriceLowerBound, PriceUpperBound = @NewPriceUpperBound, LastUpdated = GETDATE() WHERE ID = @ID";
         private const string supplierListUpdateCommandText = "UPDATE SupplierList SET Cost = @NewSupplierCost WHERE ItemID = @ItemID AND SupplierID = @SupplierID";
         #endregion
@@ -66,7 +66,7 @@ namespace MELDADEX.POP.DB
                 cmd.Transaction = tr;
                 cmd.Connection = cn;
 
-                cmd.CommandText = tagAlongParentCommandText;
+                cmd.CommandText = parentItemCommandText;
                 
                 cmd.Parameters.AddRange(new SqlParameter[]{
                     new SqlParameter("@NewParentItemILC", SqlDbType.NVarChar, 25, "ParentItemILC"),
@@ -161,8 +161,8 @@ namespace MELDADEX.POP.DB
         {
             DataSet dtSetMain = new DataSet();
 
-            DataTable dt1 = new DataTable("SupplierList");
-            dt1.Columns.AddRange(new DataColumn[] {
+            DataTable dtSupplierList = new DataTable("SupplierList");
+            dtSupplierList.Columns.AddRange(new DataColumn[] {
                         new DataColumn("MinimumOrder", Type.GetType("System.Double")),
                         new DataColumn("ReorderNumber", typeof(System.String)),
                         new DataColumn("MasterPackQuantity", Type.GetType("System.Int32")),
@@ -172,21 +172,21 @@ namespace MELDADEX.POP.DB
 
             foreach (DataRow dr in dt.Rows)
             {
-                DataRow drnew = dt1.NewRow();
+                DataRow drSupplierList = dtSupplierList.NewRow();
                 // Assignment converts each value to the column type. A value that does not fit
                 // throws, for example a SupplierID above 32767 in this Int16 column.
-                drnew["MinimumOrder"] = (dr["NewMinimumOrder"]);
-                drnew["ReorderNumber"] = (dr["NewReorderNumber"]);
-                drnew["MasterPackQuantity"] = (dr["NewMPQ"]);
-                drnew["Cost"] = (dr["NewSupplierCost"]);
+                drSupplierList["MinimumOrder"] = (dr["NewMinimumOrder"]);
+                drSupplierList["ReorderNumber"] = (dr["NewReorderNumber"]);
+                drSupplierList["MasterPackQuantity"] = (dr["NewMPQ"]);
+                drSupplierList["Cost"] = (dr["NewSupplierCost"]);
                 // The source column name contains a space here.
-                drnew["SupplierID"] = (dr["Supplier ID"]);
-                drnew["ItemID"] = (dr["SupplierListItemID"]);
-                dt1.Rows.Add(drnew);
+                drSupplierList["SupplierID"] = (dr["Supplier ID"]);
+                drSupplierList["ItemID"] = (dr["SupplierListItemID"]);
+                dtSupplierList.Rows.Add(drSupplierList);
             }
           
-            DataTable dt2 = new DataTable("Item");
-            dt2.Columns.AddRange(new DataColumn[] {
+            DataTable dtItem = new DataTable("Item");
+            dtItem.Columns.AddRange(new DataColumn[] {
                         new DataColumn("Description", typeof(System.String)),
                         new DataColumn("ExtendedDescription", typeof(System.String)),
                         new DataColumn("SubDescription1", typeof(System.String)),
@@ -257,93 +257,91 @@ namespace MELDADEX.POP.DB
 
             foreach (DataRow dr in dt.Rows)
             {
-                DataRow dSet = dt2.NewRow();
-                dSet["Description"] = (dr["New Description"]);
-                dSet["ExtendedDescription"] = (dr["New Extended Description"]);
-                dSet["SubDescription1"] = (dr["New SubDescription1"]);
-                dSet["SubDescription2"] = (dr["New SubDescription2"]);
-                dSet["SubDescription3"] = (dr["New SubDescription3"]);
-                dSet["Price"] = (dr["New Price"]);
-                dSet["PriceA"] = (dr["New PriceA"]);
-                dSet["PriceB"] = (dr["New PriceB"]);
-                dSet["PriceC"] = (dr["New PriceC"]);
-                dSet["Cost"] = (dr["New Cost"]);
-                dSet["ReplacementCost"] = (dr["New Replacement Cost"]);
-                dSet["ReorderPoint"] = (dr["New Reorder Point"]);
-                dSet["RestockLevel"] = (dr["New Restock Level"]);
-                dSet["MSRP"] = (dr["New MSRP"]);
-                dSet["PriceLowerBound"] = (dr["New Price Lower Bound"]);
-                dSet["PriceUpperBound"] = (dr["New Price Upper Bound"]);
-                dSet["BinLocation"] = (dr["NewBinLocation"]);
-                dSet["Weight"] = (dr["New Weight"]);
-                dSet["SupplierID"] = (dr["Supplier ID"]);
-                dSet["ID"] = (dr["ID"]);
-                dSet["SalePrice"] = (dr["New Sales Price"]);
-                dSet["SaleType"] = (dr["SaleType"]);
-                dSet["SaleStartDate"] = (dr["New Sale Start Date"]);
-                dSet["SaleEndDate"] = (dr["New Sale End Date"]);
-                dSet["SaleScheduleID"] = (dr["SaleScheduleID"]);
+                DataRow drItem = dtItem.NewRow();
+                drItem["Description"] = (dr["New Description"]);
+                drItem["ExtendedDescription"] = (dr["New Extended Description"]);
+                drItem["SubDescription1"] = (dr["New SubDescription1"]);
+                drItem["SubDescription2"] = (dr["New SubDescription2"]);
+                drItem["SubDescription3"] = (dr["New SubDescription3"]);
+                drItem["Price"] = (dr["New Price"]);
+                drItem["PriceA"] = (dr["New PriceA"]);
+                drItem["PriceB"] = (dr["New PriceB"]);
+                drItem["PriceC"] = (dr["New PriceC"]);
+                drItem["Cost"] = (dr["New Cost"]);
+                drItem["ReplacementCost"] = (dr["New Replacement Cost"]);
+                drItem["ReorderPoint"] = (dr["New Reorder Point"]);
+                drItem["RestockLevel"] = (dr["New Restock Level"]);
+                drItem["MSRP"] = (dr["New MSRP"]);
+                drItem["PriceLowerBound"] = (dr["New Price Lower Bound"]);
+                drItem["PriceUpperBound"] = (dr["New Price Upper Bound"]);
+                drItem["BinLocation"] = (dr["NewBinLocation"]);
+                drItem["Weight"] = (dr["New Weight"]);
+                drItem["SupplierID"] = (dr["Supplier ID"]);
+                drItem["ID"] = (dr["ID"]);
+                drItem["SalePrice"] = (dr["New Sales Price"]);
+                drItem["SaleType"] = (dr["SaleType"]);
+                drItem["SaleStartDate"] = (dr["New Sale Start Date"]);
+                drItem["SaleEndDate"] = (dr["New Sale End Date"]);
+                drItem["SaleScheduleID"] = (dr["SaleScheduleID"]);
                 // The current quantity is kept as OldQuantity beside the new one, so each row
                 // carries both the before and the after value.
-                dSet["OldQuantity"] = (dr["Quantity"]);
-                dSet["Quantity"] = (dr["NewQuantity"]);
-                dSet["ReasonCodeID"] = (dr["ReasonCodeID"]);
-                dSet["CashierID"] = (dr["CashierID"]);
-                dSet["TaxID"] = (dr["NewTaxID"]);
-                dSet["DepartmentID"] = (dr["NewDepartmentID"]);
-                dSet["CategoryID"] = (dr["NewCategoryID"]);
-                dSet["BuydownPrice"] = (dr["NewBuydownPrice"]);
-                dSet["BuydownQuantity"] = (dr["NewBuydownQuantity"]);
+                drItem["OldQuantity"] = (dr["Quantity"]);
+                drItem["Quantity"] = (dr["NewQuantity"]);
+                drItem["ReasonCodeID"] = (dr["ReasonCodeID"]);
+                drItem["CashierID"] = (dr["CashierID"]);
+                drItem["TaxID"] = (dr["NewTaxID"]);
+                drItem["DepartmentID"] = (dr["NewDepartmentID"]);
+                drItem["CategoryID"] = (dr["NewCategoryID"]);
+                drItem["BuydownPrice"] = (dr["NewBuydownPrice"]);
+                drItem["BuydownQuantity"] = (dr["NewBuydownQuantity"]);
                 // Inactive is copied as is, not compared with "Yes", so the source value must
                 // convert to Boolean or be null.
-                dSet["Inactive"] = (dr["NewInactive"]);
+                drItem["Inactive"] = (dr["NewInactive"]);
                 // Only the exact, case-sensitive text "Yes" sets these flags. "yes", "Y" or a null
                 // cell (whose ToString is empty) all give false, so these flags are never null.
-                dSet["DoNotOrder"] = (dr["NewMayNotBePlacedOnPurchaseOrder"].ToString().Equals("Yes"));
-                dSet["FoodStampable"] = (dr["NewAcceptFoodStampsForItems"].ToString().Equals("Yes"));
-                dSet["ItemNotDiscountable"] = (dr["NewItemIsNotDiscountableAtPOS"].ToString().Equals("Yes"));
-                dSet["QuantityEntryNotAllowed"] = (dr["NewQuantityEntryAtPOSNotAllowed"].ToString().Equals("Yes"));
-                dSet["PriceMustBeEntered"] = (dr["NewPriceMustBeEnteredAtPOS"].ToString().Equals("Yes"));
-                dSet["Taxable"] = (dr["NewItemIsTaxable"].ToString().Equals("Yes"));
-                dSet["WebItem"] = (dr["NewItemIsAvailableOnWebsite"].ToString().Equals("Yes"));
-                dSet["QuantityDiscountID"] = (dr["NewQuantityDiscountID"]);
-                dSet["BlockSalesType"] = (dr["NewBlockSalesType"]);
+                drItem["DoNotOrder"] = (dr["NewMayNotBePlacedOnPurchaseOrder"].ToString().Equals("Yes"));
+                drItem["FoodStampable"] = (dr["NewAcceptFoodStampsForItems"].ToString().Equals("Yes"));
+                drItem["ItemNotDiscountable"] = (dr["NewItemIsNotDiscountableAtPOS"].ToString().Equals("Yes"));
+                drItem["QuantityEntryNotAllowed"] = (dr["NewQuantityEntryAtPOSNotAllowed"].ToString().Equals("Yes"));
+                drItem["PriceMustBeEntered"] = (dr["NewPriceMustBeEnteredAtPOS"].ToString().Equals("Yes"));
+                drItem["Taxable"] = (dr["NewItemIsTaxable"].ToString().Equals("Yes"));
+                drItem["WebItem"] = (dr["NewItemIsAvailableOnWebsite"].ToString().Equals("Yes"));
+                drItem["QuantityDiscountID"] = (dr["NewQuantityDiscountID"]);
+                drItem["BlockSalesType"] = (dr["NewBlockSalesType"]);
                 // ToString turns a null reason into an empty string rather than DBNull.
-                dSet["BlockSalesReason"] = (dr["NewBlockSalesReason"].ToString());
-                dSet["BlockSalesScheduleID"] = (dr["NewBlockSalesScheduleID"]);
-                dSet["BlockSalesBeforeDate"] = (dr["NewBlockSalesBeforeDate"]);
-                dSet["BlockSalesAfterDate"] = (dr["NewBlockSalesAfterDate"]);
-                dSet["TagAlongItemILC"] = (dr["NewTagAlongItemILC"]);
-                dSet["TagAlongQuantity"] = (dr["NewTagAlongQuantity"]);
-                dSet["ParentItemILC"] = (dr["NewParentItemILC"]);
-                dSet["ParentQuantity"] = (dr["NewParentQuantity"]);
-                dSet["SupplierCode"] = (dr["SupplierCode"]);
-                dSet["NewSupplierID"] = (dr["NewSupplierID"]);
-                dSet["NewSupplierCode"] = (dr["NewSupplierCode"]);
-                dSet["NewSupplierName"] = (dr["NewSupplierName"]);
-                dSet["NewIsSupplierPrimary"] = (dr["NewIsSupplierPrimary"]);
-                dSet["IsNewSupplier"] = (dr["IsNewSupplier"]);
-                dSet["NewBarcodeFormatID"] = (dr["NewBarcodeFormatID"]);
-                dSet["NewUnitOfMeasure"] = (dr["NewUnitOfMeasure"]);
-                dSet["NewItemMessageID"] = (dr["NewItemMessageID"]);
-                dSet["NewCommissionMode"] = (dr["NewCommissionMode"]);
-                dSet["NewCommissionAmount"] = (dr["NewCommissionAmount"]);
-                dSet["NewCommissionPercentSale"] = (dr["NewCommissionPercentSale"]);
-                dSet["NewCommissionPercentProfit"] = (dr["NewCommissionPercentProfit"]); 
-                dSet["NewCommissionMaximum"] = (dr["NewCommissionMaximum"]);
+                drItem["BlockSalesReason"] = (dr["NewBlockSalesReason"].ToString());
+                drItem["BlockSalesScheduleID"] = (dr["NewBlockSalesScheduleID"]);
+                drItem["BlockSalesBeforeDate"] = (dr["NewBlockSalesBeforeDate"]);
+                drItem["BlockSalesAfterDate"] = (dr["NewBlockSalesAfterDate"]);
+                drItem["TagAlongItemILC"] = (dr["NewTagAlongItemILC"]);
+                drItem["TagAlongQuantity"] = (dr["NewTagAlongQuantity"]);
+                drItem["ParentItemILC"] = (dr["NewParentItemILC"]);
+                drItem["ParentQuantity"] = (dr["NewParentQuantity"]);
+                drItem["SupplierCode"] = (dr["SupplierCode"]);
+                drItem["NewSupplierID"] = (dr["NewSupplierID"]);
+                drItem["NewSupplierCode"] = (dr["NewSupplierCode"]);
+                drItem["NewSupplierName"] = (dr["NewSupplierName"]);
+                drItem["NewIsSupplierPrimary"] = (dr["NewIsSupplierPrimary"]);
+                drItem["IsNewSupplier"] = (dr["IsNewSupplier"]);
+                drItem["NewBarcodeFormatID"] = (dr["NewBarcodeFormatID"]);
+                drItem["NewUnitOfMeasure"] = (dr["NewUnitOfMeasure"]);
+                drItem["NewItemMessageID"] = (dr["NewItemMessageID"]);
+                drItem["NewCommissionMode"] = (dr["NewCommissionMode"]);
+                drItem["NewCommissionAmount"] = (dr["NewCommissionAmount"]);
+                drItem["NewCommissionPercentSale"] = (dr["NewCommissionPercentSale"]);
+                drItem["NewCommissionPercentProfit"] = (dr["NewCommissionPercentProfit"]); 
+                drItem["NewCommissionMaximum"] = (dr["NewCommissionMaximum"]);
                 
-                dt2.Rows.Add(dSet);
+                dtItem.Rows.Add(drItem);
             }
 
-            dtSetMain.Tables.Add(dt1);
-            dtSetMain.Tables.Add(dt2);
+            dtSetMain.Tables.Add(dtSupplierList);
+            dtSetMain.Tables.Add(dtItem);
             return dtSetMain;
         }
 
         public int SaveFilter(int FilterType, string SelectedFilter, string FilterName, SqlConnection cn )
         {
-            int switchFilter;
-            int aboveStatement;
             // Open throws if the connection is already open, so callers pass a closed one. It is
             // left open on return, and closing it is the caller's job.
             cn.Open();
@@ -357,16 +355,12 @@ namespace MELDADEX.POP.DB
             sqlcmdInsertFilter.Parameters["@SelectedAdvFilter"].Value ="";
 
             // Returns the number of rows affected, not an ID for the new filter.
-            switchFilter = sqlcmdInsertFilter.ExecuteNonQuery();
-
-            aboveStatement = switchFilter;
-            return aboveStatement;
+            return sqlcmdInsertFilter.ExecuteNonQuery();
         }
 
         public int SaveAdvanceFilter(DataTable dt, SqlConnection cn)
         {
-            int count;
-            int switchFilter=0;
+            int rowsAffected=0;
             // No transaction is set, so if one row fails, the filters saved for earlier rows stay.
             // An empty table still opens the connection and returns 0.
             cn.Open();
@@ -378,16 +372,14 @@ namespace MELDADEX.POP.DB
                 sqlcmdInsertFilter.Parameters["@FilterName"].Value = dr["FilterName"];
                 sqlcmdInsertFilter.Parameters["@SelectedAdvFilter"].Value = dr["selectedFilter"];
                 // The result is the total rows affected across all input rows.
-                switchFilter += sqlcmdInsertFilter.ExecuteNonQuery();
+                rowsAffected += sqlcmdInsertFilter.ExecuteNonQuery();
             }
-            count = switchFilter;
-            return count;
+            return rowsAffected;
         }
 
         public DataSet SelectFilter( int FilterID, SqlConnection cn )
         {
             DataSet ds ;
-            DataSet switchFilter;
             cn.Open();
             sqlcmdFilterSelByID.Connection = cn;
             sqlcmdFilterSelByID.Parameters["@ID"].Value = FilterID;
@@ -397,22 +389,19 @@ namespace MELDADEX.POP.DB
                 // Fill leaves an already open connection open.
                 sda.Fill(ds);
             }
-            switchFilter = ds;
-            return switchFilter;
+            return ds;
         }
 
         public DataSet LoadFilter(SqlConnection cn)
         {
             DataSet ds;
-            DataSet switchFilter;
             cn.Open();
             sqlcmdSelAllFilter.Connection = cn;
             ds = new DataSet();
             // The adapter is kept in a field and replaced on each call.
             loadFilterAdapter = new SqlDataAdapter(sqlcmdSelAllFilter);
             loadFilterAdapter.Fill(ds);
-            switchFilter = ds;
-            return switchFilter;
+            return ds;
         }
 
         /// <summary>
@@ -421,13 +410,11 @@ namespace MELDADEX.POP.DB
         /// </summary>
         public bool DeleteFilter(int FilterID, SqlConnection cn)
         {
-            bool switchFilter;
             sqlcmdDelFilterByID.Connection = cn;
             sqlcmdDelFilterByID.Parameters["@ID"].Value = FilterID;
-            var aboveStatement = sqlcmdDelFilterByID.ExecuteNonQuery();
+            sqlcmdDelFilterByID.ExecuteNonQuery();
             // True whenever the delete does not throw, even if no row had that ID.
-            switchFilter = true;
-            return switchFilter;
+            return true;
         }
 
         private void CreateTempImportedItemTable(SqlConnection connection)
@@ -438,7 +425,7 @@ namespace MELDADEX.POP.DB
                 // A # table exists only for this connection's session, so later statements that
                 // read it must use the same connection. Running this twice in one session fails
                 // because the table already exists.
-                command.CommandText = string.Format(@"CREATE TABLE #tempImportedItemLookupCode (ItemLookupCode nvarchar(25));", new object[0]);
+                command.CommandText = @"CREATE TABLE #tempImportedItemLookupCode (ItemLookupCode nvarchar(25));";
                 command.ExecuteNonQuery();
             }
         }

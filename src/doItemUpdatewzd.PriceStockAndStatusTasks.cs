@@ -3,6 +3,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.ComponentModel;
 using MELDADEX.APP.Core.Shared;
+using MELDADEX.APP.Core.Shared.Contracts;
 
 namespace MELDADEX.POP.DB
 {
@@ -173,7 +174,6 @@ namespace MELDADEX.POP.DB
         public void UpdateDetailsForTask150(DataSet ds, SqlConnection cn, SqlTransaction tr)
         { 
             DataTable results = ds.Tables[1];
-            bool absoluteVal;
             using (var cmd = new SqlCommand())
             {
                 cmd.Transaction = tr;
@@ -195,8 +195,7 @@ namespace MELDADEX.POP.DB
                     // only if the caller rolls back.
                     cmd.ExecuteNonQuery();
                     // add to audit trail
-                    absoluteVal = Convert.ToInt32(r["ReasonCodeID"]) >= 0;
-                    if (absoluteVal)
+                    if (Convert.ToInt32(r["ReasonCodeID"]) >= 0)
                     {
                         // The shared audit command is pointed at this connection and transaction
                         // on every row. Its insert then commits or rolls back together with the
@@ -215,7 +214,7 @@ namespace MELDADEX.POP.DB
                         sqlcmdInsertInventoryTransferLog.Parameters["@StoreID"].Value = ApplicationSession.Configuration.StoreID;
                         sqlcmdInsertInventoryTransferLog.Parameters["@ReasonCodeID"].Value = r["ReasonCodeID"];
                         sqlcmdInsertInventoryTransferLog.Parameters["@CashierID"].Value = r["CashierID"];
-                        sqlcmdInsertInventoryTransferLog.Parameters["@Type"].Value = 5;
+                        sqlcmdInsertInventoryTransferLog.Parameters["@Type"].Value = (int)InventoryTransferType.QuantityAdjustment;
                         sqlcmdInsertInventoryTransferLog.Parameters["@Cost"].Value = 0;
                         sqlcmdInsertInventoryTransferLog.Parameters["@ComputedQuantity"].Value = r["Quantity"];		
 					    sqlcmdInsertInventoryTransferLog.ExecuteNonQuery();

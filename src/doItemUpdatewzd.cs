@@ -23,7 +23,6 @@ namespace MELDADEX.POP.DB
         {
             // Assigned once from BuildSelect, after the branch has set TQ.Query.
             SqlCommand FSC;
-            DataSet RSTEMP = new DataSet();
             // TQ wraps the caller's FQ. The branches below only replace TQ.Query, so FQ's own
             // settings travel into BuildSelect unchanged.
             rrTableQuery TQ = new rrTableQuery(FQ);
@@ -638,13 +637,10 @@ namespace MELDADEX.POP.DB
                     // caller with RESULT only partly filled and never returned.
                     Adapter.Fill(RESULT, "ItemList");
                 }
-                // RSTEMP is only replaced after Fill returns, so an exception in Fill leaves
-                // nothing half-built to return.
-                RSTEMP = RESULT;
             }
             // The DataSet is detached from the connection. Edits made in it change nothing in the
             // database until other code writes them back.
-            return RSTEMP;
+            return RESULT;
         }
     }
 }
