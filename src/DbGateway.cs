@@ -131,7 +131,7 @@ namespace MELDADEX.POP.DB
 
             rrTableQuery q = new rrTableQuery(Query);
 
-            q.Query = new rrQuery(SQL_QRY_INS_BUFFER + SQL_QRY_ItemBySupplierSpecfied);
+            q.Query = new rrQuery(SQL_QRY_INS_BUFFER + SQL_QRY_ItemBySupplierSpecified);
             if (Query.Filters != null && Query.Filters.OfType<rrFilterCondition>().Any(a => a.Column.Table != null && a.Column.Table.Equals("Alias", StringComparison.OrdinalIgnoreCase)))
                 q.Query.Select += " LEFT OUTER JOIN [Alias] ON [Alias].ItemID=[A].ID";
             // supplierID is written into the filter text, so 12 makes the condition end with
@@ -167,8 +167,8 @@ namespace MELDADEX.POP.DB
                 SQL_QRY_WORKSHEET_LIST + "; " +
                 SQL_QRY_ItemClassID + "; " +
                 SQL_QRY_SELECT_MAP + "; " +
-                SQL_QRY_SuppliersIDS + "; " +
-                SQL_QRY_SupplierListIDS;
+                SQL_QRY_SUPPLIERS + "; " +
+                SQL_QRY_SUPPLIER_LIST;
 
             SqlHelper.FillDataset(cn, CommandType.Text, SQL, ds, tns);
         }
@@ -185,13 +185,13 @@ namespace MELDADEX.POP.DB
             // joined on the kit: with ItemKitReorder on, the condition reads IN (2, 2), so only
             // kits whose ChildReorder is 2 contribute. With it off, it reads IN (0, 2), which also
             // admits kits without a POA_Item row. Kit lines with Quantity 0 are skipped.
-            SqlHelper.ExecuteNonQuery(cn, CommandType.Text, SQL_QRY_INS_MAP + string.Format(SQL_QRY_MAP_KIT, this.m_session.Config.ItemKitReorder ? 2 : 0, allowDoNotOrder ? "" : "AND (A.DoNotOrder = 0)"));
+            SqlHelper.ExecuteNonQuery(cn, CommandType.Text, SQL_QRY_INS_MAP + string.Format(SQL_QRY_MAP_KIT, this.m_session.Config.ItemKitReorder ? (int)ItemChildReorder.Child : (int)ItemChildReorder.Default, allowDoNotOrder ? "" : "AND (A.DoNotOrder = 0)"));
             SqlHelper.ExecuteNonQuery(cn, CommandType.Text, SQL_QRY_BUFFER_COMP);
             // Here POA_Item is joined on the child, so the child's own ChildReorder decides.
             // ItemChildReorder on gives IN (2, 2) and off gives IN (0, 2). ID1 is the parent and
             // ID2 the child, the reverse of the kit rows. Children with ParentQuantity 0 are
             // skipped.
-            SqlHelper.ExecuteNonQuery(cn, CommandType.Text, SQL_QRY_INS_MAP + string.Format(SQL_QRY_MAP_PARENT, this.m_session.Config.ItemChildReorder ? 2 : 0, allowDoNotOrder ? "" : "AND (A.DoNotOrder = 0)"));
+            SqlHelper.ExecuteNonQuery(cn, CommandType.Text, SQL_QRY_INS_MAP + string.Format(SQL_QRY_MAP_PARENT, this.m_session.Config.ItemChildReorder ? (int)ItemChildReorder.Child : (int)ItemChildReorder.Default, allowDoNotOrder ? "" : "AND (A.DoNotOrder = 0)"));
             SqlHelper.ExecuteNonQuery(cn, CommandType.Text, SQL_QRY_BUFFER_PARENT);
         }
 
@@ -237,7 +237,7 @@ namespace MELDADEX.POP.DB
         private const String SQL_FLT_DEFAULT2 = "[A].Inactive = 0 AND [A].DoNotOrder = 0 AND [A].ItemType <> 7";
 
         // specified supplier
-        private const String SQL_QRY_ItemBySupplierSpecfied = "SELECT DISTINCT [A].ID FROM Item AS A \r\n" +
+        private const String SQL_QRY_ItemBySupplierSpecified = "SELECT DISTINCT [A].ID FROM Item AS A \r\n" +
             "                                                        JOIN [SupplierList] ON [A].ID=[SupplierList].ItemID \r\n" +
             "                                                        LEFT OUTER JOIN [Supplier] ON [A].[SupplierID]=[Supplier].[ID]";
         private const String SQL_FLT_ALLOW_DONOTORDER3 = "[A].Inactive = 0 AND [A].ItemType <> 7 AND [SupplierList].SupplierID = {0}";
@@ -294,11 +294,11 @@ namespace MELDADEX.POP.DB
             "LEFT OUTER JOIN Department ON Department.ID = Item.DepartmentID";
 
         // Main Supplier
-        private const String SQL_QRY_SuppliersIDS = "SELECT [Supplier].ID, [Supplier].Code, [Supplier].SupplierName, [Supplier].ContactName, [Supplier].Address1, [Supplier].Address2, [Supplier].City, [Supplier].State, [Supplier].Zip, [Supplier].Country, [Supplier].PhoneNumber, [Supplier].FaxNumber, [Supplier].AccountNumber, [Supplier].TaxNumber, [Supplier].CurrencyID, [Supplier].Terms, [Supplier].EmailAddress, [Supplier].WebPageAddress\r\n, ISNULL([POA_Supplier].GroupID, 0) as GroupID\r\n, ISNULL([POA_Supplier].TaxGroupID, 0) as TaxGroupID\r\n, ISNULL([POA_Supplier].PurchaserID, 0) as PurchaserID\r\n, ISNULL([POA_Supplier].ShipViaID, 0) as ShipViaID\r\n, ISNULL([POA_Supplier].PayTermID, 0) as PayTermID\r\n, ISNULL([POA_Supplier].MinOrderValue, 0) as MinOrderValue\r\n, ISNULL([POA_Supplier].Inactive , 0) as Inactive\r\n" +
+        private const String SQL_QRY_SUPPLIERS = "SELECT [Supplier].ID, [Supplier].Code, [Supplier].SupplierName, [Supplier].ContactName, [Supplier].Address1, [Supplier].Address2, [Supplier].City, [Supplier].State, [Supplier].Zip, [Supplier].Country, [Supplier].PhoneNumber, [Supplier].FaxNumber, [Supplier].AccountNumber, [Supplier].TaxNumber, [Supplier].CurrencyID, [Supplier].Terms, [Supplier].EmailAddress, [Supplier].WebPageAddress\r\n, ISNULL([POA_Supplier].GroupID, 0) as GroupID\r\n, ISNULL([POA_Supplier].TaxGroupID, 0) as TaxGroupID\r\n, ISNULL([POA_Supplier].PurchaserID, 0) as PurchaserID\r\n, ISNULL([POA_Supplier].ShipViaID, 0) as ShipViaID\r\n, ISNULL([POA_Supplier].PayTermID, 0) as PayTermID\r\n, ISNULL([POA_Supplier].MinOrderValue, 0) as MinOrderValue\r\n, ISNULL([POA_Supplier].Inactive , 0) as Inactive\r\n" +
             "FROM Supplier LEFT OUTER JOIN POA_Supplier ON [POA_Supplier].ID = [Supplier].ID";
 
         // Low Cost Supplier / Supplier List
-        private const String SQL_QRY_SupplierListIDS = "SELECT [SupplierList].ID, [SupplierList].ItemID, [SupplierList].SupplierID, [SupplierList].Cost, [SupplierList].TaxRate, [SupplierList].ReorderNumber, [SupplierList].MasterPackQuantity, [SupplierList].MinimumOrder, [Supplier].CurrencyID \r\n" +
+        private const String SQL_QRY_SUPPLIER_LIST = "SELECT [SupplierList].ID, [SupplierList].ItemID, [SupplierList].SupplierID, [SupplierList].Cost, [SupplierList].TaxRate, [SupplierList].ReorderNumber, [SupplierList].MasterPackQuantity, [SupplierList].MinimumOrder, [Supplier].CurrencyID \r\n" +
             "FROM SupplierList INNER JOIN Supplier ON [SupplierList].SupplierID = [Supplier].ID ";
 
         #endregion
@@ -333,7 +333,7 @@ namespace MELDADEX.POP.DB
         
         #region UOM
 
-        private const String SQL_QRY_POA_ITEM = "SELECT ID, Code, Name, Inactive FROM POA_UOM";
+        private const String SQL_QRY_POA_UOM = "SELECT ID, Code, Name, Inactive FROM POA_UOM";
         
         #endregion
 
@@ -385,7 +385,7 @@ namespace MELDADEX.POP.DB
 
         #region MarkOrderLastUpdated
 
-        private const String SQL_QRY_UpdateOrder = "insert into POD_OrderUpdateHistory (RMSID,LastUpdated)Values(@RMSID,@LastUpdated)";
+        private const String SQL_QRY_INS_ORDER_UPDATE_HISTORY = "insert into POD_OrderUpdateHistory (RMSID,LastUpdated)Values(@RMSID,@LastUpdated)";
 
         #endregion
 
@@ -427,13 +427,13 @@ namespace MELDADEX.POP.DB
 
         #endregion
 
-        #region OrderImportList / UpdateOrderList / DeleteOrderImportList
+        #region RmsOrderImportList / RmsOrderUpdateList / RmsOrderDeleteList
 
         /// <summary>
         /// Status is a strict upper bound. Purchase orders already linked through POD_Order.RmsID
         /// are left out, so an order is listed only until it is imported.
         /// </summary>
-        private const String SQL_QRY_ORDER_IPORT = "SELECT ID, PONumber ,POType FROM PurchaseOrder PO " +
+        private const String SQL_QRY_ORDER_IMPORT = "SELECT ID, PONumber ,POType FROM PurchaseOrder PO " +
                                                    "WHERE (Status < @Status) AND (NOT EXISTS (SELECT * FROM POD_Order WHERE  RmsID = PO.ID))  ORDER BY ID ";
 
         /// <summary>
@@ -563,7 +563,7 @@ namespace MELDADEX.POP.DB
         /// </summary>
         public int MarkOrderLastUpdated(SqlConnection cn, int RMSID)
         {
-            return SqlHelper.ExecuteNonQuery(cn, CommandType.Text, SQL_QRY_UpdateOrder, new SqlParameter[]
+            return SqlHelper.ExecuteNonQuery(cn, CommandType.Text, SQL_QRY_INS_ORDER_UPDATE_HISTORY, new SqlParameter[]
                                                                             {
                                                                             new SqlParameter("@RMSID",RMSID),
                                                                             new SqlParameter("@LastUpdated",DateTime.Now)
@@ -590,7 +590,7 @@ namespace MELDADEX.POP.DB
 
         public DataSet RmsOrderImportList(SqlConnection cn, int status)
         {
-            return SqlHelper.ExecuteDataset(cn, CommandType.Text, SQL_QRY_ORDER_IPORT, new SqlParameter("@Status", status));
+            return SqlHelper.ExecuteDataset(cn, CommandType.Text, SQL_QRY_ORDER_IMPORT, new SqlParameter("@Status", status));
         }
 
         /// <summary>
@@ -604,10 +604,10 @@ namespace MELDADEX.POP.DB
             // Status is fixed at 0 here, unlike RmsOrderImportList. The types are joined as
             // digits, so 2 and 3 give "IN (2,3)". Passing no types yields "IN ()", which SQL
             // Server rejects.
-            string SQL_QRY_ORDER_IPORT = "SELECT ID, PONumber, POType FROM PurchaseOrder PO \r\n            " +
+            string sql = "SELECT ID, PONumber, POType FROM PurchaseOrder PO \r\n            " +
             "WHERE ([Status]=0) AND ([POType] IN (" + string.Join(",", poTypes) + ")) AND (NOT EXISTS (SELECT * FROM POD_Order WHERE  RmsID = PO.ID))  ORDER BY ID ";
 
-            return SqlHelper.ExecuteDataset(cn, CommandType.Text, SQL_QRY_ORDER_IPORT);
+            return SqlHelper.ExecuteDataset(cn, CommandType.Text, sql);
         }
 
         public DataSet RmsOrderUpdateList(SqlConnection cn)
@@ -660,19 +660,19 @@ namespace MELDADEX.POP.DB
             // Opens its own connection from the session instead of taking one. Each distinct class
             // ID is read from the first column as an int.
             SqlDataReader reader = SqlHelper.ExecuteReader(this.m_session.ConnectionString, CommandType.Text, SQL_QRY_ORDER_CLASS, new SqlParameter("@ID", ID));
-            ArrayList o = new ArrayList();
+            ArrayList classIDs = new ArrayList();
             while (reader.Read())
-                o.Add(reader.GetInt32(0));
+                classIDs.Add(reader.GetInt32(0));
             reader.Close();
-            return (int[])o.ToArray(typeof(int));
+            return (int[])classIDs.ToArray(typeof(int));
         }
 
         public DataSet BaseUOMList(SqlConnection cn)
         {
             // A null cn opens a connection from the session, so no #Buffer is needed.
             if (cn != null)
-                return SqlHelper.ExecuteDataset(cn, CommandType.Text, SQL_QRY_POA_ITEM);
-            return SqlHelper.ExecuteDataset(this.m_session.ConnectionString, CommandType.Text, SQL_QRY_POA_ITEM);
+                return SqlHelper.ExecuteDataset(cn, CommandType.Text, SQL_QRY_POA_UOM);
+            return SqlHelper.ExecuteDataset(this.m_session.ConnectionString, CommandType.Text, SQL_QRY_POA_UOM);
         }
 
         public DataSet GLAccountList(SqlConnection conn)

@@ -39,9 +39,7 @@ namespace MELDADEX.POP.DB
 		public void FillItemPurch(recItemPO rItem, SqlConnection conn)
 		{
 			SqlDataReader sqlDataReader;
-			bool read;
-			int @int;
-			bool flag1;
+			int taxGroupID;
 			SqlParameter sqlParameter = new SqlParameter("@ID", rItem.ID);
 			if (conn == null)
 			{
@@ -51,9 +49,8 @@ namespace MELDADEX.POP.DB
 			{
 				sqlDataReader = SqlHelper.ExecuteReader(conn, CommandType.Text, ItemPurchSql, new SqlParameter[] { sqlParameter });
 			}
-			read = sqlDataReader.Read();
 			// If no item row matches, rItem keeps all its existing values.
-			if (read)
+			if (sqlDataReader.Read())
 			{
 				// Columns are read by ordinal, so the SELECT column order in ItemPurchSql must not
 				// change.
@@ -67,12 +64,11 @@ namespace MELDADEX.POP.DB
 				rItem.PurchUOMQty[0] = sqlDataReader.GetDouble(6);
 				rItem.PurchUOMQty[1] = sqlDataReader.GetDouble(7);
 				rItem.PurchUOMQty[2] = sqlDataReader.GetDouble(8);
-				@int = sqlDataReader.GetInt32(9);
+				taxGroupID = sqlDataReader.GetInt32(9);
 				// A TaxGroupID of -1 leaves rItem.TaxID at whatever value it already had.
-				flag1 = (@int == -1 ? false : true);
-				if (flag1)
+				if (taxGroupID != -1)
 				{
-					rItem.TaxID = @int;
+					rItem.TaxID = taxGroupID;
 				}
 			}
 			sqlDataReader.Close();
@@ -81,7 +77,6 @@ namespace MELDADEX.POP.DB
 		public void FillSupplierPurch(recSupplierPO rSupplier, SqlConnection conn)
 		{
 			SqlDataReader sqlDataReader;
-			bool read;
 			SqlParameter sqlParameter = new SqlParameter("@ID", rSupplier.ID);
 			if (conn == null)
 			{
@@ -91,9 +86,8 @@ namespace MELDADEX.POP.DB
 			{
 				sqlDataReader = SqlHelper.ExecuteReader(conn, CommandType.Text, SupplierPurchSql, new SqlParameter[] { sqlParameter });
 			}
-			read = sqlDataReader.Read();
 			// If no supplier row matches, rSupplier is left unchanged.
-			if (read)
+			if (sqlDataReader.Read())
 			{
 				rSupplier.GroupID = sqlDataReader.GetInt32(0);
 				// TaxExempt is true for any nonzero TaxGroupID.
@@ -109,7 +103,7 @@ namespace MELDADEX.POP.DB
 
 		public recCharge GetCharge(object Key, int Mode, bool Inactive, SqlConnection conn)
 		{
-			recCharge recCharge1 = new recCharge();
+			recCharge charge = new recCharge();
 			SqlDataReader sqlDataReader;
 			SqlParameter sqlParameter;
 			string where;
@@ -142,45 +136,43 @@ namespace MELDADEX.POP.DB
 			}
 			// Inactive = true means inactive rows are also returned. False appends the Inactive =
 			// 0 filter.
-			string str = string.Format((Inactive ? "{0} WHERE {1}" : "{0} WHERE {1} AND (Inactive = 0)"), ChargeSql, where);
+			string sql = string.Format((Inactive ? "{0} WHERE {1}" : "{0} WHERE {1} AND (Inactive = 0)"), ChargeSql, where);
 			if (conn == null)
 			{
-				sqlDataReader = SqlHelper.ExecuteReader(this.session.ConnectionString, CommandType.Text, str, new SqlParameter[] { sqlParameter });
+				sqlDataReader = SqlHelper.ExecuteReader(this.session.ConnectionString, CommandType.Text, sql, new SqlParameter[] { sqlParameter });
 			}
 			else
 			{
-				sqlDataReader = SqlHelper.ExecuteReader(conn, CommandType.Text, str, new SqlParameter[] { sqlParameter });
+				sqlDataReader = SqlHelper.ExecuteReader(conn, CommandType.Text, sql, new SqlParameter[] { sqlParameter });
 			}
-			bool flag = sqlDataReader.Read();
-			if (flag)
+			if (sqlDataReader.Read())
 			{
-				recCharge1.ID = sqlDataReader.GetInt32(0);
-				recCharge1.Code = sqlDataReader.GetString(1);
+				charge.ID = sqlDataReader.GetInt32(0);
+				charge.Code = sqlDataReader.GetString(1);
 				// The Description column is stored in Name.
-				recCharge1.Name = sqlDataReader.GetString(2);
-				recCharge1.Inactive = sqlDataReader.GetBoolean(3);
-				recCharge1.TaxID = sqlDataReader.GetInt32(4);
+				charge.Name = sqlDataReader.GetString(2);
+				charge.Inactive = sqlDataReader.GetBoolean(3);
+				charge.TaxID = sqlDataReader.GetInt32(4);
 			}
 			sqlDataReader.Close();
 			// When an exact code lookup (Mode 2) finds nothing, ID is still 0, so it retries once
 			// as a prefix search. Mode 3 never recurses, so the chain stops after one retry. Mode
 			// 1 gets no retry.
-			bool op_Equality = (recCharge1.ID == 0 ? Mode == 2 : false);
-			if (op_Equality)
+			if (charge.ID == 0 && Mode == 2)
 			{
 				return this.GetCharge(Key, 3, Inactive, conn);
 			}
-			return recCharge1;
+			return charge;
 		}
 
 		public int[] GetSecSuppForSelectedSupplier(int ItemID, int SupplierID, SqlConnection conn)
 		{
 			// Rows come back only when SupplierID is the supplier on the Item row for ItemID.
 			// Otherwise the subquery yields no ID and the result is an empty array.
-			string str = "SELECT SUPPLIERID FROM SUPPLIERLIST WHERE ItemID = (SELECT ID FROM Item WHERE SupplierID = @SupplierID AND ID = @ItemID)";
+			string sql = "SELECT SUPPLIERID FROM SUPPLIERLIST WHERE ItemID = (SELECT ID FROM Item WHERE SupplierID = @SupplierID AND ID = @ItemID)";
 			// Unlike the other methods, this one has no fallback to the session connection string
 			// and uses conn as given.
-			SqlCommand sqlCommand = new SqlCommand(str, conn);
+			SqlCommand sqlCommand = new SqlCommand(sql, conn);
 			sqlCommand.Parameters.Add(new SqlParameter("@ItemID", ItemID));
 			sqlCommand.Parameters.Add(new SqlParameter("@SupplierID", SupplierID));
 			SqlDataAdapter sqlDataAdapter = new SqlDataAdapter(sqlCommand);
@@ -188,20 +180,18 @@ namespace MELDADEX.POP.DB
 			sqlDataAdapter.Fill(dataTable);
 			// The array is sized from the row count, so each row fills exactly one slot in query
 			// order.
-			int[] length = new int[dataTable.Rows.Count];
-			int num = 0;
+			int[] supplierIDs = new int[dataTable.Rows.Count];
+			int index = 0;
 			foreach (DataRow row in dataTable.Rows)
 			{
-				int num1 = num;
-				num = num1 + 1;
-				length[num1] = Convert.ToInt32(row["SUPPLIERID"]);
+				supplierIDs[index++] = Convert.ToInt32(row["SUPPLIERID"]);
 			}
-			return length;
+			return supplierIDs;
 		}
 
 		public recPayTerm GetPayTerm(object Key, int Mode, bool Inactive, SqlConnection conn)
 		{
-			recPayTerm recPayTerm1 = new recPayTerm();
+			recPayTerm payTerm = new recPayTerm();
 			SqlDataReader sqlDataReader;
 			SqlParameter sqlParameter;
 			string where;
@@ -227,35 +217,33 @@ namespace MELDADEX.POP.DB
 					break;
 				}
 			}
-			string str = string.Format((Inactive ? "{0} WHERE {1}" : "{0} WHERE {1} AND (Inactive = 0)"), PayTermSql, where);
+			string sql = string.Format((Inactive ? "{0} WHERE {1}" : "{0} WHERE {1} AND (Inactive = 0)"), PayTermSql, where);
 			if (conn == null)
 			{
-				sqlDataReader = SqlHelper.ExecuteReader(this.session.ConnectionString, CommandType.Text, str, new SqlParameter[] { sqlParameter });
+				sqlDataReader = SqlHelper.ExecuteReader(this.session.ConnectionString, CommandType.Text, sql, new SqlParameter[] { sqlParameter });
 			}
 			else
 			{
-				sqlDataReader = SqlHelper.ExecuteReader(conn, CommandType.Text, str, new SqlParameter[] { sqlParameter });
+				sqlDataReader = SqlHelper.ExecuteReader(conn, CommandType.Text, sql, new SqlParameter[] { sqlParameter });
 			}
-			bool flag = sqlDataReader.Read();
-			if (flag)
+			if (sqlDataReader.Read())
 			{
-				recPayTerm1.ID = sqlDataReader.GetInt32(0);
-				recPayTerm1.Code = sqlDataReader.GetString(1);
-				recPayTerm1.Name = sqlDataReader.GetString(2);
+				payTerm.ID = sqlDataReader.GetInt32(0);
+				payTerm.Code = sqlDataReader.GetString(1);
+				payTerm.Name = sqlDataReader.GetString(2);
 			}
 			sqlDataReader.Close();
 			// An ID of 0 is taken to mean not found. It triggers the prefix retry for Mode 2.
-			bool op_Equality = (recPayTerm1.ID == 0 ? Mode == 2 : false);
-			if (op_Equality)
+			if (payTerm.ID == 0 && Mode == 2)
 			{
 				return this.GetPayTerm(Key, 3, Inactive, conn);
 			}
-			return recPayTerm1;
+			return payTerm;
 		}
 
 		public recShipVia GetShipVia(object Key, int Mode, bool Inactive, SqlConnection conn)
 		{
-			recShipVia recShipVia1 = new recShipVia();
+			recShipVia shipVia = new recShipVia();
 			SqlDataReader sqlDataReader;
 			SqlParameter sqlParameter;
 			string where;
@@ -281,30 +269,28 @@ namespace MELDADEX.POP.DB
 					break;
 				}
 			}
-			string str = string.Format((Inactive ? "{0} WHERE {1}" : "{0} WHERE {1} AND (Inactive = 0)"), ShipViaSql, where);
+			string sql = string.Format((Inactive ? "{0} WHERE {1}" : "{0} WHERE {1} AND (Inactive = 0)"), ShipViaSql, where);
 			if (conn == null)
 			{
-				sqlDataReader = SqlHelper.ExecuteReader(this.session.ConnectionString, CommandType.Text, str, new SqlParameter[] { sqlParameter });
+				sqlDataReader = SqlHelper.ExecuteReader(this.session.ConnectionString, CommandType.Text, sql, new SqlParameter[] { sqlParameter });
 			}
 			else
 			{
-				sqlDataReader = SqlHelper.ExecuteReader(conn, CommandType.Text, str, new SqlParameter[] { sqlParameter });
+				sqlDataReader = SqlHelper.ExecuteReader(conn, CommandType.Text, sql, new SqlParameter[] { sqlParameter });
 			}
-			bool flag = sqlDataReader.Read();
-			if (flag)
+			if (sqlDataReader.Read())
 			{
-				recShipVia1.ID = sqlDataReader.GetInt32(0);
-				recShipVia1.Code = sqlDataReader.GetString(1);
-				recShipVia1.Name = sqlDataReader.GetString(2);
+				shipVia.ID = sqlDataReader.GetInt32(0);
+				shipVia.Code = sqlDataReader.GetString(1);
+				shipVia.Name = sqlDataReader.GetString(2);
 			}
 			sqlDataReader.Close();
 			// An ID of 0 is taken to mean not found. It triggers the prefix retry for Mode 2.
-			bool op_Equality = (recShipVia1.ID == 0 ? Mode == 2 : false);
-			if (op_Equality)
+			if (shipVia.ID == 0 && Mode == 2)
 			{
 				return this.GetShipVia(Key, 3, Inactive, conn);
 			}
-			return recShipVia1;
+			return shipVia;
 		}
 
 		public recSupplierItemPO GetSupplierItem(int ItemID, int SupplierID, SqlConnection conn)
@@ -313,38 +299,37 @@ namespace MELDADEX.POP.DB
 			SqlParameter[] sqlParameterArray = new SqlParameter[] { new SqlParameter("@ItemID", ItemID), new SqlParameter("@SupplierID", SupplierID) };
 			// The join supplies CurrencyID from the supplier. A SupplierList row with no matching
 			// Supplier row is not returned.
-			string str = "SELECT SL.ID, SL.ItemID, SL.SupplierID, SL.Cost, SL.TaxRate, SL.ReorderNumber, SL.MasterPackQuantity, SL.MinimumOrder, Supplier.CurrencyID FROM SupplierList SL INNER JOIN Supplier ON SL.SupplierID = Supplier.ID WHERE (SL.ItemID = @ItemID) AND (SL.SupplierID = @SupplierID) ";
+			string sql = "SELECT SL.ID, SL.ItemID, SL.SupplierID, SL.Cost, SL.TaxRate, SL.ReorderNumber, SL.MasterPackQuantity, SL.MinimumOrder, Supplier.CurrencyID FROM SupplierList SL INNER JOIN Supplier ON SL.SupplierID = Supplier.ID WHERE (SL.ItemID = @ItemID) AND (SL.SupplierID = @SupplierID) ";
 			if (conn == null)
 			{
-				sqlDataReader = SqlHelper.ExecuteReader(this.session.ConnectionString, CommandType.Text, str, sqlParameterArray);
+				sqlDataReader = SqlHelper.ExecuteReader(this.session.ConnectionString, CommandType.Text, sql, sqlParameterArray);
 			}
 			else
 			{
-				sqlDataReader = SqlHelper.ExecuteReader(conn, CommandType.Text, str, sqlParameterArray);
+				sqlDataReader = SqlHelper.ExecuteReader(conn, CommandType.Text, sql, sqlParameterArray);
 			}
 			// With no matching SupplierList row, a freshly constructed record is returned.
-			recSupplierItemPO recSupplierItemPO = new recSupplierItemPO();
-			bool flag = sqlDataReader.Read();
-			if (flag)
+			recSupplierItemPO supplierItem = new recSupplierItemPO();
+			if (sqlDataReader.Read())
 			{
-				recSupplierItemPO.ID = sqlDataReader.GetInt32(0);
-				recSupplierItemPO.ItemID = sqlDataReader.GetInt32(1);
-				recSupplierItemPO.SupplierID = sqlDataReader.GetInt32(2);
-				recSupplierItemPO.Cost = sqlDataReader.GetDecimal(3);
-				recSupplierItemPO.TaxRate = sqlDataReader.GetDouble(4);
-				recSupplierItemPO.ReorderNumber = sqlDataReader.GetString(5);
-				recSupplierItemPO.MasterPackQuantity = sqlDataReader.GetInt32(6);
-				recSupplierItemPO.MinimumOrder = sqlDataReader.GetDouble(7);
-				recSupplierItemPO.CurrencyID = sqlDataReader.GetInt32(8);
+				supplierItem.ID = sqlDataReader.GetInt32(0);
+				supplierItem.ItemID = sqlDataReader.GetInt32(1);
+				supplierItem.SupplierID = sqlDataReader.GetInt32(2);
+				supplierItem.Cost = sqlDataReader.GetDecimal(3);
+				supplierItem.TaxRate = sqlDataReader.GetDouble(4);
+				supplierItem.ReorderNumber = sqlDataReader.GetString(5);
+				supplierItem.MasterPackQuantity = sqlDataReader.GetInt32(6);
+				supplierItem.MinimumOrder = sqlDataReader.GetDouble(7);
+				supplierItem.CurrencyID = sqlDataReader.GetInt32(8);
 			}
 			sqlDataReader.Close();
 
-			return recSupplierItemPO;
+			return supplierItem;
 		}
 
 		public recPurchaser GetPurchaser(object Key, int Mode, bool Inactive, SqlConnection conn)
 		{
-			recPurchaser recPurchaser1 = new recPurchaser();
+			recPurchaser purchaser = new recPurchaser();
 			SqlDataReader sqlDataReader;
 			SqlParameter sqlParameter;
 			string where;
@@ -370,30 +355,28 @@ namespace MELDADEX.POP.DB
 					break;
 				}
 			}
-			string str = string.Format((Inactive ? "{0} WHERE {1}" : "{0} WHERE {1} AND (Inactive = 0)"), PurchaserSql, where);
+			string sql = string.Format((Inactive ? "{0} WHERE {1}" : "{0} WHERE {1} AND (Inactive = 0)"), PurchaserSql, where);
 			if (conn == null)
 			{
-				sqlDataReader = SqlHelper.ExecuteReader(this.session.ConnectionString, CommandType.Text, str, new SqlParameter[] { sqlParameter });
+				sqlDataReader = SqlHelper.ExecuteReader(this.session.ConnectionString, CommandType.Text, sql, new SqlParameter[] { sqlParameter });
 			}
 			else
 			{
-				sqlDataReader = SqlHelper.ExecuteReader(conn, CommandType.Text, str, new SqlParameter[] { sqlParameter });
+				sqlDataReader = SqlHelper.ExecuteReader(conn, CommandType.Text, sql, new SqlParameter[] { sqlParameter });
 			}
-			bool flag = sqlDataReader.Read();
-			if (flag)
+			if (sqlDataReader.Read())
 			{
-				recPurchaser1.ID = sqlDataReader.GetInt32(0);
-				recPurchaser1.Code = sqlDataReader.GetString(1);
-				recPurchaser1.Name = sqlDataReader.GetString(2);
+				purchaser.ID = sqlDataReader.GetInt32(0);
+				purchaser.Code = sqlDataReader.GetString(1);
+				purchaser.Name = sqlDataReader.GetString(2);
 			}
 			sqlDataReader.Close();
 			// An ID of 0 is taken to mean not found. It triggers the prefix retry for Mode 2.
-			bool op_Equality = (recPurchaser1.ID == 0 ? Mode == 2 : false);
-			if (op_Equality)
+			if (purchaser.ID == 0 && Mode == 2)
 			{
 				return this.GetPurchaser(Key, 3, Inactive, conn);
 			}
-			return recPurchaser1;
+			return purchaser;
 		}
 	}
 }

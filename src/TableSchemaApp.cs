@@ -92,9 +92,7 @@ namespace MELDADEX.POP.DB
         /// </summary>
         public override void AddColumns(rrTable table, string index)
         {
-            string s = index.ToUpper();
-
-            switch (s)
+            switch (index.ToUpper())
             {
                 // AddItemColumns brings its own Alias, Department and Category relations. It does
                 // not bring the Supplier relation that GetItemTable adds.
@@ -249,7 +247,7 @@ namespace MELDADEX.POP.DB
         }
 
         #endregion
-        #region POA Tables
+        #region Tables
         #region Charge
 
         private rrTable GetChargeTable()
