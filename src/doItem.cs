@@ -320,7 +320,7 @@ namespace MELDADEX.POP.DB
         }
 
         #endregion
-		#region Auto-Generate Methods
+		#region Methods
 
 		private void InitCommands()
 		{
@@ -434,8 +434,7 @@ namespace MELDADEX.POP.DB
 				sda.Update(ds.Tables["Item"].Select("", "", DataViewRowState.ModifiedCurrent));
 				// Mode 1 saves suppliers and prices but not PItem. Mode -1 saves suppliers,
 				// prices, then PItem. Any other mode saves only PItem.
-				bool UpdateCommitTable = (mode == 1);
-				if (UpdateCommitTable)
+				if (mode == 1)
 				{		
 					sda.UpdateCommand = sqlUmCmdSupplier;
 					sda.InsertCommand = sqlUiCmdSupplier;
@@ -448,8 +447,7 @@ namespace MELDADEX.POP.DB
 				}
 				else
 				{
-					bool UpdateSupplierTable= (mode == -1);
-					if (UpdateSupplierTable) 
+					if (mode == -1)
 					{
 						sda.UpdateCommand = sqlUmCmdSupplier;
 						sda.InsertCommand = sqlUiCmdSupplier;
@@ -479,30 +477,30 @@ namespace MELDADEX.POP.DB
 		public recItemStat CalcStat(int ID, SqlConnection cn)
 		{
 			object val;
-			bool dOK;
+			bool hasValue;
 			recItemStat rec = new recItemStat();
 			sqlCalcCmdOnOrderQty.Parameters["@ID"].Value = ID;
 			sqlCalcCmdOnOrderQty.Connection = cn;
 			val = sqlCalcCmdOnOrderQty.ExecuteScalar();
 			// SUM and MAX return NULL when no rows match, so the field keeps its default.
-			dOK = !Convert.IsDBNull(val);
-			if (dOK) rec.QtyOrder = Convert.ToDouble(val);
+			hasValue = !Convert.IsDBNull(val);
+			if (hasValue) rec.QtyOrder = Convert.ToDouble(val);
 			sqlCalcCmdTransferOutQty.Parameters["@ID"].Value = ID;
 			sqlCalcCmdTransferOutQty.Connection = cn;
 			val = sqlCalcCmdTransferOutQty.ExecuteScalar();
-			dOK = !Convert.IsDBNull(val);
-			if (dOK) rec.QtyTransfer = Convert.ToDouble(val);
+			hasValue = !Convert.IsDBNull(val);
+			if (hasValue) rec.QtyTransfer = Convert.ToDouble(val);
 			sqlCalcCmdOfflineQty.Parameters["@ID"].Value = ID;
 			sqlCalcCmdOfflineQty.Connection = cn;
 			val = sqlCalcCmdOfflineQty.ExecuteScalar();
-			dOK = !Convert.IsDBNull(val);
-			if (dOK) rec.QtyOffline = Convert.ToDouble(val);
+			hasValue = !Convert.IsDBNull(val);
+			if (hasValue) rec.QtyOffline = Convert.ToDouble(val);
 			sqlCalcCmdLastOrdered.Parameters["@ID"].Value = ID;
 			sqlCalcCmdLastOrdered.Connection = cn;
 			val = sqlCalcCmdLastOrdered.ExecuteScalar();
-			dOK = !Convert.IsDBNull(val);
+			hasValue = !Convert.IsDBNull(val);
 			// The "d" format gives the short date of the current culture.
-			if (dOK) rec.LastOrdered = Convert.ToDateTime(val).ToString("d");
+			if (hasValue) rec.LastOrdered = Convert.ToDateTime(val).ToString("d");
 			return rec;
 		}
 
@@ -534,10 +532,10 @@ namespace MELDADEX.POP.DB
 			return ds;
 		}
 
-		public bool IsUnidoseItem(int ItemID, SqlConnection cn, bool UnEnable)
+		public bool IsUnidoseItem(int ItemID, SqlConnection cn, bool UnidoseEnabled)
 		{
 			// When the feature is off, no query runs.
-			if (!UnEnable)
+			if (!UnidoseEnabled)
 				return false;
 
 			int iUnidose;
@@ -549,7 +547,7 @@ namespace MELDADEX.POP.DB
 			if (sqlDataReader.HasRows)
 			{
 				sqlDataReader.Read();
-				iUnidose = Convert.ToInt32(sqlDataReader.GetInt32(0));
+				iUnidose = sqlDataReader.GetInt32(0);
 			}
 			else
 			{
@@ -562,9 +560,9 @@ namespace MELDADEX.POP.DB
 			else
 				return false;
 		}
-		public bool IsUnidoseItem(int ItemID, SqlTransaction tr, bool UnEnable)
+		public bool IsUnidoseItem(int ItemID, SqlTransaction tr, bool UnidoseEnabled)
 		{
-			if (!UnEnable)
+			if (!UnidoseEnabled)
 				return false;
 
 			int iUnidose;
@@ -578,7 +576,7 @@ namespace MELDADEX.POP.DB
 			if (sqlDataReader.HasRows)
 			{
 				sqlDataReader.Read();
-				iUnidose = Convert.ToInt32(sqlDataReader.GetInt32(0));
+				iUnidose = sqlDataReader.GetInt32(0);
 			}
 			else
 			{

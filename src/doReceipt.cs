@@ -26,13 +26,13 @@ namespace MELDADEX.POP.DB
 		private SqlCommand sqlUmCmdEntry;
 		private SqlCommand sqlSelCmdEntry3;
 		private SqlCommand sqlSelCmdEntry1;
-		private SqlCommand sqlCopyOrder;
+		private SqlCommand sqlSelCmdMaxOrderNo;
 		private SqlCommand sqlCopyOrderSerial;
 		private SqlCommand sqlSelCmdSerial;
 		private SqlCommand sqlGetToInvEntry;
 		private SqlCommand sqlUpdateInvQty;
 		private SqlCommand sqlUpdateInvCost;
-		private SqlCommand sqlInserReceipt;
+		private SqlCommand sqlInsertReceipt;
 
         #region Construction, Destruction, Initialization
 
@@ -87,13 +87,13 @@ namespace MELDADEX.POP.DB
 			this.sqlUmCmdEntry = new SqlCommand();
 			this.sqlSelCmdEntry3 = new SqlCommand();
 			this.sqlSelCmdEntry1 = new SqlCommand();
-			this.sqlCopyOrder = new SqlCommand();
+			this.sqlSelCmdMaxOrderNo = new SqlCommand();
 			this.sqlCopyOrderSerial = new SqlCommand();
 			this.sqlSelCmdSerial = new SqlCommand();
 			this.sqlGetToInvEntry = new SqlCommand();
 			this.sqlUpdateInvQty = new SqlCommand();
 			this.sqlUpdateInvCost = new SqlCommand();
-			this.sqlInserReceipt = new SqlCommand();
+			this.sqlInsertReceipt = new SqlCommand();
             // 
 			// sqlUiCmdReceipt
 			// 
@@ -282,11 +282,11 @@ namespace MELDADEX.POP.DB
 			this.sqlSelCmdEntry1.Parameters.AddRange(new SqlParameter[] {
                                                                             new SqlParameter("@ID", SqlDbType.Int, 4, "ReceiptID")});
 			// 
-			// sqlCopyOrder
+			// sqlSelCmdMaxOrderNo
 			// 
-			this.sqlCopyOrder.CommandText = "SELECT MAX(OrderNo) AS OrderNo FROM POD_Receipt WHERE (OrderID = @ID)";
-			this.sqlCopyOrder.Connection = this.sqlConnection;
-            this.sqlCopyOrder.Parameters.AddRange(new SqlParameter[] {
+			this.sqlSelCmdMaxOrderNo.CommandText = "SELECT MAX(OrderNo) AS OrderNo FROM POD_Receipt WHERE (OrderID = @ID)";
+			this.sqlSelCmdMaxOrderNo.Connection = this.sqlConnection;
+            this.sqlSelCmdMaxOrderNo.Parameters.AddRange(new SqlParameter[] {
             new SqlParameter("@ID", SqlDbType.Int, 4, "OrderID")});
             // 
             // sqlCopyOrderSerial
@@ -338,11 +338,11 @@ namespace MELDADEX.POP.DB
             new SqlParameter("@UnitCostOld", SqlDbType.Money, 8, ParameterDirection.Input,
                 false, 0, 0, "UnitCostInv", DataRowVersion.Original, null)});
             // 
-            // sqlInserReceipt
+            // sqlInsertReceipt
 			// 
-			this.sqlInserReceipt.CommandText = resources.GetString("cmdInserReceipt.CommandText");
-			this.sqlInserReceipt.Connection = this.sqlConnection;
-			this.sqlInserReceipt.Parameters.AddRange(new SqlParameter[] {
+			this.sqlInsertReceipt.CommandText = resources.GetString("cmdInserReceipt.CommandText");
+			this.sqlInsertReceipt.Connection = this.sqlConnection;
+			this.sqlInsertReceipt.Parameters.AddRange(new SqlParameter[] {
 																			new SqlParameter("@StoreID", SqlDbType.Int, 4, "StoreID"),
 																			new SqlParameter("@DocType", SqlDbType.Int, 4, "DocType"),
 																			new SqlParameter("@DocOption", SqlDbType.Int, 4, "DocOption"),
@@ -500,36 +500,35 @@ namespace MELDADEX.POP.DB
 		public Object GetMaxOrderNo(int ID, SqlConnection cn, SqlTransaction tr)
 		{
 		    Object retval;
-			sqlCopyOrder.Parameters["@ID"].Value = ID;
-			sqlCopyOrder.Connection = cn;
-			sqlCopyOrder.Transaction = tr;
+			sqlSelCmdMaxOrderNo.Parameters["@ID"].Value = ID;
+			sqlSelCmdMaxOrderNo.Connection = cn;
+			sqlSelCmdMaxOrderNo.Transaction = tr;
 
 			// MAX over no matching receipts gives NULL, so the caller receives DBNull when the
 			// order has no receipts yet.
-			retval = sqlCopyOrder.ExecuteScalar();
+			retval = sqlSelCmdMaxOrderNo.ExecuteScalar();
 
-			sqlCopyOrder.Connection = null;
-			sqlCopyOrder.Transaction = null;
+			sqlSelCmdMaxOrderNo.Connection = null;
+			sqlSelCmdMaxOrderNo.Transaction = null;
 			return retval;
 		}
 
 		public Object GetMaxOrderNo(int ID, SqlConnection cn)
 		{
             Object retval;
-            sqlCopyOrder.Parameters["@ID"].Value = ID;
-			sqlCopyOrder.Connection = cn;
+            sqlSelCmdMaxOrderNo.Parameters["@ID"].Value = ID;
+			sqlSelCmdMaxOrderNo.Connection = cn;
 
-			retval = sqlCopyOrder.ExecuteScalar();
+			retval = sqlSelCmdMaxOrderNo.ExecuteScalar();
 
-			sqlCopyOrder.Connection = null;
-			sqlCopyOrder.Transaction = null;
+			sqlSelCmdMaxOrderNo.Connection = null;
+			sqlSelCmdMaxOrderNo.Transaction = null;
 			return retval;
 		}
 
 		public DataSet GetToInvEntries(ArrayList list, int InvoiceID,
 			SqlConnection cn)
 		{
-		    DataSet retval;
 			var ds = new DataSet();
 			sqlGetToInvEntry.Connection = cn;
 			sqlGetToInvEntry.Parameters["@InvoiceID"].Value = InvoiceID;
@@ -538,15 +537,14 @@ namespace MELDADEX.POP.DB
 				// Each ID runs the query once, and the results pile up in the DataSet's default
 				// table. A repeated ID adds its rows again; an empty list returns a DataSet with
 				// no tables.
-				foreach (int iD in list) {
-                    sqlGetToInvEntry.Parameters["@ID"].Value = iD;
+				foreach (int receiptEntryID in list) {
+                    sqlGetToInvEntry.Parameters["@ID"].Value = receiptEntryID;
 					da.Fill(ds);
 				}
 			}
 
 			sqlGetToInvEntry.Connection = null;
-			retval = ds;
-			return retval;
+			return ds;
 		}
 
 		public bool SetInvoicedQty(int ID, double QtyToInvoice, Object TimeStamp, SqlTransaction tr)
@@ -609,78 +607,76 @@ namespace MELDADEX.POP.DB
 				);
 		}
 
-		public int InsertReceipt(SqlConnection cn, Hashtable hShift, int iOrderNo, string iNumber)
+		public int InsertReceipt(SqlConnection cn, Hashtable hValues, int iOrderNo, string strNumber)
 		{
-		    int retval;
 			// No transaction is attached, so cn must be open and have no pending transaction.
-			this.sqlInserReceipt.Connection = cn;
+			this.sqlInsertReceipt.Connection = cn;
 			// Keys carry the '@' prefix. A missing key gives a null value, and SqlClient rejects
 			// that as a parameter not supplied; use DBNull for SQL NULL.
-			this.sqlInserReceipt.Parameters["@StoreID"].Value = hShift["@StoreID"];
-			this.sqlInserReceipt.Parameters["@DocType"].Value = hShift["@DocType"];
-			this.sqlInserReceipt.Parameters["@DocOption"].Value = hShift["@DocOption"];
-			this.sqlInserReceipt.Parameters["@Number"].Value = iNumber;
-			this.sqlInserReceipt.Parameters["@Status"].Value = hShift["@Status"];
-			this.sqlInserReceipt.Parameters["@OrderID"].Value = hShift["@OrderID"];
-			this.sqlInserReceipt.Parameters["@OrderNo"].Value = iOrderNo;
-			this.sqlInserReceipt.Parameters["@SupplierID"].Value = hShift["@SupplierID"];
-			this.sqlInserReceipt.Parameters["@UserID"].Value = 0;
-			this.sqlInserReceipt.Parameters["@DatePosted"].Value = hShift["@DatePosted"];
-			this.sqlInserReceipt.Parameters["@OrderDate"].Value = hShift["@OrderDate"];
-			this.sqlInserReceipt.Parameters["@RequiredDate"].Value = hShift["@RequiredDate"];
-			this.sqlInserReceipt.Parameters["@LocationType"].Value = hShift["@LocationType"];
-			this.sqlInserReceipt.Parameters["@LocationID"].Value = hShift["@LocationID"];
-			this.sqlInserReceipt.Parameters["@Reference"].Value = hShift["@Reference"];
-			this.sqlInserReceipt.Parameters["@AddrTo"].Value = hShift["@AddrTo"];
-			this.sqlInserReceipt.Parameters["@ShipTo"].Value = hShift["@ShipTo"];
-			this.sqlInserReceipt.Parameters["@PurchaserID"].Value = hShift["@PurchaserID"];
-			this.sqlInserReceipt.Parameters["@Requisitioner"].Value = hShift["@Requisitioner"];
-			this.sqlInserReceipt.Parameters["@ShipViaID"].Value = hShift["@ShipViaID"];
-			this.sqlInserReceipt.Parameters["@FOBPoint"].Value = hShift["@FOBPoint"];
-			this.sqlInserReceipt.Parameters["@Freight"].Value = hShift["@Freight"];
-			this.sqlInserReceipt.Parameters["@CurrencyID"].Value = hShift["@CurrencyID"];
-			this.sqlInserReceipt.Parameters["@ExchangeRate"].Value = hShift["@ExchangeRate"];
-			this.sqlInserReceipt.Parameters["@InvDiscValue"].Value = hShift["@InvDiscValue"];
-			this.sqlInserReceipt.Parameters["@ExternalDocNo"].Value = hShift["@ExternalDocNo"];
-			this.sqlInserReceipt.Parameters["@SupplierDocNo"].Value = hShift["@SupplierDocNo"];
-			this.sqlInserReceipt.Parameters["@SupplierDelNo"].Value = hShift["@SupplierDelNo"];
-			this.sqlInserReceipt.Parameters["@SupplierDelDate"].Value = hShift["@SupplierDelDate"];
-			this.sqlInserReceipt.Parameters["@PostingComment"].Value = hShift["@PostingComment"];
-			this.sqlInserReceipt.Parameters["@TotalAmount"].Value = hShift["@TotalAmount"];
+			this.sqlInsertReceipt.Parameters["@StoreID"].Value = hValues["@StoreID"];
+			this.sqlInsertReceipt.Parameters["@DocType"].Value = hValues["@DocType"];
+			this.sqlInsertReceipt.Parameters["@DocOption"].Value = hValues["@DocOption"];
+			this.sqlInsertReceipt.Parameters["@Number"].Value = strNumber;
+			this.sqlInsertReceipt.Parameters["@Status"].Value = hValues["@Status"];
+			this.sqlInsertReceipt.Parameters["@OrderID"].Value = hValues["@OrderID"];
+			this.sqlInsertReceipt.Parameters["@OrderNo"].Value = iOrderNo;
+			this.sqlInsertReceipt.Parameters["@SupplierID"].Value = hValues["@SupplierID"];
+			this.sqlInsertReceipt.Parameters["@UserID"].Value = 0;
+			this.sqlInsertReceipt.Parameters["@DatePosted"].Value = hValues["@DatePosted"];
+			this.sqlInsertReceipt.Parameters["@OrderDate"].Value = hValues["@OrderDate"];
+			this.sqlInsertReceipt.Parameters["@RequiredDate"].Value = hValues["@RequiredDate"];
+			this.sqlInsertReceipt.Parameters["@LocationType"].Value = hValues["@LocationType"];
+			this.sqlInsertReceipt.Parameters["@LocationID"].Value = hValues["@LocationID"];
+			this.sqlInsertReceipt.Parameters["@Reference"].Value = hValues["@Reference"];
+			this.sqlInsertReceipt.Parameters["@AddrTo"].Value = hValues["@AddrTo"];
+			this.sqlInsertReceipt.Parameters["@ShipTo"].Value = hValues["@ShipTo"];
+			this.sqlInsertReceipt.Parameters["@PurchaserID"].Value = hValues["@PurchaserID"];
+			this.sqlInsertReceipt.Parameters["@Requisitioner"].Value = hValues["@Requisitioner"];
+			this.sqlInsertReceipt.Parameters["@ShipViaID"].Value = hValues["@ShipViaID"];
+			this.sqlInsertReceipt.Parameters["@FOBPoint"].Value = hValues["@FOBPoint"];
+			this.sqlInsertReceipt.Parameters["@Freight"].Value = hValues["@Freight"];
+			this.sqlInsertReceipt.Parameters["@CurrencyID"].Value = hValues["@CurrencyID"];
+			this.sqlInsertReceipt.Parameters["@ExchangeRate"].Value = hValues["@ExchangeRate"];
+			this.sqlInsertReceipt.Parameters["@InvDiscValue"].Value = hValues["@InvDiscValue"];
+			this.sqlInsertReceipt.Parameters["@ExternalDocNo"].Value = hValues["@ExternalDocNo"];
+			this.sqlInsertReceipt.Parameters["@SupplierDocNo"].Value = hValues["@SupplierDocNo"];
+			this.sqlInsertReceipt.Parameters["@SupplierDelNo"].Value = hValues["@SupplierDelNo"];
+			this.sqlInsertReceipt.Parameters["@SupplierDelDate"].Value = hValues["@SupplierDelDate"];
+			this.sqlInsertReceipt.Parameters["@PostingComment"].Value = hValues["@PostingComment"];
+			this.sqlInsertReceipt.Parameters["@TotalAmount"].Value = hValues["@TotalAmount"];
 
 			// Convert.ToInt32 throws if the batch returns NULL instead of a value.
-			retval = Convert.ToInt32(this.sqlInserReceipt.ExecuteScalar());
-			return retval;
+			return Convert.ToInt32(this.sqlInsertReceipt.ExecuteScalar());
 		}
 
-		public void InsertReceiptEntry(SqlConnection cn, Hashtable hShift,
-			int intReceiptID, double intQuantity)
+		public void InsertReceiptEntry(SqlConnection cn, Hashtable hValues,
+			int intReceiptID, double dblQuantity)
 		{
 			sqlUiCmdEntry.Connection = cn;
-			sqlUiCmdEntry.Parameters["@StoreID"].Value = hShift["@StoreID"];
+			sqlUiCmdEntry.Parameters["@StoreID"].Value = hValues["@StoreID"];
 			sqlUiCmdEntry.Parameters["@ReceiptID"].Value = intReceiptID;
-			sqlUiCmdEntry.Parameters["@LineNumber"].Value = hShift["@LineNumber"];
-			sqlUiCmdEntry.Parameters["@EntryType"].Value = hShift["@EntryType"];
-			sqlUiCmdEntry.Parameters["@EntryID"].Value = hShift["@EntryID"];
-			sqlUiCmdEntry.Parameters["@OrderNumber"].Value = hShift["@OrderNumber"];
-			sqlUiCmdEntry.Parameters["@Description"].Value = hShift["@Description"];
-			sqlUiCmdEntry.Parameters["@UOMID"].Value = hShift["@UOMID"];
+			sqlUiCmdEntry.Parameters["@LineNumber"].Value = hValues["@LineNumber"];
+			sqlUiCmdEntry.Parameters["@EntryType"].Value = hValues["@EntryType"];
+			sqlUiCmdEntry.Parameters["@EntryID"].Value = hValues["@EntryID"];
+			sqlUiCmdEntry.Parameters["@OrderNumber"].Value = hValues["@OrderNumber"];
+			sqlUiCmdEntry.Parameters["@Description"].Value = hValues["@Description"];
+			sqlUiCmdEntry.Parameters["@UOMID"].Value = hValues["@UOMID"];
 			// Quantity comes from the argument rather than the table, and Correction is always
 			// written as 0.
-			sqlUiCmdEntry.Parameters["@Quantity"].Value = intQuantity;
-			sqlUiCmdEntry.Parameters["@QtyInvoiced"].Value = hShift["@QtyInvoiced"];
-			sqlUiCmdEntry.Parameters["@QtyPerUOM"].Value = hShift["@QtyPerUOM"];
-			sqlUiCmdEntry.Parameters["@UnitCost"].Value = hShift["@UnitCost"];
-			sqlUiCmdEntry.Parameters["@LineDiscRate"].Value = hShift["@LineDiscRate"];
-			sqlUiCmdEntry.Parameters["@OrderEntryID"].Value = hShift["@OrderEntryID"];
-			sqlUiCmdEntry.Parameters["@InventoryOfflineID"].Value = hShift["@InventoryOfflineID"];
-			sqlUiCmdEntry.Parameters["@Comment"].Value = hShift["@Comment"];
+			sqlUiCmdEntry.Parameters["@Quantity"].Value = dblQuantity;
+			sqlUiCmdEntry.Parameters["@QtyInvoiced"].Value = hValues["@QtyInvoiced"];
+			sqlUiCmdEntry.Parameters["@QtyPerUOM"].Value = hValues["@QtyPerUOM"];
+			sqlUiCmdEntry.Parameters["@UnitCost"].Value = hValues["@UnitCost"];
+			sqlUiCmdEntry.Parameters["@LineDiscRate"].Value = hValues["@LineDiscRate"];
+			sqlUiCmdEntry.Parameters["@OrderEntryID"].Value = hValues["@OrderEntryID"];
+			sqlUiCmdEntry.Parameters["@InventoryOfflineID"].Value = hValues["@InventoryOfflineID"];
+			sqlUiCmdEntry.Parameters["@Comment"].Value = hValues["@Comment"];
 			sqlUiCmdEntry.Parameters["@Correction"].Value = 0;
-			sqlUiCmdEntry.Parameters["@UnitCostRMS"].Value = hShift["@UnitCostRMS"];
-			sqlUiCmdEntry.Parameters["@ItemTaxID"].Value = hShift["@ItemTaxID"];
-			sqlUiCmdEntry.Parameters["@UnitCostInv"].Value = hShift["@UnitCostInv"];
-			sqlUiCmdEntry.Parameters["@BIDPrice"].Value = hShift["@BIDPrice"];
-			sqlUiCmdEntry.Parameters["@LinkID"].Value = hShift["@LinkID"];
+			sqlUiCmdEntry.Parameters["@UnitCostRMS"].Value = hValues["@UnitCostRMS"];
+			sqlUiCmdEntry.Parameters["@ItemTaxID"].Value = hValues["@ItemTaxID"];
+			sqlUiCmdEntry.Parameters["@UnitCostInv"].Value = hValues["@UnitCostInv"];
+			sqlUiCmdEntry.Parameters["@BIDPrice"].Value = hValues["@BIDPrice"];
+			sqlUiCmdEntry.Parameters["@LinkID"].Value = hValues["@LinkID"];
 
 			sqlUiCmdEntry.ExecuteNonQuery();
 		}

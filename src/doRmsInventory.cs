@@ -307,7 +307,7 @@ WHERE        (ID = @ID) AND (Price = @Price)";
 				sqlSerialUpdate.Parameters["@LastUpdated"].Value = entry.DateTransferred;
 
 				// Execute query.
-				int int32 = Convert.ToInt32(sqlSerialUpdate.ExecuteNonQuery());
+				int rowsUpdated = sqlSerialUpdate.ExecuteNonQuery();
 				// Disassociate the connection from the command.
 				sqlSerialUpdate.Connection = null;
 				// Disassociate the transaction from the command.
@@ -316,7 +316,7 @@ WHERE        (ID = @ID) AND (Price = @Price)";
 				// The Id is looked up only when a serial row was actually updated; otherwise
 				// SerialID stays 0. When several rows match, ExecuteScalar takes the first row's
 				// Id.
-				if (int32 > 0)
+				if (rowsUpdated > 0)
 				{
 					// Associate the connection to the command.
 					sqlSelectIDSerial.Connection = tr.Connection;
@@ -338,7 +338,7 @@ WHERE        (ID = @ID) AND (Price = @Price)";
 				// This is the number of serial rows updated. The method returns 0 when the entry
 				// is not a serialized item, already has a SerialID, or lacks any of the three
 				// serial numbers.
-				return int32;
+				return rowsUpdated;
 			}
 
 			return 0;
@@ -360,7 +360,7 @@ WHERE        (ID = @ID) AND (Price = @Price)";
 				sqlDeleteSerial.Parameters["@SerialNumber2"].Value = entry.SerialNumber2;
 				sqlDeleteSerial.Parameters["@SerialNumber3"].Value = entry.SerialNumber3;
 				// Execute query.
-				int int32 = Convert.ToInt32(sqlDeleteSerial.ExecuteNonQuery());
+				int rowsDeleted = sqlDeleteSerial.ExecuteNonQuery();
 				// Disassociate the connection from the command.
 				sqlDeleteSerial.Connection = null;
 				// Disassociate the transaction from the command.
@@ -368,7 +368,7 @@ WHERE        (ID = @ID) AND (Price = @Price)";
 
 				// This is the number of serial rows deleted, or 0 when the entry fails the serial
 				// check.
-				return int32;
+				return rowsDeleted;
 			}
 
 			return 0;
@@ -469,15 +469,12 @@ WHERE        (ID = @ID) AND (Price = @Price)";
 
 		public bool CheckUDBreakItem(int ItemID, SqlTransaction tr)
 		{
-			bool hasRows = false;
 			sqlSelectBreakGroup.Connection = tr.Connection;
 			sqlSelectBreakGroup.Transaction = tr;
 			sqlSelectBreakGroup.Parameters["@ItemID"].Value = ItemID;
 			SqlDataReader r = sqlSelectBreakGroup.ExecuteReader();
 			// True when at least one break-group row has this item as BRItemID.
-			hasRows = r.HasRows;
-			if (hasRows)
-				hasRows = true;
+			bool hasRows = r.HasRows;
 			r.Close();
 			sqlSelectBreakGroup.Connection = null;
 			sqlSelectBreakGroup.Transaction = null;

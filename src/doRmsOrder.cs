@@ -354,8 +354,8 @@ WHERE     (ID = @ID)";
             this.sqlSelCmdOrder.Transaction = tr;
             this.sqlSelCmdEntry.Connection = cn;
             this.sqlSelCmdEntry.Transaction = tr;
-            this.sqlSelCmdOrder.Parameters["@ID"].Value = ((int)(ID));
-            this.sqlSelCmdEntry.Parameters["@ID"].Value = ((int)(ID));
+            this.sqlSelCmdOrder.Parameters["@ID"].Value = ID;
+            this.sqlSelCmdEntry.Parameters["@ID"].Value = ID;
             using (global::System.Data.SqlClient.SqlDataAdapter dataAdapter = new global::System.Data.SqlClient.SqlDataAdapter()) {
                 // With Ignore, Fill adds no tables or columns. The dataset must already define
                 // "Order" and "OrderEntry" with the columns it wants filled.
@@ -433,7 +433,7 @@ WHERE     (ID = @ID)";
         public void Delete(int ID, global::System.Data.SqlClient.SqlConnection cn, global::System.Data.SqlClient.SqlTransaction tr) {
             this.sqlDelCmdOrder.Connection = cn;
             this.sqlDelCmdOrder.Transaction = tr;
-            this.sqlDelCmdOrder.Parameters["@ID"].Value = ((int)(ID));
+            this.sqlDelCmdOrder.Parameters["@ID"].Value = ID;
             this.sqlDelCmdOrder.ExecuteNonQuery();
             this.sqlDelCmdOrder.Connection = null;
             this.sqlDelCmdOrder.Transaction = null;
@@ -442,16 +442,16 @@ WHERE     (ID = @ID)";
         public int AddSerial(recInventoryTransfer entry, global::System.Data.SqlClient.SqlTransaction tr) {
             this.sqlUiCmdDetail.Connection = tr.Connection;
             this.sqlUiCmdDetail.Transaction = tr;
-            this.sqlUiCmdDetail.Parameters["@PurchaseOrderEntryID"].Value = ((int)(entry.ReferenceEntryID));
-            this.sqlUiCmdDetail.Parameters["@SerialID"].Value = ((int)(entry.SerialID));
-            this.sqlUiCmdDetail.Parameters["@SerialNumber1"].Value = ((string)(entry.SerialNumber));
-            this.sqlUiCmdDetail.Parameters["@SerialNumber2"].Value = ((string)(entry.SerialNumber2));
-            this.sqlUiCmdDetail.Parameters["@SerialNumber3"].Value = ((string)(entry.SerialNumber3));
+            this.sqlUiCmdDetail.Parameters["@PurchaseOrderEntryID"].Value = entry.ReferenceEntryID;
+            this.sqlUiCmdDetail.Parameters["@SerialID"].Value = entry.SerialID;
+            this.sqlUiCmdDetail.Parameters["@SerialNumber1"].Value = entry.SerialNumber;
+            this.sqlUiCmdDetail.Parameters["@SerialNumber2"].Value = entry.SerialNumber2;
+            this.sqlUiCmdDetail.Parameters["@SerialNumber3"].Value = entry.SerialNumber3;
             // Every serial recorded here gets status 2.
-            this.sqlUiCmdDetail.Parameters["@Status"].Value = 2;
-            this.sqlUiCmdDetail.Parameters["@StoreID"].Value = ((int)(entry.StoreID));
-            this.sqlUiCmdDetail.Parameters["@Date"].Value = ((System.DateTime)(entry.DateTransferred));
-            this.sqlUiCmdDetail.Parameters["@InventoryOfflineID"].Value = ((int)(entry.InventoryOfflineID));
+            this.sqlUiCmdDetail.Parameters["@Status"].Value = SerialStatus;
+            this.sqlUiCmdDetail.Parameters["@StoreID"].Value = entry.StoreID;
+            this.sqlUiCmdDetail.Parameters["@Date"].Value = entry.DateTransferred;
+            this.sqlUiCmdDetail.Parameters["@InventoryOfflineID"].Value = entry.InventoryOfflineID;
             // Convert.ToInt32 turns a null scalar into 0.
             int returnValue = System.Convert.ToInt32(this.sqlUiCmdDetail.ExecuteScalar());
             this.sqlUiCmdDetail.Connection = null;
@@ -466,7 +466,7 @@ WHERE     (ID = @ID)";
         public int CheckOrderNo(string Number, global::System.Data.SqlClient.SqlConnection cn, global::System.Data.SqlClient.SqlTransaction tr) {
             this.sqlSelCmdOrderNo.Connection = cn;
             this.sqlSelCmdOrderNo.Transaction = tr;
-            this.sqlSelCmdOrderNo.Parameters["@Number"].Value = ((string)(Number));
+            this.sqlSelCmdOrderNo.Parameters["@Number"].Value = Number;
             int returnValue = System.Convert.ToInt32(this.sqlSelCmdOrderNo.ExecuteScalar());
             this.sqlSelCmdOrderNo.Connection = null;
             this.sqlSelCmdOrderNo.Transaction = null;
@@ -480,8 +480,8 @@ WHERE     (ID = @ID)";
         public void UpdateItemQtyCommited(global::System.Data.SqlClient.SqlTransaction tr, double QuantityCommitted, int itemid) {
             this.cmdUpdateItemQtyCommitted.Connection = tr.Connection;
             this.cmdUpdateItemQtyCommitted.Transaction = tr;
-            this.cmdUpdateItemQtyCommitted.Parameters["@QuantityCommitted"].Value = ((double)(QuantityCommitted));
-            this.cmdUpdateItemQtyCommitted.Parameters["@itemid"].Value = ((int)(itemid));
+            this.cmdUpdateItemQtyCommitted.Parameters["@QuantityCommitted"].Value = QuantityCommitted;
+            this.cmdUpdateItemQtyCommitted.Parameters["@itemid"].Value = itemid;
             this.cmdUpdateItemQtyCommitted.ExecuteNonQuery();
         }
 
@@ -492,9 +492,8 @@ WHERE     (ID = @ID)";
         public void UpdatePOD_OrderUpdateHistory(global::System.Data.SqlClient.SqlConnection cn, int RMSid, global::System.Data.SqlClient.SqlTransaction tran) {
             this.cmdUpdatePOD_OrderUpdateHistory.Connection = cn;
             this.cmdUpdatePOD_OrderUpdateHistory.Transaction = tran;
-            this.cmdUpdatePOD_OrderUpdateHistory.Parameters["@ID"].Value = ((int)(RMSid));
-            bool b = (this.cmdUpdatePOD_OrderUpdateHistory.ExecuteNonQuery() == 0);
-            if (b) {
+            this.cmdUpdatePOD_OrderUpdateHistory.Parameters["@ID"].Value = RMSid;
+            if (this.cmdUpdatePOD_OrderUpdateHistory.ExecuteNonQuery() == 0) {
                 this.insertPOD_OrderUpdateHistory(cn, RMSid, tran);
             }
         }
@@ -506,7 +505,7 @@ WHERE     (ID = @ID)";
         public void insertPOD_OrderUpdateHistory(global::System.Data.SqlClient.SqlConnection cn, int RMSid, global::System.Data.SqlClient.SqlTransaction tran) {
             this.cmdInsertPOD_OrderUpdateHistory.Connection = cn;
             this.cmdInsertPOD_OrderUpdateHistory.Transaction = tran;
-            this.cmdInsertPOD_OrderUpdateHistory.Parameters["@ID"].Value = ((int)(RMSid));
+            this.cmdInsertPOD_OrderUpdateHistory.Parameters["@ID"].Value = RMSid;
             this.cmdInsertPOD_OrderUpdateHistory.ExecuteNonQuery();
         }
 
@@ -517,7 +516,7 @@ WHERE     (ID = @ID)";
         public void insertPOD_OrderUpdateHistory(global::System.Data.SqlClient.SqlTransaction tr, int RMSid) {
             this.cmdInsertPOD_OrderUpdateHistory.Transaction = tr;
             this.cmdInsertPOD_OrderUpdateHistory.Connection = tr.Connection;
-            this.cmdInsertPOD_OrderUpdateHistory.Parameters["@ID"].Value = ((int)(RMSid));
+            this.cmdInsertPOD_OrderUpdateHistory.Parameters["@ID"].Value = RMSid;
             this.cmdInsertPOD_OrderUpdateHistory.ExecuteNonQuery();
         }
 
@@ -528,16 +527,15 @@ WHERE     (ID = @ID)";
         public int SelectOrderDetails(global::System.Data.SqlClient.SqlTransaction tr, int id) {
             this.cmdSelectOriginPOId.Transaction = tr;
             this.cmdSelectOriginPOId.Connection = tr.Connection;
-            this.cmdSelectOriginPOId.Parameters["@Id"].Value = ((int)(id));
-            int returnValue = System.Convert.ToInt32(this.cmdSelectOriginPOId.ExecuteScalar());
-            return returnValue;
+            this.cmdSelectOriginPOId.Parameters["@Id"].Value = id;
+            return System.Convert.ToInt32(this.cmdSelectOriginPOId.ExecuteScalar());
         }
 
-        public void UpdatePrigianPoid(global::System.Data.SqlClient.SqlTransaction tr, int OriginPOId, int Id) {
+        public void UpdateOriginPOId(global::System.Data.SqlClient.SqlTransaction tr, int OriginPOId, int Id) {
             this.cmdUpdateOriginPOId.Transaction = tr;
             this.cmdUpdateOriginPOId.Connection = tr.Connection;
-            this.cmdUpdateOriginPOId.Parameters["@OriginPOId"].Value = ((int)(OriginPOId));
-            this.cmdUpdateOriginPOId.Parameters["@Id"].Value = ((int)(Id));
+            this.cmdUpdateOriginPOId.Parameters["@OriginPOId"].Value = OriginPOId;
+            this.cmdUpdateOriginPOId.Parameters["@Id"].Value = Id;
             this.cmdUpdateOriginPOId.ExecuteNonQuery();
         }
 
@@ -545,11 +543,11 @@ WHERE     (ID = @ID)";
         /// This changes LastUpdated outside Update. Rows loaded earlier then carry an old original
         /// value and will fail the LastUpdated match when saved.
         /// </summary>
-        public void UpdateLatsuPdated(global::System.Data.SqlClient.SqlConnection cn, int id, System.DateTime Lastupdated, global::System.Data.SqlClient.SqlTransaction tran = null) {
+        public void UpdateLastUpdated(global::System.Data.SqlClient.SqlConnection cn, int id, System.DateTime Lastupdated, global::System.Data.SqlClient.SqlTransaction tran = null) {
             this.cmdUpdateLastUpdated.Connection = cn;
             this.cmdUpdateLastUpdated.Transaction = tran;
-            this.cmdUpdateLastUpdated.Parameters["@LastUpdated"].Value = ((System.DateTime)(Lastupdated));
-            this.cmdUpdateLastUpdated.Parameters["@ID"].Value = ((int)(id));
+            this.cmdUpdateLastUpdated.Parameters["@LastUpdated"].Value = Lastupdated;
+            this.cmdUpdateLastUpdated.Parameters["@ID"].Value = id;
             this.cmdUpdateLastUpdated.ExecuteNonQuery();
         }
     }

@@ -68,7 +68,7 @@ namespace POP.Tests
             TestDatabase.InTransaction(cs, (cn, tr) => data.DO.RmsOrder.UpdatePOD_OrderUpdateHistory(cn, po, tr));
             Assert.Equal(1, TestDatabase.Scalar(cs, history));
 
-            TestDatabase.InTransaction(cs, (cn, tr) => data.DO.RmsOrder.UpdateLatsuPdated(cn, po, new DateTime(2030, 1, 2), tr));
+            TestDatabase.InTransaction(cs, (cn, tr) => data.DO.RmsOrder.UpdateLastUpdated(cn, po, new DateTime(2030, 1, 2), tr));
             Assert.Equal(new DateTime(2030, 1, 2), TestDatabase.Scalar(cs, "SELECT LastUpdated FROM PurchaseOrder"));
             TestDatabase.InTransaction(cs, (cn, tr) => data.DO.RmsOrder.UpdatePOD_OrderUpdateHistory(cn, po, tr));
             Assert.Equal(1, TestDatabase.Scalar(cs, history));
