@@ -23,18 +23,17 @@ namespace MELDADEX.POP.DB
         /// entry.
         /// </summary>
         private const int ItemChildReorderKitReorderCheckMPQ = 1001;
-        private const int MatixSize = 1002;
+        private const int MatrixSize = 1002;
         private const int InvoiceCheckTotal = 1003;
         private const int SortEntriesPlaceOrderSendMail = 1004;
-        private const int PathPurchaseOrder = 1005;// Path of Purchase Order             
+        private const int DocumentPaths = 1005;// Paths of purchase order, transfer in and out, invoice and credit note
         private const int InputModeCheckPurchaseFields = 1006;
         private const int PriceMode = 1007;      
 
         public ConfigMng(SessionApp session, int appid)
         {
             this.Session = session;
-            // The session must be a SessionRMS, or this cast throws.
-            DbConfig = new DbConfig((SessionRMS)session, appid);
+            DbConfig = new DbConfig(session, appid);
         }
 
         public ConfigApp ReadConfig()
@@ -73,11 +72,7 @@ namespace MELDADEX.POP.DB
                     switch (k)
                     {
                         case 0: // PlaceOrderOnRelease
-                            bool bPlaceOrderOnRelease = (i == 1);
-                            if (bPlaceOrderOnRelease)
-                                config.PlaceOrderOnRelease = true;
-                            else
-                                config.PlaceOrderOnRelease = false;
+                            config.PlaceOrderOnRelease = (i == 1);
                             break;
                         case 1: //SortEntries
                             config.SortEntries = i;
@@ -85,34 +80,18 @@ namespace MELDADEX.POP.DB
                         case 2: //Ascending       
                             // Stored inverted: "1" means descending. This matches the "0"/"1" swap
                             // in WriteConfig.
-                            bool ascending = (i == 1);
-                            if (ascending)
-                                config.Ascending = false;
-                            else
-                                config.Ascending = true;
+                            config.Ascending = (i != 1);
                             break;
                         case 3: //BlockShippingTO    
-                            bool bShippingTO = (i == 1);
-                            if (bShippingTO)
-                                config.BlockShippingTO = true;
-                            else
-                                config.BlockShippingTO = false;
+                            config.BlockShippingTO = (i == 1);
                             break;
 
                         case 4: //DisableOrderNumberEditing
-                            bool bDisableOrderNumberEditing = (i == 1);
-                            if (bDisableOrderNumberEditing)
-                                config.DisableOrderNumberEditing = true;
-                            else
-                                config.DisableOrderNumberEditing = false;
+                            config.DisableOrderNumberEditing = (i == 1);
                             break;
 
                         case 5: //BlockPurchaseOrder
-                            bool bBlockPurchaseOrder = (i == 1);
-                            if (bBlockPurchaseOrder)
-                                config.BlockPurchaseOrder = true;
-                            else
-                                config.BlockPurchaseOrder = false;
+                            config.BlockPurchaseOrder = (i == 1);
                             break;
                         case 6: //IsEnableAdvPOP     
                             config.IsEnableAdvPOP = (i == 1);
@@ -135,14 +114,12 @@ namespace MELDADEX.POP.DB
 
             // Paths are read with GetData, not GetText, and are split on '!', so a path must not
             // contain '!'.
-            value = myds.GetData(PathPurchaseOrder, string.Empty);
+            value = myds.GetData(DocumentPaths, string.Empty);
             if (!string.IsNullOrEmpty(value))
             {
                 string[] items = value.Split("!".ToCharArray());
-                int i;
                 for (int k = 0; k < items.Length; k++)
                 {
-                    i = Convertor.TextToNumber(items[k]);
                     switch (k)
                     {
                         case 0: //PathPurchaseOrder
@@ -168,7 +145,7 @@ namespace MELDADEX.POP.DB
             check = value.Length > 0 && value[0] == '1';
             if (check) config.InvoiceCheckTotal = true;
 
-            value = myds.GetText(MatixSize, string.Empty);
+            value = myds.GetText(MatrixSize, string.Empty);
             if (value.Length > 0)
             {
                 string[] items = value.Split(splitString.ToCharArray());
@@ -181,29 +158,22 @@ namespace MELDADEX.POP.DB
                         case 0://MatixLayoutCol    
                             // An out-of-range value is skipped and the property keeps its default;
                             // for example, a column count of 20 is ignored.
-                            bool rang = i >= 2 && i <= 16;
-                            if (rang)
+                            if (i >= 2 && i <= 16)
                                 config.MatixLayoutCol = i;
 
                             break;
                         case 1://MatixLayout2
-                            bool rang2 = i >= 0 && i <= 1;
-                            if (rang2)
+                            if (i >= 0 && i <= 1)
                                 config.MatixLayout2 = i;
 
                             break;
                         case 2://MatixLayout3
-                            bool rang3 = i >= 0 && i <= 6;
-                            if (rang3)
+                            if (i >= 0 && i <= 6)
                                 config.MatixLayout3 = i;
                             break;
 
                         case 3: // HideMatrixHeader
-                            bool bHideMatrixHeader = (i == 1);
-                            if (bHideMatrixHeader)
-                                config.HideMatrixHeader = true;
-                            else
-                                config.HideMatrixHeader = false;
+                            config.HideMatrixHeader = (i == 1);
                             break;
                     }
 
@@ -212,7 +182,7 @@ namespace MELDADEX.POP.DB
                 }
             }
             // Not stored. It is set each time from whether the ICW_Dimension table exists.
-            config.AdvancedMatrix = MELDADEX.RMSPOP.DB.DataAccess.TableExists(((SessionRMS)Session).ConnectionString, "ICW_Dimension");
+            config.AdvancedMatrix = MELDADEX.RMSPOP.DB.DataAccess.TableExists(Session.ConnectionString, "ICW_Dimension");
             return config;
         }
         /// <summary>
@@ -241,11 +211,11 @@ namespace MELDADEX.POP.DB
                 // Written without the range checks that ReadConfig applies, so a value outside
                 // them is saved but skipped on the next read.
                 value = string.Format("{0}:{1}:{2}:{3}", rConfig.MatixLayoutCol, rConfig.MatixLayout2, rConfig.MatixLayout3, rConfig.HideMatrixHeader ? "1" : "0");
-                myds.SetText(MatixSize, value);
+                myds.SetText(MatrixSize, value);
             }
             value = string.Format("{0}!{1}!{2}!{3}!{4}", rConfig.PathPurchaseOrder, rConfig.PathTransferIn, rConfig.PathTransferOut, rConfig.PathInvoice, rConfig.PathCreditNote);
 
-            myds.SetData(PathPurchaseOrder, value);
+            myds.SetData(DocumentPaths, value);
 
             DbConfig.Update(myds, tran);
         }

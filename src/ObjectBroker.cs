@@ -232,7 +232,7 @@ namespace MELDADEX.POP.DB
         }
         #endregion
 
-        #region --- Private Properties ---
+        #region --- Private Fields ---
         /// <summary>
         /// All of these stay null until their property is first read.
         /// </summary>

@@ -20,7 +20,6 @@ namespace MELDADEX.POP.DB
         private SqlCommand sqlSeCmdUOM;
         private SqlCommand cmdSelectTender;
         private System.ComponentModel.Container components = null;
-        private int RecordsAffected = 0;
 
         public doBaseUom(System.ComponentModel.IContainer container)
         {
@@ -187,8 +186,7 @@ ORDER BY Description";
             cmdUpdateUOM.Parameters["@ExtCode"].Value = hsUOM["ExtCode"];
             cmdUpdateUOM.Parameters["@Name"].Value = hsUOM["Name"];
             cmdUpdateUOM.Parameters["@Inactive"].Value = hsUOM["Inactive"];
-            RecordsAffected = cmdUpdateUOM.ExecuteNonQuery();
-            return RecordsAffected;
+            return cmdUpdateUOM.ExecuteNonQuery();
         }
 
         /// <summary>
@@ -203,9 +201,7 @@ ORDER BY Description";
             cmdInsertUOM.Parameters["@ExtCode"].Value = hsUOM["ExtCode"];
             cmdInsertUOM.Parameters["@Name"].Value = hsUOM["Name"];
             cmdInsertUOM.Parameters["@Inactive"].Value = hsUOM["Inactive"];
-            object obj = Convert.ToInt32(cmdInsertUOM.ExecuteScalar());
-            int ID = (int)obj;
-            return ID;
+            return Convert.ToInt32(cmdInsertUOM.ExecuteScalar());
         }
 
         /// <summary>

@@ -362,9 +362,8 @@ WHERE     (InvoiceID = @ID);  DELETE FROM POD_InvoiceEntry WHERE (InvoiceID = @I
 				cmd.Parameters.AddWithValue("@id", invoiceId);
 
 				// A missing row or a NULL SyncGuid gives Guid.Empty.
-				var g = Guid.Empty;
-				var res = Guid.TryParse(Convert.ToString(cmd.ExecuteScalar()), out g);
-				return g;
+				Guid.TryParse(Convert.ToString(cmd.ExecuteScalar()), out var syncGuid);
+				return syncGuid;
 			}
 		}
 
@@ -511,10 +510,10 @@ WHERE     (InvoiceID = @ID);  DELETE FROM POD_InvoiceEntry WHERE (InvoiceID = @I
 			sqlGetInvoiceID.Parameters["@Number"].Value = Number;
 			// A number with no invoice gives 0. If several invoices share the number, the first
 			// row's ID is returned.
-			int UIDnt = Convert.ToInt32(sqlGetInvoiceID.ExecuteScalar());
+			int invoiceID = Convert.ToInt32(sqlGetInvoiceID.ExecuteScalar());
 			sqlGetInvoiceID.Transaction = null;
 			sqlGetInvoiceID.Connection = null;
-			return UIDnt;
+			return invoiceID;
 		}
 
 		/// <summary>

@@ -174,15 +174,14 @@ namespace MELDADEX.POP.DB
 		public DataSet LoadInvForOrderNew(rrFilterQuery FQ, SqlConnection cn, 
 			bool HQcontrolled)
 		{
-			var wip = OrderInvColumns;
+			var columns = OrderInvColumns;
 			// Runs the same distinct pair query as LoadInvForOrder, but reads order lines instead
 			// of invoice lines.
-			wip = wip.Replace("POD_InvoiceEntryVw","POD_OrderEntryVw");
+			columns = columns.Replace("POD_InvoiceEntryVw","POD_OrderEntryVw");
 			string filters = OrderInvFilters;
-			bool hq = HQcontrolled;
 			// HQ-controlled callers get Status 0 only, all others get Status 0 or 1. The currency
 			// and quantity-sign tests stay unchanged.
-			if (hq)
+			if (HQcontrolled)
 			{
 				filters = filters.Replace("(A.Status = 5)","(A.Status = 0) ");
 			}
@@ -192,7 +191,7 @@ namespace MELDADEX.POP.DB
 			}
 			//Fill EntryList
 			rrTableQuery TQ = new rrTableQuery(FQ);
-			TQ.Query = new rrQuery(wip,OrderInvJoins,filters,OrderInvSets);
+			TQ.Query = new rrQuery(columns,OrderInvJoins,filters,OrderInvSets);
 
 			SqlCommand cmdEntryList = rrFilterSql.BuildSelect(TQ);
 
@@ -213,11 +212,11 @@ namespace MELDADEX.POP.DB
 		{
 			// Must run before LoadReceipt. The stored command is reused for every item/supplier
 			// pair, and only the two parameter values change between calls.
-			rrTableQuery queryParameters = new rrTableQuery(FQ);
-			queryParameters.Query = new rrQuery(ReceiptColumns);
-			queryParameters.Query.Filters = ReceiptFilters;
-			queryParameters.SortColumn = "Number";
-			cmdReceipt = rrFilterSql.BuildSelect(queryParameters);
+			rrTableQuery TQ = new rrTableQuery(FQ);
+			TQ.Query = new rrQuery(ReceiptColumns);
+			TQ.Query.Filters = ReceiptFilters;
+			TQ.SortColumn = "Number";
+			cmdReceipt = rrFilterSql.BuildSelect(TQ);
 			cmdReceipt.Parameters.Add(new SqlParameter("@ItemID", SqlDbType.Int, 4));
 			cmdReceipt.Parameters.Add(new SqlParameter("@SuplID", SqlDbType.Int, 4));
 		}
@@ -255,11 +254,11 @@ namespace MELDADEX.POP.DB
 		public void BuildOrder(rrFilterQuery FQ)
 		{
 			// Must run before LoadOrder or LoadOrderNew, which return 0 without it.
-			rrTableQuery queryParameters = new rrTableQuery(FQ);
-			queryParameters.Query = new rrQuery(OrderColumns,
+			rrTableQuery TQ = new rrTableQuery(FQ);
+			TQ.Query = new rrQuery(OrderColumns,
 				OrderJoins, OrderFilters, OrderSets);
-			queryParameters.SortColumn = "Number";
-			cmdOrder = rrFilterSql.BuildSelect(queryParameters);
+			TQ.SortColumn = "Number";
+			cmdOrder = rrFilterSql.BuildSelect(TQ);
 			cmdOrder.Parameters.Add(new SqlParameter("@ItemID", SqlDbType.Int, 4));
 			cmdOrder.Parameters.Add(new SqlParameter("@SuplID", SqlDbType.Int, 4));
 		}
@@ -292,7 +291,6 @@ namespace MELDADEX.POP.DB
 			SqlConnection cn, bool HQcontrolled)
 		{
 			int rc;
-			bool hq;
 
 			if (cmdOrder == null) 
 				rc = 0;
@@ -303,9 +301,8 @@ namespace MELDADEX.POP.DB
 				cmdOrder.Parameters["@SuplID"].Value = SupplierID;
 				// Non-HQ callers widen the status test to 0 or 1 by text replacement on the built
 				// command, for this call only: the built text is put back after the fill.
-				hq = HQcontrolled;
 				string builtText = cmdOrder.CommandText;
-				if (hq)
+				if (HQcontrolled)
 				{
 					cmdOrder.CommandText = cmdOrder.CommandText.Replace("(A.Status =0)","(A.Status = 0) ");
 				}

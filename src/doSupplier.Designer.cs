@@ -33,10 +33,10 @@ namespace MELDADEX.POP.DB
         internal global::System.Data.SqlClient.SqlCommand sqlUmCmdPSupplier;
         internal global::System.Data.SqlClient.SqlCommand sqlUiCmdPSupplier;
         internal global::System.Data.SqlClient.SqlCommand sqlSelCmdPSupplier;
-        internal global::System.Data.SqlClient.SqlCommand sqlSelPriceCMD;
+        internal global::System.Data.SqlClient.SqlCommand sqlSelCmdOrderParam;
         internal global::System.Data.SqlClient.SqlCommand sqlUiCmdSupplier;
         internal global::System.Data.SqlClient.SqlCommand sqlDelCmdSupplier;
-        internal global::System.Data.SqlClient.SqlCommand sqlDelCmdDiscount2;
+        internal global::System.Data.SqlClient.SqlCommand sqlDelCmdAllDiscounts;
         internal global::System.Data.SqlClient.SqlConnection sqlConnSelSupplier;
         internal global::System.Data.SqlClient.SqlCommand sqlSelCmdSupplierByReorderNum;
 
@@ -83,10 +83,10 @@ namespace MELDADEX.POP.DB
             this.sqlUmCmdPSupplier = new global::System.Data.SqlClient.SqlCommand();
             this.sqlUiCmdPSupplier = new global::System.Data.SqlClient.SqlCommand();
             this.sqlSelCmdPSupplier = new global::System.Data.SqlClient.SqlCommand();
-            this.sqlSelPriceCMD = new global::System.Data.SqlClient.SqlCommand();
+            this.sqlSelCmdOrderParam = new global::System.Data.SqlClient.SqlCommand();
             this.sqlUiCmdSupplier = new global::System.Data.SqlClient.SqlCommand();
             this.sqlDelCmdSupplier = new global::System.Data.SqlClient.SqlCommand();
-            this.sqlDelCmdDiscount2 = new global::System.Data.SqlClient.SqlCommand();
+            this.sqlDelCmdAllDiscounts = new global::System.Data.SqlClient.SqlCommand();
             this.sqlConnSelSupplier = new global::System.Data.SqlClient.SqlConnection();
             // 
             // sqlConnection1
@@ -261,13 +261,13 @@ namespace MELDADEX.POP.DB
             this.sqlSelCmdPSupplier.Parameters.AddRange(new global::System.Data.SqlClient.SqlParameter[] {
             new global::System.Data.SqlClient.SqlParameter("@ID", global::System.Data.SqlDbType.Int, 4, "ID")});
             // 
-            // sqlSelPriceCMD
+            // sqlSelCmdOrderParam
             // 
-            this.sqlSelPriceCMD.CommandText = "SELECT Supplier.ID, Supplier.CurrencyID, POA_Supplier.MinOrderValue FROM Supplie" +
+            this.sqlSelCmdOrderParam.CommandText = "SELECT Supplier.ID, Supplier.CurrencyID, POA_Supplier.MinOrderValue FROM Supplie" +
                 "r INNER JOIN POA_Supplier ON Supplier.ID = POA_Supplier.ID WHERE (Supplier.ID =" +
                 " @ID)";
-            this.sqlSelPriceCMD.Connection = this.sqlConnection1;
-            this.sqlSelPriceCMD.Parameters.AddRange(new global::System.Data.SqlClient.SqlParameter[] {
+            this.sqlSelCmdOrderParam.Connection = this.sqlConnection1;
+            this.sqlSelCmdOrderParam.Parameters.AddRange(new global::System.Data.SqlClient.SqlParameter[] {
             new global::System.Data.SqlClient.SqlParameter("@ID", global::System.Data.SqlDbType.Int, 4, "ID")});
             // 
             // sqlUiCmdSupplier
@@ -317,11 +317,11 @@ namespace MELDADEX.POP.DB
             this.sqlDelCmdSupplier.Parameters.AddRange(new global::System.Data.SqlClient.SqlParameter[] {
             new global::System.Data.SqlClient.SqlParameter("@ID", global::System.Data.SqlDbType.Int, 4, global::System.Data.ParameterDirection.Input, false, 0, 0, "ID", global::System.Data.DataRowVersion.Original, null)});
             // 
-            // sqlDelCmdDiscount2
+            // sqlDelCmdAllDiscounts
             // 
-            this.sqlDelCmdDiscount2.CommandText = "DELETE FROM POC_SupplierDiscount\r\nWHERE        (SupplierID = @ID)";
-            this.sqlDelCmdDiscount2.Connection = this.sqlConnection1;
-            this.sqlDelCmdDiscount2.Parameters.AddRange(new global::System.Data.SqlClient.SqlParameter[] {
+            this.sqlDelCmdAllDiscounts.CommandText = "DELETE FROM POC_SupplierDiscount\r\nWHERE        (SupplierID = @ID)";
+            this.sqlDelCmdAllDiscounts.Connection = this.sqlConnection1;
+            this.sqlDelCmdAllDiscounts.Parameters.AddRange(new global::System.Data.SqlClient.SqlParameter[] {
             new global::System.Data.SqlClient.SqlParameter("@ID", global::System.Data.SqlDbType.Int, 4, global::System.Data.ParameterDirection.Input, false, 0, 0, "SupplierID", global::System.Data.DataRowVersion.Original, null)});
             // 
             // sqlConnSelSupplier
@@ -461,23 +461,23 @@ namespace MELDADEX.POP.DB
         }
         public DataSet GetOrderParam(int ID, SqlConnection cn)
         {
-            this.sqlSelPriceCMD.Parameters["@ID"].Value = ID;
-            this.sqlSelPriceCMD.Connection = cn;
+            this.sqlSelCmdOrderParam.Parameters["@ID"].Value = ID;
+            this.sqlSelCmdOrderParam.Connection = cn;
 
             DataSet ds = new DataSet();
             using (SqlDataAdapter da = new SqlDataAdapter())
             {
-                da.SelectCommand = this.sqlSelPriceCMD;
+                da.SelectCommand = this.sqlSelCmdOrderParam;
                 da.Fill(ds);
             }
             return ds;
         }
         public void Delete(int ID, SqlConnection cn, SqlTransaction tr)
         {
-            this.sqlDelCmdDiscount2.Parameters["@ID"].Value = ID;
-            this.sqlDelCmdDiscount2.Connection = cn;
-            this.sqlDelCmdDiscount2.Transaction = tr;
-            this.sqlDelCmdDiscount2.ExecuteNonQuery();
+            this.sqlDelCmdAllDiscounts.Parameters["@ID"].Value = ID;
+            this.sqlDelCmdAllDiscounts.Connection = cn;
+            this.sqlDelCmdAllDiscounts.Transaction = tr;
+            this.sqlDelCmdAllDiscounts.ExecuteNonQuery();
 
             this.sqlDelCmdSupplier.Parameters["@ID"].Value = ID;
             this.sqlDelCmdSupplier.Connection = cn;
@@ -492,7 +492,6 @@ namespace MELDADEX.POP.DB
         {
             DataSet supplierByReorderNumberDs = null;
             SqlDataAdapter supplierByReorderNumberDa = null;
-            DataSet ds = null;
             sqlSelCmdSupplierByReorderNum = new SqlCommand();
 
             // set the connection and command text
@@ -510,9 +509,7 @@ namespace MELDADEX.POP.DB
             supplierByReorderNumberDa.Fill(supplierByReorderNumberDs);
 
             //return the filled data set
-
-            ds = supplierByReorderNumberDs;
-            return ds;
+            return supplierByReorderNumberDs;
         }
     }
 }
