@@ -5,17 +5,17 @@ internal static class Helper
     /// <summary>
     /// FNV-1a over UTF-16 code units; null returns 0.
     /// </summary>
-    internal static uint GetHash(string obj)
+    internal static uint GetHash(string value)
     {
         uint hash = 0;
 
-        if (obj != null)
+        if (value != null)
         {
             hash = 2166136261;
 
-            for (int i = 0; i < obj.Length; ++i)
+            for (int i = 0; i < value.Length; ++i)
             {
-                hash = (obj[i] ^ hash) * 16777619;
+                hash = (value[i] ^ hash) * 16777619;
             }
         }
 

@@ -4,13 +4,10 @@ using MELDADEX.APP.Core.Shared.Contracts;
 namespace MELDADEX.POP.DB
 {
 	/// <summary>
-	/// Summary description for recItemStat.
+	/// Plain field holder with no behaviour.
 	/// </summary>
 	public class recItemStat
 	{
-		/// <summary>
-		/// Plain field holder with no behaviour.
-		/// </summary>
 		public double QtyOrder;
 		public double QtyTransfer;
 		public double QtyOffline;

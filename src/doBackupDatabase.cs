@@ -33,7 +33,6 @@ namespace MELDADEX.POP.DB
 		/// </summary>
 		public int BackupDatabase(System.Data.SqlClient.SqlConnection connection,string dbName, string path) 
 		{
-			int intReturn;
 			System.Text.StringBuilder strBackup=new System.Text.StringBuilder("BACKUP DATABASE @dbName" + "\n");
 			strBackup.Append("TO  DISK = @path"); 
 			sqlCommand1=new System.Data.SqlClient.SqlCommand(strBackup.ToString() ,connection);
@@ -43,8 +42,7 @@ namespace MELDADEX.POP.DB
 			sqlCommand1.Parameters.Add("@path", SqlDbType.NVarChar).Value = (object)path ?? DBNull.Value;
 			// A backup can outlast the 30-second default, so 0 removes the limit.
 			sqlCommand1.CommandTimeout=0;
-			intReturn=sqlCommand1.ExecuteNonQuery();
-			return intReturn;
+			return sqlCommand1.ExecuteNonQuery();
 		}
 		
 		#region dispose

@@ -6,7 +6,7 @@ namespace MELDADEX.POP.DB
     public class doChangeCollation : Component
     {
         private SqlConnection connection1;
-        private SqlCommand sqlUiCmdCharge;
+        private SqlCommand cmdSelectCollation;
         private System.ComponentModel.IContainer components = null;
 
         public doChangeCollation()
@@ -30,11 +30,8 @@ namespace MELDADEX.POP.DB
 
         public string ServerCollation(SqlConnection connection)
         {
-            string[] CollationArray = new string[1];
-
-            sqlUiCmdCharge.Connection = connection;
-            CollationArray[0] = System.Convert.ToString(sqlUiCmdCharge.ExecuteScalar());
-            return CollationArray[0];
+            cmdSelectCollation.Connection = connection;
+            return System.Convert.ToString(cmdSelectCollation.ExecuteScalar());
         }
 
         /// <summary>
@@ -57,7 +54,7 @@ namespace MELDADEX.POP.DB
         private void InitializeComponent()
         {
             this.connection1 = new System.Data.SqlClient.SqlConnection();
-            this.sqlUiCmdCharge = new System.Data.SqlClient.SqlCommand();
+            this.cmdSelectCollation = new System.Data.SqlClient.SqlCommand();
             // 
             // connection1
             // 
@@ -65,10 +62,10 @@ namespace MELDADEX.POP.DB
     "e";
             this.connection1.FireInfoMessageEventOnUserErrors = false;
             // 
-            // sqlUiCmdCharge
+            // cmdSelectCollation
             // 
-            this.sqlUiCmdCharge.CommandText = "SELECT SERVERPROPERTY('Collation')";
-            this.sqlUiCmdCharge.Connection = this.connection1;
+            this.cmdSelectCollation.CommandText = "SELECT SERVERPROPERTY('Collation')";
+            this.cmdSelectCollation.Connection = this.connection1;
 
         }
         #endregion

@@ -27,7 +27,7 @@ namespace MELDADEX.POP.DB
 
             // Must follow InitializeComponent, which creates the commands whose parameters this
             // changes.
-            AddLastUpdatedParameters();
+            ClearLastUpdatedSourceColumns();
         }
 
         public doCharge()
@@ -35,7 +35,7 @@ namespace MELDADEX.POP.DB
             InitializeComponent();
             // Must follow InitializeComponent, which creates the commands whose parameters this
             // changes.
-            AddLastUpdatedParameters();
+            ClearLastUpdatedSourceColumns();
 
         }
 
@@ -139,7 +139,7 @@ namespace MELDADEX.POP.DB
         #endregion
 
         #region Last Updated Parameters
-        private void AddLastUpdatedParameters()
+        private void ClearLastUpdatedSourceColumns()
         {
             // The parameters for these commands should NOT be cloned as the code 
             // in the update method depends on them being identical for inserts,

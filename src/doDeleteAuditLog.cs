@@ -8,8 +8,8 @@ namespace MELDADEX.POP.DB
     public class doDeleteAuditLog : Component
     {
         private SqlConnection connection1;
-        private SqlCommand sqlUiCmdCharge;
-        private SqlCommand cmdDeleteTransactions;
+        private SqlCommand cmdDeleteAuditLog;
+        private SqlCommand cmdDeleteTimeCard;
 
         public doDeleteAuditLog()
         {
@@ -45,27 +45,27 @@ namespace MELDADEX.POP.DB
         private void InitializeComponent()
         {
             this.connection1 = new System.Data.SqlClient.SqlConnection();
-            this.sqlUiCmdCharge = new System.Data.SqlClient.SqlCommand();
-            this.cmdDeleteTransactions = new System.Data.SqlClient.SqlCommand();
+            this.cmdDeleteAuditLog = new System.Data.SqlClient.SqlCommand();
+            this.cmdDeleteTimeCard = new System.Data.SqlClient.SqlCommand();
             // 
             // connection1
             // 
             this.connection1.ConnectionString = "Data Source=sqlhost1.example\\SQLINSTANCE;Initial Catalog=SOSample;Integrated Security=True";
             this.connection1.FireInfoMessageEventOnUserErrors = false;
             // 
-            // sqlUiCmdCharge
+            // cmdDeleteAuditLog
             // 
-            this.sqlUiCmdCharge.CommandText = "DELETE FROM AuditLog\r\nWHERE        (DBDateTime < @Date)";
-            this.sqlUiCmdCharge.Connection = this.connection1;
-            this.sqlUiCmdCharge.Parameters.AddRange(new System.Data.SqlClient.SqlParameter[] {
+            this.cmdDeleteAuditLog.CommandText = "DELETE FROM AuditLog\r\nWHERE        (DBDateTime < @Date)";
+            this.cmdDeleteAuditLog.Connection = this.connection1;
+            this.cmdDeleteAuditLog.Parameters.AddRange(new System.Data.SqlClient.SqlParameter[] {
             new System.Data.SqlClient.SqlParameter("@Date", System.Data.SqlDbType.DateTime, 8, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "DBDateTime", System.Data.DataRowVersion.Original, null)});
             // 
-            // cmdDeleteTransactions
+            // cmdDeleteTimeCard
             // 
-            this.cmdDeleteTransactions.CommandText = "DELETE FROM TimeCard\r\nWHERE        (TimeOut >= TimeIn) AND (TimeOut < @Date" +
+            this.cmdDeleteTimeCard.CommandText = "DELETE FROM TimeCard\r\nWHERE        (TimeOut >= TimeIn) AND (TimeOut < @Date" +
     ") AND (CashierProfile <> \'Cashier\')";
-            this.cmdDeleteTransactions.Connection = this.connection1;
-            this.cmdDeleteTransactions.Parameters.AddRange(new System.Data.SqlClient.SqlParameter[] {
+            this.cmdDeleteTimeCard.Connection = this.connection1;
+            this.cmdDeleteTimeCard.Parameters.AddRange(new System.Data.SqlClient.SqlParameter[] {
             new System.Data.SqlClient.SqlParameter("@Date", System.Data.SqlDbType.DateTime, 8, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "TimeOut", System.Data.DataRowVersion.Original, null)});
 
         }
@@ -78,9 +78,9 @@ namespace MELDADEX.POP.DB
             // Runs outside any transaction on the caller's connection, which must already be open.
             // Entries stamped exactly at the given date are kept, because the test is strictly
             // earlier.
-            sqlUiCmdCharge.Connection = connection;
-            sqlUiCmdCharge.Parameters["@Date"].Value = date;
-            sqlUiCmdCharge.ExecuteNonQuery();
+            cmdDeleteAuditLog.Connection = connection;
+            cmdDeleteAuditLog.Parameters["@Date"].Value = date;
+            cmdDeleteAuditLog.ExecuteNonQuery();
         }
         /// <summary>
         /// Deletes only finished time cards (TimeOut not before TimeIn) that ended before the date,
@@ -89,9 +89,9 @@ namespace MELDADEX.POP.DB
         /// </summary>
         public void DeleteTimeCard(SqlConnection connection, DateTime date)
         {
-            cmdDeleteTransactions.Connection = connection;
-            cmdDeleteTransactions.Parameters["@Date"].Value = date;
-            cmdDeleteTransactions.ExecuteNonQuery();
+            cmdDeleteTimeCard.Connection = connection;
+            cmdDeleteTimeCard.Parameters["@Date"].Value = date;
+            cmdDeleteTimeCard.ExecuteNonQuery();
         }
     }
 

@@ -6,7 +6,7 @@ namespace MELDADEX.POP.DB
 {
     public class doDeleteTransactions : Component
     {
-        private SqlCommand sqlDeCmdClosing;
+        private SqlCommand cmdUpdateDefaultValues;
         private SqlConnection sqlConnection2;
         private SqlCommand cmdDeleteTransactions;
 
@@ -90,10 +90,10 @@ namespace MELDADEX.POP.DB
             sb.Append("VALUES (0, 11, 0,@User, getdate())");
             sb.Append("END");
             // A new command is built on each call and replaces the previous one in the field.
-            sqlDeCmdClosing = new SqlCommand(sb.ToString(), connection);
+            cmdUpdateDefaultValues = new SqlCommand(sb.ToString(), connection);
             // A null user becomes an empty string, so @User always carries a value.
-            sqlDeCmdClosing.Parameters.AddWithValue("@User", user ?? string.Empty);
-            sqlDeCmdClosing.ExecuteNonQuery();
+            cmdUpdateDefaultValues.Parameters.AddWithValue("@User", user ?? string.Empty);
+            cmdUpdateDefaultValues.ExecuteNonQuery();
         }
         #endregion
     }

@@ -24,7 +24,6 @@ namespace MELDADEX.POP.DB
         private SqlCommand cmdInsert;
         private SqlCommand cmdSelectGLAcc;
         private Container components = null;
-        private int rowsAffected = 0;
 
         public doGlAccount(IContainer container)
         {
@@ -116,14 +115,14 @@ namespace MELDADEX.POP.DB
         /// Maps the default result name "Table" to "GlAccount" so callers can find the table by
         /// that name.
         /// </summary>
-        public DataSet SelectGLAccata(SqlConnection con)
+        public DataSet SelectGLAccData(SqlConnection con)
         {
-            DataSet p = new DataSet();
+            DataSet ds = new DataSet();
             this.cmdSelectGLAcc.Connection = con;
             SqlDataAdapter adapter = new SqlDataAdapter(this.cmdSelectGLAcc);
             adapter.TableMappings.Add("Table", "GlAccount");
-            adapter.Fill(p);
-            return p;
+            adapter.Fill(ds);
+            return ds;
         }
 
         /// <summary>
@@ -131,31 +130,29 @@ namespace MELDADEX.POP.DB
         /// afterwards. Returns the first column of the first result row: no row gives 0, and a
         /// DBNull value throws.
         /// </summary>
-        public int InsertGLAccount(SqlTransaction tran, DataSet dsCust)
+        public int InsertGLAccount(SqlTransaction tran, DataSet dsAccount)
         {
             this.cmdInsert.Connection = tran.Connection;
             this.cmdInsert.Transaction = tran;
-            this.cmdInsert.Parameters["@AccountType"].Value = dsCust.Tables[0].Rows[0]["AccountType"];
-            this.cmdInsert.Parameters["@DepartmentID"].Value = dsCust.Tables[0].Rows[0]["DepartmentID"];
-            this.cmdInsert.Parameters["@AccountNo"].Value = dsCust.Tables[0].Rows[0]["AccountNo"];
-            this.cmdInsert.Parameters["@Description"].Value = dsCust.Tables[0].Rows[0]["Description"];
-            int introw = Convert.ToInt32(this.cmdInsert.ExecuteScalar());
-            return introw;
+            this.cmdInsert.Parameters["@AccountType"].Value = dsAccount.Tables[0].Rows[0]["AccountType"];
+            this.cmdInsert.Parameters["@DepartmentID"].Value = dsAccount.Tables[0].Rows[0]["DepartmentID"];
+            this.cmdInsert.Parameters["@AccountNo"].Value = dsAccount.Tables[0].Rows[0]["AccountNo"];
+            this.cmdInsert.Parameters["@Description"].Value = dsAccount.Tables[0].Rows[0]["Description"];
+            return Convert.ToInt32(this.cmdInsert.ExecuteScalar());
         }
 
-        public int UpdateGLAccount(SqlTransaction tran, DataSet dsCust)
+        public int UpdateGLAccount(SqlTransaction tran, DataSet dsAccount)
         {
             this.cmdUpdate.Connection = tran.Connection;
             this.cmdUpdate.Transaction = tran;
             // Taken from the row's current ID, so that ID must still equal the stored key.
-            this.cmdUpdate.Parameters["@Original_ID"].Value = dsCust.Tables[0].Rows[0]["ID"];
-            this.cmdUpdate.Parameters["@AccountType"].Value = dsCust.Tables[0].Rows[0]["AccountType"];
-            this.cmdUpdate.Parameters["@DepartmentID"].Value = dsCust.Tables[0].Rows[0]["DepartmentID"];
-            this.cmdUpdate.Parameters["@AccountNo"].Value = dsCust.Tables[0].Rows[0]["AccountNo"];
-            this.cmdUpdate.Parameters["@Description"].Value = dsCust.Tables[0].Rows[0]["Description"];
+            this.cmdUpdate.Parameters["@Original_ID"].Value = dsAccount.Tables[0].Rows[0]["ID"];
+            this.cmdUpdate.Parameters["@AccountType"].Value = dsAccount.Tables[0].Rows[0]["AccountType"];
+            this.cmdUpdate.Parameters["@DepartmentID"].Value = dsAccount.Tables[0].Rows[0]["DepartmentID"];
+            this.cmdUpdate.Parameters["@AccountNo"].Value = dsAccount.Tables[0].Rows[0]["AccountNo"];
+            this.cmdUpdate.Parameters["@Description"].Value = dsAccount.Tables[0].Rows[0]["Description"];
             // A count of 0 means no account had that ID, and no error is raised.
-            this.rowsAffected = this.cmdUpdate.ExecuteNonQuery();
-            return this.rowsAffected;
+            return this.cmdUpdate.ExecuteNonQuery();
         }
 
         public void Update(DataSet ds, SqlConnection cn, SqlTransaction tr)

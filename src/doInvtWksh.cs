@@ -103,10 +103,10 @@ namespace MELDADEX.POP.DB
 					ItemSets);
 			TQ.WithLimit = true;
 			TQ.MaxRecords = 0;					// Don't limit output
-			SqlCommand cmdTaxInfo = rrFilterSql.BuildSelect(TQ);
-			cmdTaxInfo.Connection = cn;
+			SqlCommand cmdItems = rrFilterSql.BuildSelect(TQ);
+			cmdItems.Connection = cn;
 			DataSet Ds = new DataSet();
-			using (SqlDataAdapter Da = new SqlDataAdapter(cmdTaxInfo))
+			using (SqlDataAdapter Da = new SqlDataAdapter(cmdItems))
 			{
 				Da.Fill(Ds);
 			}

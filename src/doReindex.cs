@@ -31,11 +31,11 @@ namespace MELDADEX.POP.DB
         {
             sqlSelectCommand.Connection = connection;
             SqlDataReader sqlDataReader = sqlSelectCommand.ExecuteReader();
-            List<string> list = new List<string>();
+            List<string> tableNames = new List<string>();
             while (sqlDataReader.Read())
-                list.Add(sqlDataReader["TABLE_NAME"].ToString());
+                tableNames.Add(sqlDataReader["TABLE_NAME"].ToString());
             sqlDataReader.Close();
-            return list;
+            return tableNames;
         }
 
         public void DbReIndex(SqlConnection connection, string tableName)
@@ -43,8 +43,7 @@ namespace MELDADEX.POP.DB
             // Doubling "]" keeps the name inside the brackets, doubling "'" keeps it inside the
             // quoted argument; null gives "[]".
             string safeName = tableName == null ? null : tableName.Replace("]", "]]").Replace("'", "''");
-            StringBuilder stringBuilder = new StringBuilder("DBCC DBREINDEX('[" + safeName + "]') WITH NO_INFOMSGS ");
-            SqlCommand sqlCommand = new SqlCommand(stringBuilder.ToString(), connection);
+            SqlCommand sqlCommand = new SqlCommand("DBCC DBREINDEX('[" + safeName + "]') WITH NO_INFOMSGS ", connection);
             // Zero disables the timeout, since rebuilding a large table can exceed the default 30
             // seconds.
             sqlCommand.CommandTimeout = 0;

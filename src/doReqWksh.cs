@@ -33,8 +33,7 @@ namespace MELDADEX.POP.DB
         {
             if (disposing)
             {
-                bool flag = this.components != null;
-                if (flag)
+                if (this.components != null)
                 {
                     this.components.Dispose();
                 }

@@ -7,7 +7,7 @@ using System.Text;
 namespace MELDADEX.POP.DB
 {
 	/// <summary>
-	/// Summary description for doTransactionOPerations.
+	/// Summary description for doTransactionOperations.
 	/// </summary>
 	public class doTransactionOperations : System.ComponentModel.Component
 	{
@@ -33,12 +33,10 @@ namespace MELDADEX.POP.DB
 		public int GetLastTransNumber(SqlConnection connection)
 		{
             SqlDataReader dr=null;
-            bool avail=false;
             int transNumber=0;
             cmdGetLastTransNumber.Connection=connection;
             dr=cmdGetLastTransNumber.ExecuteReader();
-            avail=dr.Read();
-            if(avail)
+            if(dr.Read())
                 transNumber=Convert.ToInt32(dr["MaxTransactionNumber"]);
             dr.Close();
 
@@ -52,7 +50,6 @@ namespace MELDADEX.POP.DB
         /// </summary>
         public int SetNextTransNumber(SqlConnection connection, int nextNumber)
         {
-            int numOfRows=0;
             StringBuilder sbQuery=new StringBuilder("SET IDENTITY_INSERT [Transaction] ON\n");
 
             sbQuery.Append(" INSERT INTO [Transaction](TransactionNumber) VALUES("+nextNumber+")\n");
@@ -65,8 +62,7 @@ namespace MELDADEX.POP.DB
                 sbQuery.ToString()
                 ,connection);
             // Counts both the insert and the delete, so a normal run returns 2.
-            numOfRows=cmdSetNextTransactionNumber.ExecuteNonQuery();
-            return numOfRows;
+            return cmdSetNextTransactionNumber.ExecuteNonQuery();
         }
         #region Component Designer generated code
 		/// <summary> 

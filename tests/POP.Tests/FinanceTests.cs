@@ -90,7 +90,7 @@ namespace POP.Tests
                 DataSet ds = Accounts();
                 gl.Load(ds, 2, cn);
                 Assert.Equal("4100", ds.Tables[0].Rows.Cast<DataRow>().Single()["AccountNo"]);
-                Assert.Equal(2, gl.SelectGLAccata(cn).Tables["GlAccount"].Rows.Count);
+                Assert.Equal(2, gl.SelectGLAccData(cn).Tables["GlAccount"].Rows.Count);
 
                 ds.Tables[0].Rows[0]["Description"] = "Stock";
                 ds.Tables[0].Rows.Add(0, 2, 0, "2000", "Payables");
