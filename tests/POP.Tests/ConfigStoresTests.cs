@@ -8,7 +8,7 @@ using Xunit;
 namespace POP.Tests
 {
     /// <summary>
-    /// J17: the add-on's configuration stores, as the option screens use them.
+    /// The add-on's configuration stores, as the option screens use them.
     /// </summary>
     public class ConfigStoresTests
     {

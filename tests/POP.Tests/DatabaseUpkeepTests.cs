@@ -11,7 +11,7 @@ using Xunit;
 namespace POP.Tests
 {
     /// <summary>
-    /// J18: database upkeep, as the maintenance screen runs it.
+    /// Database upkeep, as the maintenance screen runs it.
     /// </summary>
     public class DatabaseUpkeepTests
     {

@@ -9,7 +9,7 @@ using Xunit;
 namespace POP.Tests
 {
     /// <summary>
-    /// J11: finance-export rows written, loaded once and marked; GL accounts kept.
+    /// Finance-export rows written, loaded once and marked; GL accounts kept.
     /// </summary>
     public class FinanceTests
     {

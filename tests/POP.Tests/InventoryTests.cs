@@ -9,7 +9,7 @@ using Xunit;
 namespace POP.Tests
 {
     /// <summary>
-    /// J14: the store's inventory changes through DataAccess.DO.RmsInventory.
+    /// The store's inventory changes through DataAccess.DO.RmsInventory.
     /// </summary>
     public class InventoryTests
     {
@@ -42,7 +42,7 @@ namespace POP.Tests
             DataRow log = TestDatabase.Table(cs, "SELECT * FROM InventoryTransferLog").Rows[0];
             Assert.Equal(id, log["ID"]);
             Assert.Equal(entry.SerialID, log["DetailID"]);
-            Assert.Equal(5, log["Type"]);
+            Assert.Equal((int)InventoryTransferType.QuantityAdjustment, log["Type"]);
             Assert.Equal(11d, log["ComputedQuantity"]);
             Assert.Equal(2.5m, log["Cost"]);
             DataRow serial = TestDatabase.Table(cs, "SELECT * FROM Serial").Rows[0];

@@ -9,7 +9,7 @@ using Xunit;
 namespace POP.Tests
 {
     /// <summary>
-    /// J15: the inventory worksheet's item lists.
+    /// The inventory worksheet's item lists.
     /// </summary>
     public class InventoryWorksheetTests
     {

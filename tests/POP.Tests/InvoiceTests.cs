@@ -9,7 +9,7 @@ using Xunit;
 namespace POP.Tests
 {
     /// <summary>
-    /// J10: invoices through DataAccess.DO.Invoice and the invoice worksheet.
+    /// Invoices through DataAccess.DO.Invoice and the invoice worksheet.
     /// </summary>
     public class InvoiceTests
     {

@@ -9,7 +9,7 @@ using Xunit;
 namespace POP.Tests
 {
     /// <summary>
-    /// J12: an item's purchasing data, suppliers, prices and statistics through DataAccess.DO.Item.
+    /// An item's purchasing data, suppliers, prices and statistics through DataAccess.DO.Item.
     /// </summary>
     public class ItemTests
     {

@@ -12,7 +12,7 @@ using Xunit;
 namespace POP.Tests
 {
     /// <summary>
-    /// J16: the item bulk-update wizard loads the item grid by filter, turns its edits into update
+    /// The item bulk-update wizard loads the item grid by filter, turns its edits into update
     /// sets, runs the update tasks in the caller's transaction, keeps saved filters and imports items
     /// by lookup code.
     /// </summary>

@@ -10,7 +10,7 @@ using Xunit;
 namespace POP.Tests
 {
     /// <summary>
-    /// J4: look-up tables upkeep through DataAccess.DO and doBaseUom.
+    /// Look-up tables upkeep through DataAccess.DO and doBaseUom.
     /// </summary>
     public class LookupTablesTests
     {

@@ -10,7 +10,7 @@ using Xunit;
 namespace POP.Tests
 {
     /// <summary>
-    /// J8: purchase orders through DataAccess.DO.Order.
+    /// Purchase orders through DataAccess.DO.Order.
     /// </summary>
     public class OrderTests
     {
@@ -138,7 +138,7 @@ namespace POP.Tests
 
             TestDatabase.InTransaction(cs, (cn, tr) => data.DO.Order.SetInvoicedQty((int)lines.Rows[0]["ID"], 4, DateTime.Now, tr));
             TestDatabase.InTransaction(cs, (cn, tr) => data.DO.Order.TestInvoiceStatus(id, DateTime.Now, tr));
-            Assert.Equal(0, TestDatabase.Scalar(cs, "SELECT InvStatus FROM POD_Order"));
+            Assert.Equal((int)InvoiceStatus.None, TestDatabase.Scalar(cs, "SELECT InvStatus FROM POD_Order"));
 
             TestDatabase.InTransaction(cs, (cn, tr) =>
             {

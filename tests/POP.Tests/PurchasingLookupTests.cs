@@ -8,7 +8,7 @@ using Xunit;
 namespace POP.Tests
 {
     /// <summary>
-    /// J2: purchasing look-ups through DataAccess.Record.
+    /// Purchasing look-ups through DataAccess.Record.
     /// </summary>
     public class PurchasingLookupTests
     {

@@ -11,7 +11,7 @@ using Xunit;
 namespace POP.Tests
 {
     /// <summary>
-    /// J9: receipts through DataAccess.DO.Receipt.
+    /// Receipts through DataAccess.DO.Receipt.
     /// </summary>
     public class ReceiptTests
     {
@@ -83,7 +83,7 @@ namespace POP.Tests
                 Assert.False(data.DO.Receipt.SetInvoicedQty((int)line["ID"], 3, line["DBTimeStamp"], tr));
                 data.DO.Receipt.TestReceiptStatus(receipt, tr);
             });
-            Assert.Equal(0, TestDatabase.Scalar(cs, "SELECT Status FROM POD_Receipt"));
+            Assert.Equal((int)ReceiptStatus.Open, TestDatabase.Scalar(cs, "SELECT Status FROM POD_Receipt"));
 
             object stamp = TestDatabase.Scalar(cs, "SELECT DBTimeStamp FROM POD_ReceiptEntry");
             TestDatabase.InTransaction(cs, (cn, tr) =>

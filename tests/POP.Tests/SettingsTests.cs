@@ -8,7 +8,7 @@ using Xunit;
 namespace POP.Tests
 {
     /// <summary>
-    /// J1: the add-on's settings through DataAccess.Config.
+    /// The add-on's settings through DataAccess.Config.
     /// </summary>
     public class SettingsTests
     {

@@ -9,7 +9,7 @@ using Xunit;
 namespace POP.Tests
 {
     /// <summary>
-    /// J6: the store's own purchase orders kept in step with the add-on's orders.
+    /// The store's own purchase orders kept in step with the add-on's orders.
     /// </summary>
     public class StoreOrderSyncTests
     {

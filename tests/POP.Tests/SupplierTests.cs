@@ -11,7 +11,7 @@ using Xunit;
 namespace POP.Tests
 {
     /// <summary>
-    /// J13: suppliers with their purchasing data and discounts through DataAccess.DO.Supplier, and
+    /// Suppliers with their purchasing data and discounts through DataAccess.DO.Supplier, and
     /// the supplier worksheet.
     /// </summary>
     public class SupplierTests

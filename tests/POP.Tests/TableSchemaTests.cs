@@ -8,7 +8,7 @@ using Xunit;
 namespace POP.Tests
 {
     /// <summary>
-    /// J3: filter-screen schemas and look-up lists, as the screens ask for them.
+    /// Filter-screen schemas and look-up lists, as the screens ask for them.
     /// </summary>
     public class TableSchemaTests
     {

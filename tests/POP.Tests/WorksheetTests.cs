@@ -10,8 +10,8 @@ using Xunit;
 namespace POP.Tests
 {
     /// <summary>
-    /// J5: the requisition worksheet marks items by a filter in #Buffer on the caller's connection
-    /// and loads their data; J7: the matrix look-ups.
+    /// The requisition worksheet marks items by a filter in #Buffer on the caller's connection
+    /// and loads their data; also the matrix look-ups.
     /// </summary>
     public class WorksheetTests
     {
