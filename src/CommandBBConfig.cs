@@ -294,7 +294,6 @@ namespace MELDADEX.POP.DB
         /// </summary>
         public Boolean CheckDMOrder(SqlConnection cn, Int32 OrderID)
         {
-            Int32 OriStoreID = 0; // OriStoreID of type Integer = 0
             SqlDataReader DR;
             Boolean IsValid = false; // IsValid of type Boolean = False
 
