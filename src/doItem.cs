@@ -477,30 +477,25 @@ namespace MELDADEX.POP.DB
 		public recItemStat CalcStat(int ID, SqlConnection cn)
 		{
 			object val;
-			bool hasValue;
 			recItemStat rec = new recItemStat();
 			sqlCalcCmdOnOrderQty.Parameters["@ID"].Value = ID;
 			sqlCalcCmdOnOrderQty.Connection = cn;
 			val = sqlCalcCmdOnOrderQty.ExecuteScalar();
 			// SUM and MAX return NULL when no rows match, so the field keeps its default.
-			hasValue = !Convert.IsDBNull(val);
-			if (hasValue) rec.QtyOrder = Convert.ToDouble(val);
+			if (!Convert.IsDBNull(val)) rec.QtyOrder = Convert.ToDouble(val);
 			sqlCalcCmdTransferOutQty.Parameters["@ID"].Value = ID;
 			sqlCalcCmdTransferOutQty.Connection = cn;
 			val = sqlCalcCmdTransferOutQty.ExecuteScalar();
-			hasValue = !Convert.IsDBNull(val);
-			if (hasValue) rec.QtyTransfer = Convert.ToDouble(val);
+			if (!Convert.IsDBNull(val)) rec.QtyTransfer = Convert.ToDouble(val);
 			sqlCalcCmdOfflineQty.Parameters["@ID"].Value = ID;
 			sqlCalcCmdOfflineQty.Connection = cn;
 			val = sqlCalcCmdOfflineQty.ExecuteScalar();
-			hasValue = !Convert.IsDBNull(val);
-			if (hasValue) rec.QtyOffline = Convert.ToDouble(val);
+			if (!Convert.IsDBNull(val)) rec.QtyOffline = Convert.ToDouble(val);
 			sqlCalcCmdLastOrdered.Parameters["@ID"].Value = ID;
 			sqlCalcCmdLastOrdered.Connection = cn;
 			val = sqlCalcCmdLastOrdered.ExecuteScalar();
-			hasValue = !Convert.IsDBNull(val);
 			// The "d" format gives the short date of the current culture.
-			if (hasValue) rec.LastOrdered = Convert.ToDateTime(val).ToString("d");
+			if (!Convert.IsDBNull(val)) rec.LastOrdered = Convert.ToDateTime(val).ToString("d");
 			return rec;
 		}
 
